@@ -1,0 +1,95 @@
+// Component ".Util\ItemsToXml.cs"
+using Galdero.Compress;
+using System.IO;
+using System.Xml;
+using System.Xml.Schema;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Soap;
+
+namespace Galdero.Util
+{
+	public class ItemsToXml
+	{
+        public static Hash ToXML(IDataStore items, XmlDocument xmldoc, XmlElement n)
+        {
+            Hash status;
+
+            string s = items.ToXML(out status);
+
+            if(status != null)
+            {
+                return status;
+            }
+
+            if(s == null || s.Length < 1)
+            {
+                Diag.LogWarning("empty string returned from ToXML(), but status is clean");
+                status = new Hash();
+                status.SafeSetStr("ts_filestatus_file_err", "fts_xml_parse_err");
+                return status;
+            }
+
+            UtilXml.AttachXMLString(s, xmldoc, n);
+
+            return null;
+        }
+
+        public static IDataStore FromXML(XmlElement elem)
+        {
+            if(elem == null)
+            {
+                return null;
+            }
+
+            string s = elem.InnerXml;
+
+            if(s.Length == 0)
+            {
+                return null;
+            }
+
+            return FromXMLString(s);
+        }
+
+        public static IDataStore FromXMLString(string s)
+        {
+            MemoryStream stream = null;
+            try {
+
+                if(s == null || s.Length < 1)
+                {
+                    return null;
+                }
+
+                byte[] bytes = System.Convert.FromBase64String(s);
+
+                if(bytes == null || bytes.Length < 1)
+                {
+                    return null;
+                }
+
+
+                IFormatter formatter = new SoapFormatter();
+
+                stream = new MemoryStream(bytes);
+
+                IDataStore store = formatter.Deserialize(stream) as IDataStore;
+                
+                    return store;
+            
+
+            }
+            catch (System.Exception e) {
+                
+                Diag.LogException(e);
+                return null;
+
+            } finally {
+                if(stream != null)
+                {
+                    stream.Close();
+                }
+            }
+        }
+    }
+}
