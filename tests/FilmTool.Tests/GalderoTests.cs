@@ -1,0 +1,90 @@
+using System;
+using System.IO;
+using System.Xml;
+using Galdero.Compress.Crypto;
+using Galdero.Util;
+using Xunit;
+
+namespace FilmTool.Tests
+{
+	public class GalderoTests : IDisposable
+	{
+		readonly string _dir = Path.Combine(Path.GetTempPath(), "ft_galdero_" + Guid.NewGuid().ToString("N"));
+
+		public GalderoTests() { Directory.CreateDirectory(_dir); }
+		public void Dispose() { Directory.Delete(_dir, true); }
+
+		static XmlDocument Doc(string xml)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(xml);
+			return doc;
+		}
+
+		[Fact]
+		public void OpenReadsCompressedAndPlainDocuments()
+		{
+			string gz = Path.Combine(_dir, "show.bfs");
+			Galdero.Compress.GZip.GzipHelper.GzipFile(Doc("<doc><t_items a='1'/></doc>"), gz);
+			Assert.Equal(0x1f, File.ReadAllBytes(gz)[0]);
+			XmlDocument back = new XmlDocument();
+			IO.Open(true, back, new FileInfo(gz), gz);
+			Assert.Equal("1", back.DocumentElement["t_items"].GetAttribute("a"));
+
+			string plain = Path.Combine(_dir, "plain.xml");
+			File.WriteAllText(plain, "<doc><x/></doc>");
+			back = new XmlDocument();
+			IO.Open(false, back, new FileInfo(plain), plain);
+			Assert.NotNull(back.DocumentElement["x"]);
+			Assert.ThrowsAny<Exception>(() => IO.Open(true, new XmlDocument(), new FileInfo(plain), plain));
+		}
+
+		[Fact]
+		public void SaveCompressedIsRefusedWithoutLicenceButPlainSaveWrites()
+		{
+			string gz = Path.Combine(_dir, "show.bfs");
+			Exception ex = Assert.ThrowsAny<Exception>(() => IO.Save(true, Doc("<doc/>"), new FileInfo(gz), gz, null, "Please register"));
+			Assert.Equal("Please register", ex.Message);
+			string madeUp = new Validator().OrigToCookie("Name-1234-01/01/2020-208313-1-Someone-0-01/01/2030-01/01/2030-0");
+			Assert.ThrowsAny<Exception>(() => IO.Save(true, Doc("<doc/>"), new FileInfo(gz), gz, madeUp, "Please register"));
+			Assert.False(File.Exists(gz));
+
+			string plain = Path.Combine(_dir, "plain.xml");
+			IO.Save(false, Doc("<doc><y/></doc>"), new FileInfo(plain), plain, null, "unused");
+			Assert.Contains("<y />", File.ReadAllText(plain));
+		}
+
+		[Fact]
+		public void MadeUpRegistrationKeysAreRejected()
+		{
+			Assert.ThrowsAny<Exception>(() => IO.OrigToCookie("Name-1234-01/01/2020-208313-1-Someone-0-01/01/2030-01/01/2030-0", "bad key"));
+			Assert.Null(IO.GrabUserInfo(new Validator().OrigToCookie("garbage")));
+			Assert.Null(IO.GrabUserInfo(""));
+		}
+
+		[Fact]
+		public void UserInfoKeepsValidatesAndRejectsFields()
+		{
+			UserInfo info = new UserInfo();
+			Assert.False(info.Valid());
+			info.SetField(UserFieldIdx.PurchaseID, "12-34");
+			Assert.Equal("12_34", info.GetField(UserFieldIdx.PurchaseID));
+			info.SetField(UserFieldIdx.RunningNo, "12345");
+			Assert.Equal("", info.GetField(UserFieldIdx.RunningNo));
+
+			DateTime when = new DateTime(2031, 2, 27);
+			info.SetDateField(UserFieldIdx.RegExpiry, when);
+			DateTime back;
+			Assert.True(info.GetDateField(UserFieldIdx.RegExpiry, out back));
+			Assert.Equal(when, back);
+			info.SetField(UserFieldIdx.InstallExpiry, "31FEB2031");
+			Assert.False(info.GetDateField(UserFieldIdx.InstallExpiry, out back));
+
+			UserInfo parsed = new UserInfo("a-1-b-c-2-d-3-e-f-g");
+			Assert.True(parsed.Valid());
+			Assert.Equal("g", parsed.GetField(UserFieldIdx.Reserved));
+			Assert.Equal("a-1-b-c-2-d-3-e-f-g", parsed.ToString());
+			Assert.False(new UserInfo("a-1-b").Valid());
+		}
+	}
+}
