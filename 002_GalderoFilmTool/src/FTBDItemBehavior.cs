@@ -6,7 +6,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
 using Galdero.Util;
-using Galdero.Util.CmdEvents;
 
 namespace Galdero.FilmTool {
 

@@ -3,7 +3,7 @@
 using System;
 using System.Windows.Forms;
 using Galdero.Util;
-using Galdero.Util.CmdEvents;
+using static Galdero.Util.CmdEvents;
 using Galdero.Util.Conflicts;
 using Galdero.Util.Designer;
 using Galdero.Util.Report;

@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using Galdero.Util;
-using Galdero.Util.CmdEvents;
 using SnarfOpts = Galdero.Util.SnarfOpts;
 using ItemProps = Galdero.Util.ItemProps;
 using ItemSel = Galdero.Util.ItemSel;

@@ -7,7 +7,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
 using Galdero.Util;
-using Galdero.Util.CmdEvents;
+using static Galdero.Util.CmdEvents;
 using Galdero.Util.Conflicts;
 
 namespace Galdero.FilmTool {
@@ -162,7 +162,7 @@ namespace Galdero.FilmTool {
                 if (edititem == null) {
                     return;
                 }
-                ISchema schema = ViewMgr.SchemaDisp;
+                Galdero.Util.Layout.SchemaDisp schema = ViewMgr.SchemaDisp;
                 edititem.AssureProps(Root, schema);
                 // Overwrite makes the controls show the new item's values instead of keeping any
                 // left from the previous schedule.

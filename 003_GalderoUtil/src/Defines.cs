@@ -590,6 +590,7 @@ namespace Galdero.Util
         ui_requires_satdll,
         ui_always_disabled,
         ui_requires_can_export_xls,
+        reference,
     }
 
     public enum SelectionRange
@@ -607,12 +608,15 @@ namespace Galdero.Util
         Left,
         Right,
         Undocked,
+        WhereEver,
+        NotFound,
     };
 
     public enum DockState
     {
         docked,
-        undocked
+        undocked,
+        off
     };
 
     public enum DockableToolbarIndex
@@ -846,7 +850,66 @@ namespace Galdero.Util
         dialog_result             = textbox_binding | checkbox_binding |
                                     auto_tab_order,
 
-        setup_events              = validation | touchy
+        setup_events              = validation | touchy,
+
+        // The Snarfer's own names for the members above.
+        nuke                      = cleardata,
+        snarf                     = attrchange,
+        bind                      = textbox_binding,
+        validate                  = textbox_validation,
+        text                      = textbox_fixedlabel,
+        single                    = textbox_dlg_init,
+        pic                       = label_autosize,
+        combobind                 = combo_binding,
+        combovalidate             = combo_validation,
+        combotouchy               = combo_touchy,
+        checktext                 = checkbox_text,
+        checkbind                 = checkbox_binding,
+        bool1                     = checkbox_dlg_init,
+        radiotext                 = radio_text,
+        radiobool                 = radio_dlg_init,
+        windowtext                = form_text,
+        buttontext                = button_text,
+        linktext                  = link_text,
+        calbind                   = ultra_cal_combo_binding,
+        calvalidate               = ultra_cal_combo_validation,
+        caltouchy                 = ultra_cal_combo_touchy,
+        tableaddress              = auto_tab_order,
+
+        // Requests the Snarfer has no branch for: it walks no grids or search widgets, and
+        // combos without a binding get no list anyway.
+        SetGridColLabels          = auto_tab_order            << 1,
+        SetGridFieldNames         = SetGridColLabels          << 1,
+        SetSearchClauseProps      = SetGridFieldNames         << 1,
+        SetSearchTypeWidgets      = SetSearchClauseProps      << 1,
+        DELAY_LIST_STUFF_FOR_UNBOUND_CONTROLS = SetSearchTypeWidgets << 1,
+
+        // The editors' names for the steps of an edit tab: events once at Init, captions and
+        // bindings on a language change, bindings for a new item, values for a changed item.
+        SetButtonProps            = button,
+        SetEditProps              = textbox,
+        SetCheckBoxProps          = checkbox,
+        SetComboProps             = combo,
+        SetHighLevelLabels        = label,
+        HighLevelControlDefaults  = binding,
+        SetDataOnly               = attrchange,
+        ClearData                 = cleardata,
+
+        FOR_INIT                  = setup_events,
+        EVENTS                    = setup_events,
+        ALL_WIDGETS               = init,
+        INITIALIZE                = init,
+        RESOURCES                 = label_text | checkbox_text | radio_text | form_text |
+                                    button_text | link_text,
+        CONSTS                    = RESOURCES,
+        CONTROLS                  = label_autosize | auto_tab_order,
+        OVERWRITE                 = binding,
+        FOR_DISPLAY               = binding,
+        RESET_BINDINGS_FORCED     = binding,
+        DATA                      = attrchange,
+        REFRESH_VALUES            = attrchange,
+        CLEAR_VALUES              = cleardata,
+        ALL_SNARF                 = dialog_init
     }
     #endregion
 

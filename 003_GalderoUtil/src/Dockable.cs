@@ -10,7 +10,7 @@ using Des = Galdero.Util.Designer;
 
 namespace Galdero.Util
 {
-	public enum DockableToolbarEnable {clipboard, add_modify, none}
+	// public enum DockableToolbarEnable {clipboard, add_modify, none}   (a second copy; the Defines.cs one is built)
 
 	public class Dockable : ViewPaneWithEvents, IDockable, IViewPane
 	{
@@ -59,7 +59,7 @@ namespace Galdero.Util
 		}
 		protected Des.designer_section_header HEADER { get { return DesSection.HEADER; } }
 		protected Splitter SPLITTER { get { return DesSection.SPLITTER; } }
-		protected UltraTabCtrlEx TABCTRL { get { return DesSection.TABCTRL; } }
+		protected Des.UltraTabCtrlEx TABCTRL { get { return DesSection.TABCTRL; } }
 
 		/// <summary>
 		/// Takes the DefaultRect of the tallest tab; keeps the previous rect when no tab reports a
@@ -132,6 +132,25 @@ namespace Galdero.Util
 				b.ImageTransparentColor = ArtFactory.DefaultTransparent();
 				b.Appearance.Image = img;
 				b.Click += new EventHandler(NavBackClick);
+			}
+			catch (Exception e) { Diag.LogException(e); }
+		}
+		/// <summary>
+		/// Builds the section control, wires its header, tab control and focus events, and installs
+		/// the navigation popup on the header's drop-down button.
+		/// </summary>
+		public void Init(NavPopupBase npb)
+		{
+			try
+			{
+				Ctrl = new Des.designer_dockable();
+				InitHeader();
+				PrepDragDrop();
+				TABCTRL.SelectedTabChanged += new SelectedTabChangedEventHandler(SelectedTabChanged);
+				Ctrl.Enter += new EventHandler(Dockable_Enter);
+				Ctrl.Leave += new EventHandler(Dockable_Leave);
+				NavPopup = npb;
+				NavEnable();
 			}
 			catch (Exception e) { Diag.LogException(e); }
 		}

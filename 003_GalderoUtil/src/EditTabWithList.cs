@@ -884,7 +884,7 @@ namespace Galdero.Util
 						return;
 
 					// a 'bag' is not the same as an item
-					ItemBag bag = Behavior.ItemBagCache.Bag;
+					StringBag bag = Behavior.ItemBagCache.Bag;
 					if (bag == null)
 						return;
 

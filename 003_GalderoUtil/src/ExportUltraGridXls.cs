@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Galdero.Util;
-using Galdero.Util.Stringic;
 using Galdero.Util.Layout;
 
 

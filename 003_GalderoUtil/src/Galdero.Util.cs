@@ -549,7 +549,7 @@ DataStoreItem : Item
 			if (Removed) { return false; }
 			if (Readonly) { return false; }
 			if (Purged) { return false; }
-			return CanRemoveHelper( this );
+			return CanRemoveHelper.Invoke( this );
 		}
 	}
 
@@ -567,7 +567,7 @@ DataStoreItem : Item
 			if (!Removed) { return false; }
 			if (Readonly) { return false; }
 			if (Purged) { return false; }
-			return CanPurgeHelper( this );
+			return CanPurgeHelper.Invoke( this );
 		}
 	}
 
@@ -581,7 +581,7 @@ DataStoreItem : Item
 			if (Removed) { return false; }
 			if (Readonly) { return false; }
 			if (Purged) { return false; }
-			return CanCutHelper( this );
+			return CanCutHelper.Invoke( this );
 		}
 	}
 
@@ -597,7 +597,7 @@ DataStoreItem : Item
 
 			if (Removed) { return false; }
 			if (Purged) { return false; }
-			return CanCopyHelper( this );
+			return CanCopyHelper.Invoke( this );
 		}
 	}
 
@@ -613,7 +613,7 @@ DataStoreItem : Item
 			if (this.DS == null) { return false; }
 
 			if (Purged) { return false; }
-			return CanPasteHelper( this );
+			return CanPasteHelper.Invoke( this );
 		}
 	}
 

@@ -3,10 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 
-using Galdero.Util.Metakeys;
-using Galdero.Util.Note;
-using Galdero.Util.Contact;
-using Galdero.Util.Reports;
 
 using Galdero.Util.Designer;
 using Galdero.Util.Layout;

@@ -6,8 +6,6 @@ using Infragistics.Win.UltraWinTabControl;
 using ActiveReports;
 
 using Galdero.Util.Designer;
-using Galdero.Util.Reports;
-using Galdero.Util.Contact;
 using Galdero.Util.Conflicts;
 
 namespace Galdero.Util {

@@ -2,12 +2,8 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Utilities = Galdero.Util.Stringic.Utilities;
-using ComparableArr = Galdero.Util.Stringic.ComparableArrayList;
-using NameValueList = Galdero.Util.Stringic.NameValueList;
 
 using Galdero.Util.Doc;
-using Galdero.Util.Events;
 
 // MruUtil
 namespace Galdero.Util

@@ -1,8 +1,6 @@
 namespace Galdero.Util
 {
    using System;
-   using base_sql;
-   using base_util;
    using System.Reflection;
    using System.ComponentModel;
 

@@ -1,7 +1,6 @@
 namespace Galdero.Util
 {
    using System;
-   using base_util;
 
    /// <summary>
    /// Settings for one descriptor: the item and column it binds to, plus a string-keyed hash of
@@ -68,7 +67,7 @@ namespace Galdero.Util
          if (Info.Attrs == null)
             return;
 
-         foreach (Galdero.Util.Layout.StringAttr attr in Info.Attrs)
+         foreach (Galdero.Util.StringAttr attr in Info.Attrs)
          {
             string str_key = attr.Key;
             string str_val = attr.Val;
@@ -168,7 +167,7 @@ namespace Galdero.Util
          if (info.Attrs == null)
             return null;
       
-         foreach (Galdero.Util.Layout.StringAttr attr in info.Attrs)
+         foreach (Galdero.Util.StringAttr attr in info.Attrs)
          {
             string str_key = attr.Key;
             string str_val = attr.Val;

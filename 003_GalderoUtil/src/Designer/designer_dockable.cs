@@ -63,7 +63,7 @@ namespace Galdero.Util.Designer
 		{
 			this.HEADER = new Galdero.Util.Designer.designer_section_header();
 			this.SPLITTER = new System.Windows.Forms.Splitter();
-			this.PANEL = new Galdero.Util.Designer.PanelEx();
+			this.PANEL = new Galdero.Util.PanelEx();
 			this.TABCTRL = new Galdero.Util.Designer.UltraTabCtrlEx();
 			this.PANEL.SuspendLayout();
 			this.SuspendLayout();

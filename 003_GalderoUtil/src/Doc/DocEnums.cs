@@ -9,7 +9,11 @@ namespace Galdero.Util.Doc {
     /// </summary>
     t_config    =0,
     t_template  =1,
-    t_regular   =2
+    t_regular   =2,
+    CONFIG      =t_config,
+    TEMPLATE    =t_template,
+    USER        =t_regular,
+    User        =t_regular
   }
 
   /// <summary>Enum of document attribute values</summary>

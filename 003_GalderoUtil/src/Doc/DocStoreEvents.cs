@@ -2,7 +2,6 @@
  using System.Collections.Generic;
  using System.Windows.Forms;
 
-using Galdero.Generic;
 
 namespace Galdero.Util.Doc
 {

@@ -157,7 +157,7 @@ namespace Galdero.Util.Layout {
                     return null;
                 }
 
-                Keys sc = this.Shortcut;
+                Keys sc = (Keys)this.Shortcut;
                 string shortcutText =  TypeDescriptor.GetConverter(sc.GetType()).ConvertToString(sc);
                 shortcutText = (char) 9 + shortcutText;
                 return shortcutText;
