@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using Galdero.Util;
-using Galdero.Util.Controls;
 using Galdero.Util.Layout;
 
 using Galdero.FilmTool.Designer;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Drawing.Drawing2D;
 using Galdero.Util;
-using XMLTree;
 
 using imagelist = System.Windows.Forms.ImageList;
 using canvas    = System.Windows.Forms.PictureBox;

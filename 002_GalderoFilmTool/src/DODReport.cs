@@ -3,6 +3,7 @@ using System.Collections;
 using DataDynamics.ActiveReports;
 using Galdero.Util;
 using Galdero.Util.Report;
+using Layout = Galdero.Util.Layout;
 
 namespace Galdero.FilmTool
 {

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Windows.Forms;
 
 using Galdero.Util;
-using Galdero.Util.Controls;
 using Galdero.Util.Layout;
+using Conflicts = Galdero.Util.Conflicts;
 
 using Galdero.FilmTool.Designer;
 

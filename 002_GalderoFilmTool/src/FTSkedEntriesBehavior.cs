@@ -497,7 +497,7 @@ namespace Galdero.FilmTool
                 Root.Winapp.StatusMessage("fts_status_recalc_sked");
                 // Days off are worked out before renumbering because RenumberEntries takes them as
                 // input; swapping these two calls would renumber against no day-off data.
-                Conflicts.ConflictData days_off = SkedUtil.FigureDaysOff(Root,Schedule);
+                Galdero.Util.Conflicts.ConflictData days_off = SkedUtil.FigureDaysOff(Root,Schedule);
                 SkedUtil.RenumberEntries(Root,Schedule,_refresh_renumber_obidx,days_off);
 
                 // syncronize the grid with the backing data...

@@ -11,7 +11,6 @@ using Galdero.Util.Layout;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinListBar;
 
 namespace Galdero.FilmTool
 {

@@ -1,6 +1,7 @@
 using System;
 using Galdero.Util;
 using Galdero.Util.Report;
+using Layout = Galdero.Util.Layout;
 
 namespace Galdero.FilmTool
 {

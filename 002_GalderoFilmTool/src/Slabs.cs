@@ -69,7 +69,7 @@ namespace Galdero.FilmTool
                 string sectionkey = cmd.Param;
                 if( sectionkey == null || sectionkey.Length < 1)
                 {
-                    Layout.LayoutToUI.GetExtraUIParams(cmd,out ui_key,out sectionkey,out ui_param);
+                    Galdero.Util.Layout.LayoutToUI.GetExtraUIParams(cmd,out ui_key,out sectionkey,out ui_param);
                     if( sectionkey == null || sectionkey.Length < 1)
                         return;
                 }

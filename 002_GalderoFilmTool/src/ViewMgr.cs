@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using Galdero.Util;
 using Galdero.Util.Doc;
-using Galdero.Util.Col;
-using Galdero.Util.Plugin;
 using Galdero.Util.Layout;
 
 namespace Galdero.FilmTool

@@ -2,14 +2,9 @@ using System;
 using System.Windows.Forms;
 
 using Galdero.Util;
-using DataDictionary = Galdero.Util.Layout.DataDictionary;
 using SchemaDisp = Galdero.Util.Layout.SchemaDisp;
-using SchemaData = Galdero.Util.Layout.SchemaData;
-using RenderEngine = Galdero.Util.RenderEngine;
-using ImageFactory = Galdero.Util.ImageFactory;
 
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinListBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win;
 

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using Galdero.Util;
-using ConnectionManager = Galdero.Util.Connection.ConnectionManager ;
 
 using Infragistics.Win.UltraWinGrid ;
-using Infragistics.Win.UltraWinListBar;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win;
 

@@ -4,11 +4,8 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 
 using Galdero.Util;
-using Galdero.Util.Schedule;
 
-using DataDictionary = Galdero.Util.Layout.DataDictionary;
 using SchemaDisp = Galdero.Util.Layout.SchemaDisp;
-using SchemaData = Galdero.Util.Layout.SchemaData;
 
 
 namespace Galdero.FilmTool
