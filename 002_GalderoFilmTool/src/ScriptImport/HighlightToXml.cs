@@ -23,7 +23,7 @@ namespace Galdero.FilmTool.ScriptImport
 			switch ( RtfReader.rtfMajor ) 
 			{
 				#region Character Attributes
-				case (int) RTFControlClasses.rtfCharAttr: return CharAttr();
+				case (int) Codes.rtfCharAttr: return CharAttr();
 				#endregion
 
 				#region Default -> NO CONTROL WORD HANDLER
@@ -37,11 +37,11 @@ namespace Galdero.FilmTool.ScriptImport
 			switch ( RtfReader.rtfMinor ) 
 			{
 				#region Foreground Color
-				case (int) RTFCharAttrs.rtfForeColor: return ParseForeColor();
+				case (int) Codes.rtfForeColor: return ParseForeColor();
 				#endregion
 
 				#region Highlight
-				case (int) RTFCharAttrs.rtfHighlight: return ParseHighlight();
+				case (int) Codes.rtfHighlight: return ParseHighlight();
 				#endregion
 
 				#region Default -> NO CONTROL WORD HANDLER

@@ -558,7 +558,7 @@ namespace Galdero.Util.Rtf {
     rtfShadow = 18,
     rtfStrikeThru = 19,
     rtfUnderline = 20,
-    rtfDotUnderline = 1,
+    rtfDotUnderline = 21,
     rtfDbUnderline = 22,
     rtfNoUnderline = 23,
     rtfWordUnderline = 24,
