@@ -160,6 +160,25 @@ namespace Galdero.FilmTool
       return DateTime.MinValue;
     }
 
+
+    // A period runs from its start (the 1st or the 16th) to the 15th or to the month's last day, both ends inclusive.
+    protected bool StartEndFromPeriod(int period, out DateTime start, out DateTime end)
+    {
+      start = DateTime.MinValue;
+      end = DateTime.MinValue;
+      try
+      {
+        BuildPeriodsIfNecessary();
+        if( _periods == null || period < 0 || period >= _periods.Count ) return false;
+        start = (DateTime)_periods[period];
+        if( start.Day <= 15 ) end = new DateTime(start.Year, start.Month, 15);
+        else end = new DateTime(start.Year, start.Month, DateTime.DaysInMonth(start.Year, start.Month));
+        return true;
+      }
+      catch(Exception e) { Diag.LogException(e); }
+      return false;
+    }
+
     
 
     public ShootCalendar ShootCalendar { get { return _shoot_calendar; } }
