@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Xml;
 
 namespace DataDynamics.ActiveReports {
@@ -14,8 +15,14 @@ namespace DataDynamics.ActiveReports {
 		const float _twips_per_inch = 1440F;
 
 		internal static void Read(ActiveReport report, Stream rpx) {
+			// The project passes the layout text as UTF-16 without a byte order mark (UtilMisc.StringToByteArr),
+			// whatever encoding the XML declaration names; so the text is decoded here, not by the parser.
+			MemoryStream mem = new MemoryStream();
+			rpx.CopyTo(mem);
+			byte[] b = mem.ToArray();
+			Encoding enc = b.Length > 1 && 0 == b[1] ? Encoding.Unicode : b.Length > 1 && 0 == b[0] ? Encoding.BigEndianUnicode : Encoding.UTF8;
 			XmlDocument doc = new XmlDocument();
-			doc.Load(rpx);
+			using (StreamReader sr = new StreamReader(new MemoryStream(b), enc, true)) doc.LoadXml(sr.ReadToEnd());
 			report.Sections.Clear();
 			XmlElement root = doc.DocumentElement;
 			if (null == root || "ActiveReportsLayout" != root.Name) throw new XmlException("Not an RPX layout: " + (null == root ? "" : root.Name));
