@@ -1,0 +1,29 @@
+using System.Windows.Forms;
+using Galdero.FilmTool;
+using Xunit;
+
+// The program's windows and its AppRoot are single instances: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FilmTool.Tests
+{
+	/// <summary>Starts the program as FTAppRoot.RunApp does, up to the message pump, and shuts it down again.</summary>
+	public static class AppStart
+	{
+		public static FTAppRoot Start(params string[] args)
+		{
+			FTAppRoot app = new FTAppRoot(typeof(FTAppRoot).Assembly);
+			app.Init(args);
+			app.Winapp.Show();
+			Application.DoEvents();
+			return app;
+		}
+
+		// Disposes the main window without going through its closing prompt.
+		public static void Stop(FTAppRoot app)
+		{
+			app.Winapp.Dispose();
+			Application.DoEvents();
+		}
+	}
+}
