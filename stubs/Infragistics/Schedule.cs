@@ -28,15 +28,20 @@ namespace Infragistics.Win.UltraWinSchedule
 			_picker.Dock = DockStyle.Fill;
 			_picker.Format = DateTimePickerFormat.Custom;
 			_picker.CalendarFont = new Font(_picker.Font.FontFamily, 8f);   // Mono's month grid leaves out the days at larger sizes
-			_picker.ValueChanged += delegate { if (!_setting) _value = _picker.Value.Date; ShowValue(); };
-			_picker.CloseUp += delegate { if (AfterCloseUp != null) AfterCloseUp(this, EventArgs.Empty); };
+			// Mono changes the value from the open drop-down (a picked day or a month arrow) without
+			// raising CloseUp, so a change made there counts as closing up with that date.
+			_picker.DropDown += delegate { _dropped = true; };
+			_picker.ValueChanged += delegate { if (!_setting) _value = _picker.Value.Date; ShowValue(); if (_dropped && !_setting) RaiseAfterCloseUp(); };
+			_picker.CloseUp += delegate { _dropped = false; RaiseAfterCloseUp(); };
 			_picker.KeyUp += delegate(object s, KeyEventArgs e) { OnKeyUp(e); };
 			_picker.MouseWheel += delegate(object s, MouseEventArgs e) { OnMouseWheel(e); };
 			Controls.Add(_picker);
 			ShowValue();
 		}
 
-		bool _setting;
+		bool _setting, _dropped;
+
+		void RaiseAfterCloseUp() { if (AfterCloseUp != null) AfterCloseUp(this, EventArgs.Empty); }
 
 		public event EventHandler AfterCloseUp;
 		public DateButtonsCollection DateButtons { get { return _buttons; } }
