@@ -212,6 +212,11 @@ namespace Galdero.Util {
 				if (TabWrapper == null) {
 					return null;
 				}
+				// No image is set before Init; the section selects a tab as soon as it is added,
+				// which is before Init.
+				if (TabWrapper.Appearance.Image == null) {
+					return null;
+				}
 				// Appearance.Image holds either an Image or a boxed int index into the keyed
 				// imagelist. Both getters tell the two apart by this test.
 				if (TabWrapper.Appearance.Image is Image) {
@@ -240,8 +245,8 @@ namespace Galdero.Util {
 					return -1;
 				}
 
-				// This cast throws if Image is null or is not an int. Callers must go through a
-				// guarded path such as GetImage's catch.
+				// This cast throws if Image is null or is not an int; GetImage returns before it
+				// when no image is set.
 				return (int) TabWrapper.Appearance.Image;
 			}
 		}
