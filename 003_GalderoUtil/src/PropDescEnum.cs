@@ -79,6 +79,10 @@ namespace Galdero.Util
 				return;
 			// Turns the chosen display value back into its key string before storing it.
 			string keyval = EnumResKeys.MapEnumToString(dispenum, keysenum, dynenum);
+			// A bound control writes back what it shows even when nobody changed it (under Mono
+			// every control is validated on close); the key already shown is no change.
+			if (keyval == GetKeyFromData())
+				return;
 
 			SetDataFromKey(keyval);
 		}
