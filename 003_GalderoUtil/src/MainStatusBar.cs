@@ -15,6 +15,8 @@ namespace Galdero.Util
             _report_text = new StatusBarPanelEx();
             _report_text.BorderStyle = StatusBarPanelBorderStyle.Sunken;
             _report_text.AutoSize = StatusBarPanelAutoSize.Spring;
+            // StatusBarEx draws the text itself; the panel must not draw it a second time.
+            _report_text.Style = StatusBarPanelStyle.OwnerDraw;
 
             ShowPanels = true;
 

@@ -31,6 +31,9 @@ namespace Infragistics.Win.Misc
 			ContentAlignment image = a.ImageHAlign == HAlign.Right ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
 			if (TextAlign != text) TextAlign = text;
 			if (ImageAlign != image) ImageAlign = image;
+			// Image and text sit side by side, never on top of each other.
+			TextImageRelation rel = a.ImageHAlign == HAlign.Right ? TextImageRelation.TextBeforeImage : TextImageRelation.ImageBeforeText;
+			if (TextImageRelation != rel) TextImageRelation = rel;
 			base.OnPaint(e);
 		}
 	}
