@@ -619,6 +619,11 @@ namespace Galdero.Util
 				if (c == null)
 					return;
 
+				// Under Mono a removed binding still answers the control's Validating event and
+				// would write the text into its old record: stop it writing first.
+				foreach (Binding b in c.DataBindings)
+					b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+
 				c.DataBindings.Clear();
 			}
 			catch (Exception e)
