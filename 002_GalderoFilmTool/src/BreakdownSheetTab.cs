@@ -256,6 +256,8 @@ public class BreakdownSheetTab : EditTabWithList
 		| SnarfOpts.SetSearchTypeWidgets;
 		
 		Snarfer.SnarfControl(Root , null, des, NESETLANG);		
+		// field checks (pages, eighths) and key handling, once
+		Snarfer.SnarfControl(Root , null, des, SnarfOpts.FOR_INIT);
 
 		// ResetLang needs DesSheet, so it must follow SetControl.
 		ResetLang();
@@ -332,6 +334,24 @@ public class BreakdownSheetTab : EditTabWithList
 
 		// pass item to fields
 		Snarfer.SnarfControl(Root, edit_item.Props, DesSheet._SET, SnarfOpts.SetDataOnly);
+
+	} catch (Exception ex) {
+	Diag.LogException(ex);
+	}
+	}
+
+	// the sheet's item list changed from elsewhere (ticked on or off in the context menu)
+	protected override void HandleAttrChange(Item item, string key, string val)
+	{
+	try{
+		base.HandleAttrChange(item, key, val);
+
+		if (item == null || CurEditItem == null || !CurEditItem.GUID.Equals(item.GUID)) {
+			return;
+		}
+		if (ListRel.Equals(key)) {
+			Behavior.Refresh();
+		}
 
 	} catch (Exception ex) {
 	Diag.LogException(ex);

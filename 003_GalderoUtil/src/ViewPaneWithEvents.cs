@@ -26,6 +26,15 @@ namespace Galdero.Util {
 		/// </summary>
 		Hash _selbyttypehash = new Hash();
 
+		/// <summary>
+		/// the selection this pane last took from the panes it listens to
+		/// </summary>
+		ItemSel _cursel = null;
+
+		public override ItemSel CurSel {
+			get { return _cursel; }
+		}
+
 		public ViewPaneWithEvents(ViewMgrBase mgr) : base(mgr) {
 		
 		}
@@ -286,6 +295,7 @@ namespace Galdero.Util {
 				if (!WillChangeSel(cmd.ViewPaneInfo)) {
 					return;
 				}
+				_cursel = sel;
 				ChangeSel(sel);
 			} catch (Exception e) {
 				Diag.LogException(e);
