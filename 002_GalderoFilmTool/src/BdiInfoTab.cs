@@ -41,6 +41,8 @@ public class BDIInfoTab : EditTab
 		// Fixed language properties go on with no item props, before ResetLang also applies them
 		// through Snarf.
 		Snarfer.SnarfControl(Root, null, des, NESETLANG);
+		// field checks (currency) and key handling, once
+		Snarfer.SnarfControl(Root, null, des, SnarfOpts.FOR_INIT);
 
 		ResetLang();
 		
