@@ -53,6 +53,7 @@ namespace Galdero.FilmTool
                 ViewEvents.Subscribe("ft_file_close", new CmdEvents.UI_handler(this.FileClose));
                 ViewEvents.Subscribe("ft_file_save", new CmdEvents.UI_handler(this.FileSave));
                 ViewEvents.Subscribe("ft_file_saveas", new CmdEvents.UI_handler(this.FileSaveAs));
+                ViewEvents.Subscribe("ft_file_publish", new CmdEvents.UI_handler(this.FilePublish));
 
                 ViewEvents.Subscribe("ft_script_import", new CmdEvents.UI_handler(this.ScriptImport));
                 ViewEvents.Subscribe("ft_file_exit", new CmdEvents.UI_handler(this.FileExit));

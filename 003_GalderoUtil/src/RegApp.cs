@@ -504,7 +504,7 @@ namespace Galdero.Util
 			try
 			{
 				System.IO.FileInfo[] fiar =
-					UtilIO.FilesFromPattern(path + "\\" + _keyfile_pattern);
+					UtilIO.FilesFromPattern(Path.Combine(path, _keyfile_pattern));
 
 				if (fiar == null || fiar.Length < 1)
 					return null;
