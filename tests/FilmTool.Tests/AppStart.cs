@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Galdero.FilmTool;
 using Xunit;
@@ -17,6 +18,25 @@ namespace FilmTool.Tests
 			app.Winapp.Show();
 			Application.DoEvents();
 			return app;
+		}
+
+		// Answers the modal dialogs the program opens while the returned timer runs: answer gets the
+		// topmost one and gives the result that closes it (None leaves it open for now).
+		public static Timer Answer(Func<Form, DialogResult> answer)
+		{
+			Timer t = new Timer();
+			t.Interval = 50;
+			t.Tick += delegate
+			{
+				Form top = null;
+				foreach (Form f in Application.OpenForms)
+					if (f.Modal && f.Visible && f.DialogResult == DialogResult.None)
+						top = f;
+				if (top != null)
+					top.DialogResult = answer(top);
+			};
+			t.Start();
+			return t;
 		}
 
 		// Disposes the main window without going through its closing prompt.
