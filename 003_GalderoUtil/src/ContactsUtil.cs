@@ -544,8 +544,7 @@ namespace Galdero.Util
         foreach (string csv_field in CsvExportHeader)
         {
           string itemfield = ContactFieldFromCsvField (csv_field);
-          if (itemfield == null  ||  itemfield.Length < 1) continue;
-          if (r.Table.Columns.Contains (itemfield))
+          if (itemfield != null  &&  itemfield.Length > 0  &&  r.Table.Columns.Contains (itemfield))
           {
             // A DBNull column value gives an empty string here.
             string s = r [itemfield].ToString (); if (s == null) s = "";
