@@ -59,6 +59,7 @@ namespace FilmTool.Tests
 		// dates chosen in the calendar, then OK.
 		static void AnswerConflictDialog(Button availability, char[] days, DateTime from, DateTime to)
 		{
+			Exception err = null;
 			Timer t = new Timer();
 			t.Interval = 100;
 			t.Tick += delegate
@@ -67,7 +68,6 @@ namespace FilmTool.Tests
 				foreach (Form f in Application.OpenForms) if (f is designer_conflict_data) dlg = (designer_conflict_data)f;
 				if (dlg == null) return;
 				t.Stop();
-				bool answered = false;
 				try
 				{
 					Button[] btns = { dlg._BTN_DOW_MONDAY, dlg._BTN_DOW_TUESDAY, dlg._BTN_DOW_WEDNESDAY, dlg._BTN_DOW_THURSDAY, dlg._BTN_DOW_FRIDAY, dlg._BTN_DOW_SATURDAY, dlg._BTN_DOW_SUNDAY };
@@ -75,13 +75,13 @@ namespace FilmTool.Tests
 					((MonthCalendar)dlg._MONTHS.Controls[0]).SelectionRange = new System.Windows.Forms.SelectionRange(from, to);
 					dlg._CB_UNAVAIL.Checked = true;
 					dlg._BTN_OK.PerformClick();
-					answered = true;
 				}
-				finally { if (!answered) dlg.DialogResult = DialogResult.Cancel; }
+				catch (Exception e) { err = e; dlg.DialogResult = DialogResult.Cancel; }
 			};
 			t.Start();
 			availability.PerformClick();
 			t.Dispose();
+			if (err != null) throw err;
 		}
 
 		// Job 58: Contacts > New Contact makes a named contact and the contact section edits it.
