@@ -294,6 +294,31 @@ namespace FilmTool.Tests
 			finally { AppStart.Stop(app); Directory.Delete(dir, true); }
 		}
 
+		// The import splits a lone display name into its parts (comma form kept, space form turned
+		// round, a trailing generation dropped, names joined by "and" left whole) and refuses a file
+		// with no data row or with a blank header cell, making no contacts.
+		[Fact]
+		public void ImportSplitsDisplayNamesAndRefusesBadFiles()
+		{
+			FTAppRoot app = AppStart.Start();
+			try
+			{
+				Assert.NotNull(ContactsUtil.ImportCsv(app, "Name,Notes\r\n"));
+				Assert.NotNull(ContactsUtil.ImportCsv(app, "Name,,Notes\r\nAnna Berg,x,y\r\n"));
+				Assert.Equal(0, app.DocMgr.UserDoc.Items.TableCount("t_contact_10"));
+
+				Assert.Null(ContactsUtil.ImportCsv(app, "Name\r\n\"Smith, John Q\"\r\nMary Ann Lee Jr.\r\nTom and Jerry\r\n"));
+				Item smith = ContactNamed(app, "Smith, John Q");
+				Assert.Equal("John", smith.GetStringAttr("t_contact_10", "t_contact_10_firstname"));
+				Assert.Equal("Q", smith.GetStringAttr("t_contact_10", "t_contact_10_midname"));
+				Item lee = ContactNamed(app, "Lee, Mary Ann");
+				Assert.Equal("Lee", lee.GetStringAttr("t_contact_10", "t_contact_10_lastname"));
+				Assert.Equal("Ann", lee.GetStringAttr("t_contact_10", "t_contact_10_midname"));
+				Assert.Null(ContactNamed(app, "Tom and Jerry").GetStringAttr("t_contact_10", "t_contact_10_lastname"));
+			}
+			finally { AppStart.Stop(app); }
+		}
+
 		// Job 17: Contacts > Export Contacts writes the header and one row per contact, each cell under
 		// its own column.
 		[Fact]
