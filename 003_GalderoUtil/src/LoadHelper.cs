@@ -74,6 +74,7 @@ public class LoadHelper : FileHelper {
                 return (FileHelper.Err(def_err));
             // Save as an absolute URI
             saveduri = doc.URI;
+            bool saveddirty = doc.Dirty;
             // Save the new URI
             doc.SetFileURI(abs_fname);
             // Wait cursor on, if appropriate
@@ -87,8 +88,9 @@ public class LoadHelper : FileHelper {
                 }
             }
             else {
-                // Revert to the saved URI on error
+                // Revert to the saved URI and dirty flag on error
                 doc.SetURI(saveduri);
+                doc.Dirty = saveddirty;
             }
             return (results);
         } // end try

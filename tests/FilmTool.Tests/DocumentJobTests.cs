@@ -170,6 +170,7 @@ namespace FilmTool.Tests
 				Assert.Contains(app.ResStr("fts_invalidfile_generic"), said[0]);
 				Assert.Equal("Tryout Schedule", Schedule(app));
 				Assert.Equal("FilmTool - Tryout", app.Winapp.Text);
+				Assert.False(app.DocMgr.UserDoc.Dirty);
 			}
 			finally { AppStart.Stop(app); }
 		}
