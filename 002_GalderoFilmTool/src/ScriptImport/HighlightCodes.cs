@@ -18,9 +18,9 @@ namespace Galdero.FilmTool.ScriptImport
 
 		public static ScriptStyles ColorpairToScriptStyle(AppRoot root,RTFColor rtf_fore,RTFColor rtf_highlight)
 		{
-			int fore=0;
-			// With no highlight given, the pair uses white as background, matching pairs
-			// configured with a white back.
+			// With no foreground given the text is black, and with no highlight the pair uses white
+			// as background, matching pairs configured with a black text or a white back.
+			int fore=(int)Color.Black.ToArgb();
 			int highlight=(int)Color.White.ToArgb();
 
 			if(null!=rtf_fore)

@@ -115,16 +115,11 @@ namespace Galdero.FilmTool.ScriptImport
 			// Text so far is written under the current style before the highlight changes it.
 			WriteCur();
 			int cnum=RtfReader.rtfParam;
-			// A missing highlight keeps the previous highlight and style; the element style
-			// changes only when a real colour is found.
-			if(1 > cnum)	// no highlight color indicates use foreground color for text!
-				return true;
+			// No highlight, or a colour missing from the colour table, ends the highlight.
+			_highlight=null;
+			if(0 < cnum)	// no highlight color indicates use foreground color for text!
+				_highlight=RtfReader.GetColor(cnum);
 
-			RTFColor rtfColor=RtfReader.GetColor(cnum);
-			if(null == rtfColor)
-				return true;
-
-			_highlight=rtfColor;
 			// The pair uses the foreground set before this highlight word, so a later colour
 			// change is not reflected until the next highlight.
 			ScriptStyles style=HighlightCodes.ColorpairToScriptStyle(Root,_forecolor,_highlight);
@@ -133,7 +128,8 @@ namespace Galdero.FilmTool.ScriptImport
 		}
 
 		/// <summary>
-		/// Only logs the text with its current style and returns no elements.
+		/// Logs the text with its current style; a marked scene heading starts a sheet and words
+		/// marked in a category's colours become items of that category.
 		/// </summary>
 		protected override ArrayList FigureElems(string data)
 		{
@@ -141,6 +137,10 @@ namespace Galdero.FilmTool.ScriptImport
 				return null;
 			string style=this.CurStyle.ToString();
 			Diag.LogLine("CurStyle: "+style+", data: "+data);
+			if(ScriptStyles.ft_slugline == CurStyle)
+				return ParseElem.SceneHeading(data,_page);
+			if(style.StartsWith("ft_cat"))
+				return ParseElem.BreakdownItem(style,data);
 			return null;
 		}
 

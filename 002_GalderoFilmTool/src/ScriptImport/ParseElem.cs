@@ -447,6 +447,7 @@ namespace Galdero.FilmTool.ScriptImport
 					try
 						{
 
+							data = SafeTrim(data);
 							if(data == null || data.Length < 1) return null;
 
 							string intext = null;

@@ -106,7 +106,8 @@ namespace Galdero.FilmTool.ScriptImport {
 		protected bool WillForceClose ( ScriptStyles en )	{
 			ScriptStyles es = en;
 			switch ( es )  {
-				case ScriptStyles.SceneHeading: return true;
+				case ScriptStyles.SceneHeading:
+				case ScriptStyles.ft_slugline: return true;
 				default: return false;
 			}
 		}
