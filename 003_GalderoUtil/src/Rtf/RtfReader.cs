@@ -39,11 +39,15 @@ namespace Galdero.Util.Rtf {
 		#region Init
 		/// <summary>
 		/// Start reading a file; unknown control words go into unknown. False if there is no such
-		/// file.
+		/// file or it does not open as RTF does, with "{\rtf".
 		/// </summary>
 		public static bool Init(string file, Hashtable unknown) {
 			if(file == null || file.Length < 1 || !File.Exists(file)) return false;
 			_input = File.ReadAllBytes(file);
+			if(Encoding.ASCII.GetString(_input, 0, Math.Min(5, _input.Length)) != "{\\rtf") {
+				Panic("not an RTF file: " + file);
+				return false;
+			}
 			_pos = 0;
 			_unknown = unknown;
 			styleList = _lastStyle = null;
