@@ -117,38 +117,30 @@ namespace FilmTool.Tests
 			Idle();
 		}
 
-		// Answers the modal dialogs the program shows next, one step each, from a timer inside the
-		// dialog's own message loop; a dialog nobody expected is cancelled, so no test waits forever.
+		// Answers the dialogs the program opens next, one step each, through AppStart.Answer; a dialog
+		// nobody expected, or a step that faults on it, is cancelled. Left counts the steps not taken.
 		sealed class Answers : IDisposable
 		{
-			readonly Queue<Action<Form>> _steps;
-			readonly Timer _timer = new Timer { Interval = 50 };
-			Form _acted;
-			public int Unanswered;
-
-			public Answers(params Action<Form>[] steps)
+			readonly Queue<Func<Form, DialogResult>> _steps;
+			readonly Timer _timer;
+			readonly HashSet<Form> _seen = new HashSet<Form>();
+			public Answers(params Func<Form, DialogResult>[] steps)
 			{
-				_steps = new Queue<Action<Form>>(steps);
-				_timer.Tick += delegate {
-					Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-					if (dlg == null || dlg == _acted) return;
-					_acted = dlg;
-					EventHandler hidden = null;
-					hidden = delegate { if (!dlg.Visible) { _acted = null; dlg.VisibleChanged -= hidden; } };
-					dlg.VisibleChanged += hidden;
-					if (_steps.Count > 0) _steps.Dequeue()(dlg);
-					else { Unanswered++; dlg.DialogResult = DialogResult.Cancel; }
-				};
-				_timer.Start();
+				_steps = new Queue<Func<Form, DialogResult>>(steps);
+				_timer = AppStart.Answer(f => {
+					// Mono keeps the last result when the same dialog is shown again; .NET starts it at None.
+					if (_seen.Add(f)) f.VisibleChanged += delegate { if (f.Visible) f.DialogResult = DialogResult.None; };
+					try { return _steps.Count > 0 ? _steps.Dequeue()(f) : DialogResult.Cancel; }
+					catch (Exception) { _steps.Enqueue(null); return DialogResult.Cancel; }
+				});
 			}
-
 			public int Left { get { return _steps.Count; } }
 			public void Dispose() { _timer.Dispose(); }
 		}
 
-		static Action<Form> Value(string text)
+		static Func<Form, DialogResult> Value(string text)
 		{
-			return f => { ValEdit v = (ValEdit)f; v._TB_VAL.Text = text; v._OK_CANCEL._OK.PerformClick(); };
+			return f => { ((ValEdit)f).DispVal = text; return DialogResult.OK; };
 		}
 
 		[Fact]
@@ -283,7 +275,7 @@ namespace FilmTool.Tests
 			{
 				app.Winapp.ViewMgr.Events.FireEvent(sked.ViewPaneInfo, "ft_schedule_newbanner");
 				Idle();
-				Assert.Equal(0, a.Left + a.Unanswered);
+				Assert.Equal(0, a.Left);
 			}
 
 			Assert.Equal("B B 1.0 D", Kinds(def));
@@ -301,11 +293,11 @@ namespace FilmTool.Tests
 				d._TimePick.Value = call;
 				d._TbQOTD.Text = "Lights, camera";
 				d._CB_DEFAULT_CALLTIME.Checked = true;
-				d._BtnOk.PerformClick();
+				return DialogResult.OK;
 			}))
 			{
 				ClickLink(sked.DesCtrl._LINK_ADDDAYBREAK);
-				Assert.Equal(0, a.Left + a.Unanswered);
+				Assert.Equal(0, a.Left);
 			}
 
 			Assert.Equal("B 1.0 D D", Kinds(def));
@@ -327,7 +319,7 @@ namespace FilmTool.Tests
 			using (Answers a = new Answers(Value("abc"), Value("2")))
 			{
 				ClickLink(sked.DesCtrl._LINK_AUTODAYBREAKS);
-				Assert.Equal(0, a.Left + a.Unanswered);
+				Assert.Equal(0, a.Left);
 			}
 
 			Assert.Equal("B 1.0 D 2.4 D 0.6 D", Kinds(def));
@@ -339,13 +331,13 @@ namespace FilmTool.Tests
 		{
 			Item def = sked.CurEditItem;
 			List<Item> strips = Entries(def);
-			using (Answers a = new Answers(Value("Day one"), f => { designer_edit_daybreak d = (designer_edit_daybreak)f; d._TbQOTD.Text = "Rolling"; d._BtnOk.PerformClick(); }))
+			using (Answers a = new Answers(Value("Day one"), f => { designer_edit_daybreak d = (designer_edit_daybreak)f; d._TbQOTD.Text = "Rolling"; return DialogResult.OK; }))
 			{
 				Select(strips[0]);
 				Grid.Behavior.DoEdit(Grid.ActiveItem);
 				Select(strips[2]);
 				Grid.Behavior.DoEdit(Grid.ActiveItem);
-				Assert.Equal(0, a.Left + a.Unanswered);
+				Assert.Equal(0, a.Left);
 			}
 
 			Assert.Equal("Day one", BannerUtil.GetDisplayText(app, SkedEntryUtil.GetAttachedItem(strips[0])));
@@ -360,10 +352,10 @@ namespace FilmTool.Tests
 			def.SetAttr("ft_schedule_10", "ft_schedule_10_start_date", start);
 			PointAt(null);
 			Drop(NewSheet("1", "0", "fts_sheet_int", "fts_sheet_day"), DayBreakUtil.DefaultItem(Items, app));
-			using (Answers a = new Answers(f => { designer_conflict_data c = (designer_conflict_data)f; c._BTN_DOW_SUNDAY.PerformClick(); c._BTN_OK.PerformClick(); }))
+			using (Answers a = new Answers(f => { designer_conflict_data c = (designer_conflict_data)f; c._BTN_DOW_SUNDAY.PerformClick(); return DialogResult.OK; }))
 			{
 				ClickLink(sked.DesCtrl._LINK_DAYS_OFF);
-				Assert.Equal(0, a.Left + a.Unanswered);
+				Assert.Equal(0, a.Left);
 			}
 
 			Assert.False(SkedUtil.FigureDaysOff(app, def).IsAvailable(start.AddDays(1)));
