@@ -217,6 +217,8 @@ namespace Galdero.Util
             // A non-client button press after dragging is taken as the drop.
             case WinMsg.WM_NCLBUTTONDOWN: EndMove( ref msg );    break;
             case WinMsg.WM_NCRBUTTONDOWN: EndMove( ref msg );    break;
+            // Mono moves the window itself and ends the drag with a button-up.
+            case WinMsg.WM_LBUTTONUP:    EndMove( ref msg );    break;
             case WinMsg.WM_KEYDOWN:      WM_KEYDOWN( ref msg );  break;
             case WinMsg.WM_KEYUP:        WM_KEYUP( ref msg );    break;
             }

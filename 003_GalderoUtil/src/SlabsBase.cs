@@ -1132,7 +1132,6 @@ namespace Galdero.Util
                 // Fill makes the dockable track the form's client area as the form is resized.
                 undockme.Ctrl.Dock = DockStyle.Fill;
                  
-                mf.Controls.Add(undockme.Ctrl);
                 // Closing is routed through ModelessClosing so that closing the window also clears
                 // its Undocked entry.
                 mf.Closing += new CancelEventHandler(ModelessClosing);
@@ -1140,6 +1139,9 @@ namespace Galdero.Util
                 // As an owned form it stays above the main window and is minimised with it.
                 _root.Winapp.AddOwnedForm(mf);
                 mf.Show();
+                // Added once the window exists: Mono leaves a control that already has a window
+                // outside a parent that has none yet.
+                mf.Controls.Add(undockme.Ctrl);
 
                 DockEntry de = DockEntry.MakeDockEntry(this,undockme);
                 de.MODELESS = mf;
@@ -1166,9 +1168,9 @@ namespace Galdero.Util
                     return false;
                 }
                 DockRegion r = dockarea.GetDockingRegion(screen_source);
-                // GetDockingRegion returns flags, so only the inside bit decides. Other bits that
-                // are set along with it are ignored.
-                if ( DockRegion.inside == ( r & DockRegion.inside ) )
+                // GetDockingRegion returns flags; inside is the mask of the top, bottom and centre
+                // regions, and a point in any one of them can dock.
+                if ( 0 != ( r & DockRegion.inside ) )
                 {
                     return true;
                 }
@@ -1302,11 +1304,12 @@ namespace Galdero.Util
         {
             try
             {
-                // The default size is refreshed and always replaces the control's current size.
-                // Only the location is kept from Bounds.
+                // The default size is refreshed and, when a tab gives one, replaces the control's
+                // current size; otherwise the window keeps the size the section had when docked.
                 s.UpdateDefaultRect();
                 Rectangle bounds = s.Ctrl.Bounds;
 
+                if ( s.DefaultRect.Height > 0 )
                 {
                     bounds.Width = s.DefaultRect.Width;
                     bounds.Height = s.DefaultRect.Height;

@@ -21,6 +21,7 @@ namespace Galdero.Util.Win32
 		WM_NCRBUTTONDOWN	= 0x00A4,
 		WM_KEYDOWN			= 0x0100,
 		WM_KEYUP			= 0x0101,
+		WM_LBUTTONUP		= 0x0202,
 	}
 
 	/// <summary>

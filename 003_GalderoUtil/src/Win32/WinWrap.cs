@@ -1,6 +1,7 @@
 // Component ".Util\Win32\WinWrap.cs"
 using System;
 using System.Diagnostics;
+using System.Windows.Forms;
 
 namespace Galdero.Util.Win32
 {
@@ -9,6 +10,10 @@ namespace Galdero.Util.Win32
 		public static bool GetAsyncKeyState(WinVK vKey )
 		{
 			try {
+
+				// Without user32 (Mono off Windows) the key state comes from what WinForms knows.
+				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+					return (Control.ModifierKeys & (vKey == WinVK.VK_SHIFT ? Keys.Shift : Keys.Control)) != 0;
 
 				short r = Wrappers.User32.GetAsyncKeyState( (int) vKey );
 
