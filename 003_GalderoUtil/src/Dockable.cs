@@ -145,6 +145,7 @@ namespace Galdero.Util
 			{
 				Ctrl = new Des.designer_dockable();
 				InitHeader();
+				InitBtns();
 				PrepDragDrop();
 				TABCTRL.SelectedTabChanged += new SelectedTabChangedEventHandler(SelectedTabChanged);
 				Ctrl.Enter += new EventHandler(Dockable_Enter);
@@ -168,6 +169,30 @@ namespace Galdero.Util
 			catch (Exception e) { Diag.LogException(e); }
 		}
 
+
+		/// <summary>
+		/// The up, down and dock buttons sit at the right of the header. Each button's Tag names
+		/// its image, and the image index, in button order, is what TBClick tells them apart by.
+		/// </summary>
+		protected void InitBtns()
+		{
+			try
+			{
+				_btns = new Des.designer_section_header_btns();
+				_btns.Dock = DockStyle.Right;
+				ImageList il = new ImageList();
+				il.TransparentColor = ArtFactory.DefaultTransparent();
+				foreach (ToolBarButton b in _btns._BTNS.Buttons)
+				{
+					b.ImageIndex = il.Images.Count;
+					il.Images.Add(Root.Culture.GetObj(b.Tag as string) as Image);
+				}
+				_btns._BTNS.ImageList = il;
+				_btns._BTNS.ButtonClick += new ToolBarButtonClickEventHandler(TBClick);
+				HEADER.Controls.Add(_btns);
+			}
+			catch (Exception e) { Diag.LogException(e); }
+		}
 
 		public void TBClick(object s, ToolBarButtonClickEventArgs tbcea)
 		{
@@ -309,26 +334,30 @@ namespace Galdero.Util
 		}
 		protected void TBarEnable()
 		{
+			if (_btns == null) return;
+			_up.Enabled = (_tbar_en & DockableToolbarEnable.up) != 0;
+			_down.Enabled = (_tbar_en & DockableToolbarEnable.down) != 0;
+			_dock.Enabled = (_tbar_en & DockableToolbarEnable.dock) != 0;
 		}
 		public ToolBarButton _up
 		{
 			get
 			{
-				return null;
+				return (_btns == null) ? null : _btns.up;
 			}
 		}
 		public ToolBarButton _down
 		{
 			get
 			{
-				return null;
+				return (_btns == null) ? null : _btns.down;
 			}
 		}
 		public ToolBarButton _dock
 		{
 			get
 			{
-				return null;
+				return (_btns == null) ? null : _btns.minmax;
 			}
 		}
 		public ToolBarButton _close
@@ -366,9 +395,13 @@ namespace Galdero.Util
 
 		public void MoveUp()
 		{
+			try { DockMgr.MoveUp(this); }
+			catch (Exception e) { Diag.LogException(e); }
 		}
 		public void MoveDown()
 		{
+			try { DockMgr.MoveDown(this); }
+			catch (Exception e) { Diag.LogException(e); }
 		}
 
 		/// <summary>
@@ -725,5 +758,6 @@ namespace Galdero.Util
 		protected IDockManager _dockmgr;
 		protected Rectangle _default_rect;
 		protected DockHint _dockhint;
+		protected Des.designer_section_header_btns _btns;
 	}
 }
