@@ -172,24 +172,28 @@ namespace Galdero.Util
 
 		/// <summary>
 		/// The up, down and dock buttons sit at the right of the header. Each button's Tag names
-		/// its image, and the image index, in button order, is what TBClick tells them apart by.
+		/// its image, and the image index, in button order, is what TBClick tells them apart by;
+		/// without an image the buttons are left out, as the back button is.
 		/// </summary>
 		protected void InitBtns()
 		{
 			try
 			{
-				_btns = new Des.designer_section_header_btns();
-				_btns.Dock = DockStyle.Right;
+				Des.designer_section_header_btns btns = new Des.designer_section_header_btns();
+				btns.Dock = DockStyle.Right;
 				ImageList il = new ImageList();
 				il.TransparentColor = ArtFactory.DefaultTransparent();
-				foreach (ToolBarButton b in _btns._BTNS.Buttons)
+				foreach (ToolBarButton b in btns._BTNS.Buttons)
 				{
+					Image img = Root.Culture.GetObj(b.Tag as string) as Image;
+					if (img == null) return;
 					b.ImageIndex = il.Images.Count;
-					il.Images.Add(Root.Culture.GetObj(b.Tag as string) as Image);
+					il.Images.Add(img);
 				}
-				_btns._BTNS.ImageList = il;
-				_btns._BTNS.ButtonClick += new ToolBarButtonClickEventHandler(TBClick);
-				HEADER.Controls.Add(_btns);
+				btns._BTNS.ImageList = il;
+				btns._BTNS.ButtonClick += new ToolBarButtonClickEventHandler(TBClick);
+				HEADER.Controls.Add(btns);
+				_btns = btns;
 			}
 			catch (Exception e) { Diag.LogException(e); }
 		}
