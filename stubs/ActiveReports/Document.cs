@@ -74,10 +74,10 @@ namespace DataDynamics.ActiveReports {
 			return it;
 		}
 
-		/// <summary>The text broken into lines that fit the item's width (average glyph width of half an em).</summary>
+		/// <summary>The text broken into lines that fit the item's width (average glyph width as its style says).</summary>
 		internal List<string> Lines() {
 			List<string> lines = new List<string>();
-			int max = Math.Max(1, (int)(W * 72 / (Style.Size * 0.5F)));
+			int max = Math.Max(1, (int)(W * 72 / (Style.Size * Style.GlyphWidth)));
 			foreach (string para in Text.Replace("\r\n", "\n").Split('\n')) {
 				string line = "";
 				foreach (string word in para.Split(' ')) {
@@ -97,6 +97,10 @@ namespace DataDynamics.ActiveReports {
 		internal bool Bold, Italic;
 		internal StringAlignment Align = StringAlignment.Near;
 		internal Color Color = Color.Black;
+
+		/// <summary>Courier text is fixed-pitch (0.6 em a glyph); other text averages half an em.</summary>
+		internal bool Mono { get { return FontName.StartsWith("Courier", StringComparison.OrdinalIgnoreCase); } }
+		internal float GlyphWidth { get { return Mono ? 0.6F : 0.5F; } }
 
 		internal static TextStyle FromCss(string css) {
 			TextStyle ts = new TextStyle();

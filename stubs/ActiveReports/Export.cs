@@ -1,6 +1,6 @@
 // Plain stand-in for the report engine, written from the project's callers (not the vendor's code).
 // The exporters write the report's pages as laid out: PDF (hand-written, text operators with the
-// standard Helvetica fonts, lines and rectangles), HTML (absolutely placed text per page), RTF (the
+// standard Helvetica fonts, Courier for Courier text, lines and rectangles), HTML (absolutely placed text per page), RTF (the
 // text in reading order, a line per row, tabs between items) and XLS (the same rows, tab-separated).
 using System;
 using System.Collections.Generic;
@@ -14,18 +14,18 @@ using Doc = DataDynamics.ActiveReports.Document.Document;
 namespace DataDynamics.ActiveReports {
 	internal static class PdfWriter {
 		internal static void Write(Doc doc, string file) {
-			// Objects: 1 catalog, 2 page tree, 3-6 fonts, then a page and its content per page.
+			// Objects: 1 catalog, 2 page tree, 3-10 fonts, then a page and its content per page.
 			List<string> objs = new List<string>();
 			StringBuilder kids = new StringBuilder();
-			for (int i = 0; i < doc.Pages.Count; i++) kids.Append(7 + 2 * i).Append(" 0 R ");
+			for (int i = 0; i < doc.Pages.Count; i++) kids.Append(11 + 2 * i).Append(" 0 R ");
 			objs.Add("<< /Type /Catalog /Pages 2 0 R >>");
 			objs.Add("<< /Type /Pages /Kids [" + kids + "] /Count " + doc.Pages.Count + " >>");
-			foreach (string f in new[] { "Helvetica", "Helvetica-Bold", "Helvetica-Oblique", "Helvetica-BoldOblique" })
+			foreach (string f in new[] { "Helvetica", "Helvetica-Bold", "Helvetica-Oblique", "Helvetica-BoldOblique", "Courier", "Courier-Bold", "Courier-Oblique", "Courier-BoldOblique" })
 				objs.Add("<< /Type /Font /Subtype /Type1 /BaseFont /" + f + " /Encoding /WinAnsiEncoding >>");
 			for (int i = 0; i < doc.Pages.Count; i++) {
 				Page p = doc.Pages[i];
 				string content = Content(p);
-				objs.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 " + N(p.Width * 72) + " " + N(p.Height * 72) + "] /Resources << /Font << /F1 3 0 R /F2 4 0 R /F3 5 0 R /F4 6 0 R >> >> /Contents " + (8 + 2 * i) + " 0 R >>");
+				objs.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 " + N(p.Width * 72) + " " + N(p.Height * 72) + "] /Resources << /Font << /F1 3 0 R /F2 4 0 R /F3 5 0 R /F4 6 0 R /F5 7 0 R /F6 8 0 R /F7 9 0 R /F8 10 0 R >> >> /Contents " + (12 + 2 * i) + " 0 R >>");
 				objs.Add("<< /Length " + content.Length + " >>\nstream\n" + content + "\nendstream");
 			}
 			StringBuilder sb = new StringBuilder("%PDF-1.4\n");
@@ -58,12 +58,12 @@ namespace DataDynamics.ActiveReports {
 						break;
 					case ItemKind.Text:
 						float size = it.Style.Size;
-						int font = 1 + (it.Style.Bold ? 1 : 0) + (it.Style.Italic ? 2 : 0);
+						int font = 1 + (it.Style.Bold ? 1 : 0) + (it.Style.Italic ? 2 : 0) + (it.Style.Mono ? 4 : 0);
 						Color c = it.Style.Color;
 						sb.Append(N(c.R / 255F)).Append(' ').Append(N(c.G / 255F)).Append(' ').Append(N(c.B / 255F)).Append(" rg\n");
 						float line_y = y - size;
 						foreach (string line in it.Lines()) {
-							float tw = line.Length * size * 0.5F, tx = x;
+							float tw = line.Length * size * it.Style.GlyphWidth, tx = x;
 							if (StringAlignment.Far == it.Style.Align) tx = x + w - tw;
 							else if (StringAlignment.Center == it.Style.Align) tx = x + (w - tw) / 2;
 							sb.Append("BT /F").Append(font).Append(' ').Append(N(size)).Append(" Tf ").Append(N(tx)).Append(' ').Append(N(line_y))

@@ -155,6 +155,12 @@ namespace DataDynamics.ActiveReports {
 			_last_values = Values(null);
 		}
 
+		/// <summary>Ends the run; a page begun for the fetch that found the end of data is dropped, unless it is the only one.</summary>
+		internal void Finish() {
+			if (_has_details || 0 == _report.Document.Pages.Count) EndPage();
+			else _report.PageNumber--;
+		}
+
 		internal void EndPage() {
 			Bands(SectionKind.PageHeader);
 			_y = _bottom;

@@ -46,7 +46,7 @@ namespace DataDynamics.ActiveReports {
 			pager.NewPage();
 			DataInitialize?.Invoke(this, EventArgs.Empty);
 			DataLoop(pager.MakeRoom, pager.Place);
-			pager.EndPage();
+			pager.Finish();
 			ReportEnd?.Invoke(this, EventArgs.Empty);
 		}
 
