@@ -79,10 +79,11 @@ namespace DataDynamics.ActiveReports {
 			List<string> lines = new List<string>();
 			int max = Math.Max(1, (int)(W * 72 / (Style.Size * Style.GlyphWidth)));
 			foreach (string para in Text.Replace("\r\n", "\n").Split('\n')) {
-				string line = "";
+				// Spaces are kept as they are (leading ones too: the Day-Out-Of-Days columns are spaced out).
+				string line = null;
 				foreach (string word in para.Split(' ')) {
-					if (line.Length > 0 && line.Length + 1 + word.Length > max) { lines.Add(line); line = word; }
-					else line = line.Length > 0 ? line + " " + word : word;
+					if (null != line && line.Length > 0 && line.Length + 1 + word.Length > max) { lines.Add(line); line = word; }
+					else line = null == line ? word : line + " " + word;
 				}
 				lines.Add(line);
 			}

@@ -1,7 +1,8 @@
 // Plain stand-in for the report engine, written from the project's callers (not the vendor's code).
 // The exporters write the report's pages as laid out: PDF (hand-written, text operators with the
-// standard Helvetica fonts, Courier for Courier text, lines and rectangles), HTML (absolutely placed text per page), RTF (the
-// text in reading order, a line per row, tabs between items) and XLS (the same rows, tab-separated).
+// standard Helvetica fonts, Courier for Courier text, lines and rectangles), HTML (absolutely placed
+// text per page, spaces kept), RTF (the text in reading order, a line per row, tabs between items,
+// Courier text in Courier) and XLS (the same rows, tab-separated).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -113,10 +114,10 @@ namespace DataDynamics.ActiveReports.Export.Html {
 					string box = string.Format(CultureInfo.InvariantCulture, "position:absolute;left:{0:0.###}in;top:{1:0.###}in;width:{2:0.###}in;height:{3:0.###}in", Math.Min(it.X, it.X + it.W), Math.Min(it.Y, it.Y + it.H), Math.Abs(it.W), Math.Abs(it.H));
 					if (ItemKind.Text == it.Kind) {
 						TextStyle s = it.Style;
-						sb.AppendFormat(CultureInfo.InvariantCulture, "<div style=\"{0};overflow:hidden;font-family:{1};font-size:{2}pt;font-weight:{3};font-style:{4};text-align:{5};color:{6}\">{7}</div>\n",
+						sb.AppendFormat(CultureInfo.InvariantCulture, "<div style=\"{0};overflow:hidden;white-space:pre-wrap;font-family:{1};font-size:{2}pt;font-weight:{3};font-style:{4};text-align:{5};color:{6}\">{7}</div>\n",
 							box, s.FontName, s.Size, s.Bold ? "bold" : "normal", s.Italic ? "italic" : "normal",
 							StringAlignment.Far == s.Align ? "right" : StringAlignment.Center == s.Align ? "center" : "left",
-							ColorTranslator.ToHtml(s.Color), WebUtility.HtmlEncode(it.Text).Replace("\n", "<br>"));
+							ColorTranslator.ToHtml(s.Color), WebUtility.HtmlEncode(it.Text.Replace("\r", "")).Replace("\n", "<br>"));
 					}
 					else if (ItemKind.Line == it.Kind && 0 != it.W && 0 != it.H) {
 						sb.AppendFormat(CultureInfo.InvariantCulture, "<svg style=\"{0};overflow:visible\"><line x1=\"{1}in\" y1=\"{2}in\" x2=\"{3}in\" y2=\"{4}in\" stroke=\"black\"/></svg>\n",
@@ -139,12 +140,13 @@ namespace DataDynamics.ActiveReports.Export.Html {
 namespace DataDynamics.ActiveReports.Export.Rtf {
 	public class RtfExport : IDisposable {
 		public void Export(Doc document, string file) {
-			StringBuilder sb = new StringBuilder("{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Arial;}}\\fs20\n");
+			StringBuilder sb = new StringBuilder("{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Arial;}{\\f1 Courier New;}}\\fs20\n");
 			for (int i = 0; i < document.Pages.Count; i++) {
 				if (i > 0) sb.Append("\\page\n");
 				foreach (List<PageItem> row in TextRows.Of(document.Pages[i])) {
 					for (int j = 0; j < row.Count; j++) {
 						if (j > 0) sb.Append("\\tab ");
+						if (row[j].Style.Mono) sb.Append("{\\f1 ");
 						if (row[j].Style.Bold) sb.Append("{\\b ");
 						foreach (char c in row[j].Text) {
 							if ('\\' == c || '{' == c || '}' == c) sb.Append('\\').Append(c);
@@ -153,6 +155,7 @@ namespace DataDynamics.ActiveReports.Export.Rtf {
 							else if ('\r' != c) sb.Append(c);
 						}
 						if (row[j].Style.Bold) sb.Append('}');
+						if (row[j].Style.Mono) sb.Append('}');
 					}
 					sb.Append("\\par\n");
 				}
