@@ -4212,11 +4212,11 @@ namespace Galdero.FilmTool
 				if (s == null || s.Length < 1)
 					return null;
 
-				// Whitespace is trimmed first, then brackets at either end. Example: " (555 0100)
-				// " becomes "555 0100". Brackets inside the text are kept.
+				// Whitespace is trimmed first, then the one pair of brackets round the list. Example:
+				// " (555 0100 (m)) " becomes "555 0100 (m)". Brackets inside the text are kept.
 				s = s.Trim();
-				char[] trimP = { '(', ')' };
-				s = s.Trim(trimP);
+				if (s.StartsWith("(") && s.EndsWith(")"))
+					s = s.Substring(1, s.Length - 2);
 
 				return s;
 			}

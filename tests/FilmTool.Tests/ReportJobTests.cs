@@ -249,7 +249,7 @@ namespace FilmTool.Tests
 		[Fact]
 		public void Locations()
 		{
-			Assert.Contains("Elm Street\tElm Street\nShelbyville\nSCENES\t3, 5, 6\nRosie's Diner\t12 Main Street\nSpringfield\tPat Cole (555-0101 m)\nSCENES\t2, 4\n",
+			Assert.Contains("Elm Street\tElm Street\nShelbyville\nSCENES\t3, 5, 6\nRosie's Diner\t12 Main Street\nSpringfield\tPat Cole (555-0101 (m))\nSCENES\t2, 4\n",
 				Text(Pick("fts_rep_loc_1").CachedReport));
 		}
 
@@ -257,7 +257,7 @@ namespace FilmTool.Tests
 		[Fact]
 		public void Contacts()
 		{
-			Assert.Contains("Ann Lee\tActor\t555-0102 m\tann@example.com\nPat Cole\tLocation Manager\t555-0101 m\tpat@example.com\n",
+			Assert.Contains("Ann Lee\tActor\t555-0102 (m)\tann@example.com\nPat Cole\tLocation Manager\t555-0101 (m)\tpat@example.com\n",
 				Text(Pick("fts_rep_contact_1").CachedReport));
 		}
 
@@ -302,7 +302,7 @@ namespace FilmTool.Tests
 			finally { Environment.SetEnvironmentVariable("FILMTOOL_PRINT_DIR", null); }
 			string pdf = File.ReadAllText(Directory.GetFiles(_dir, "Contact List_*.pdf").Single());
 			Assert.Contains("(Ann Lee) Tj", pdf);
-			Assert.Contains("(555-0101 m) Tj", pdf);
+			Assert.Contains("(555-0101 \\(m\\)) Tj", pdf);
 		}
 
 		class Pdf : ReportExportPdfDlg { public Pdf(AppRoot r, ReportBase rep) : base(r, rep) { } public Hash Write(string f) { return ExportReport(f); } }
