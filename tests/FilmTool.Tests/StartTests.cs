@@ -41,7 +41,7 @@ namespace FilmTool.Tests
 				foreach (MenuItem mi in form.Menu.MenuItems)
 					Assert.False(mi.Text.Length < 1 || mi.Text.StartsWith("ts_") || mi.Text.StartsWith("fts_"), mi.Text);
 				Assert.NotNull(FindItem(form.Menu, app.ResStr("ts_menu_fileexit")));
-				ToolBar tb = Find<ToolBar>(form);
+				ToolBar tb = Find<ToolBarEx>(form);
 				Assert.Equal(8, tb.Buttons.Count);
 				Assert.NotNull(Find<MainStatusBar>(form));
 
