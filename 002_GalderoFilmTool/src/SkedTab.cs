@@ -92,13 +92,14 @@ namespace Galdero.FilmTool {
                 SetLabelKey("fts_schedule_label");
                 SetImg("schedule.bmp");
                 SetContextMenu("fts_cm_schedule");
+                ItemProps props = null;
                 if (CurEditItem != null) {
-                    ItemProps props = CurEditItem.Props;
+                    props = CurEditItem.Props;
                 }
                 // Rereads constant and resource text into the controls so a language change takes
                 // effect without a data reload.
                 SnarfOpts dv_opts = (SnarfOpts.CONTROLS | SnarfOpts.CONSTS | SnarfOpts.OVERWRITE);
-                Snarfer.SnarfControl(Root, null, DesCtrl, dv_opts);
+                Snarfer.SnarfControl(Root, props, DesCtrl, dv_opts);
                 Behavior.Refresh();
                 Grid.Text = Root.ResStr(Behavior.Name);
                 if (Grid != null) {
