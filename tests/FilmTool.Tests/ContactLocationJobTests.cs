@@ -17,7 +17,7 @@ namespace FilmTool.Tests
 	public class ContactLocationJobTests
 	{
 		// Clicks the main-menu item the layout builds for a resource key.
-		static void ClickMenu(FTAppRoot app, string restext)
+		internal static void ClickMenu(FTAppRoot app, string restext)
 		{
 			MenuItem mi = FindMenu(app.Winapp.Menu.MenuItems, restext);
 			Assert.NotNull(mi);

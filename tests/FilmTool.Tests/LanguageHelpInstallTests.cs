@@ -1,0 +1,228 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Resources;
+using System.Threading;
+using System.Windows.Forms;
+using System.Configuration.Install;
+using Galdero.FilmTool;
+using Galdero.FilmTool.Designer;
+using Galdero.FilmTool.Install;
+using Galdero.Util;
+using Galdero.Util.Console;
+using Galdero.Util.Designer;
+using Xunit;
+
+namespace FilmTool.Tests
+{
+	// View > Language, Help > Contents and About, the resx generator and the installer actions.
+	public class LanguageHelpInstallTests
+	{
+		// Clicks a menu item whose command opens a modal T; a timer hands the dialog to read and closes it.
+		static void ClickAnswering<T>(FTAppRoot app, string restext, Action<T> read) where T : Form
+		{
+			Exception err = null;
+			bool seen = false;
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+			t.Interval = 100;
+			t.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					T dlg = f as T;
+					if (dlg == null) continue;
+					t.Stop();
+					seen = true;
+					try { read(dlg); } catch (Exception e) { err = e; }
+					dlg.Close();
+					return;
+				}
+			};
+			t.Start();
+			try { ContactLocationJobTests.ClickMenu(app, restext); }
+			finally { t.Stop(); t.Dispose(); }
+			Assert.True(seen, typeof(T).Name + " not shown");
+			if (err != null) throw err;
+		}
+
+		static string TempDir()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "ft18_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		// View > Language > French switches the UI culture, rebuilds the menus with the neutral strings (no French set
+		// ships), keeps the schedule on show bound (its name stays and the show stays clean) and saves ftset_culture,
+		// which the next start applies.
+		[Fact]
+		public void LanguageMenuSwitchesTheCultureAndTheNextStartKeepsIt()
+		{
+			string config = Path.Combine(AppRoot.FigureAppDir(), "SFS_config.xml");
+			CultureInfo ui = Thread.CurrentThread.CurrentUICulture;
+			File.Delete(config);
+			FTAppRoot app = AppStart.Start();
+			try
+			{
+				Menu before = app.Winapp.Menu;
+				ContactLocationJobTests.ClickMenu(app, "ts_menu_view_lang_fr");
+				Assert.Equal("fr", app.Culture.RFC1766);
+				Assert.Equal("fr", Thread.CurrentThread.CurrentUICulture.Name);
+				Assert.Equal("fr", app.Settings.Get("ftset_culture"));
+				Assert.NotSame(before, app.Winapp.Menu);
+				Assert.Equal("&File", app.Winapp.Menu.MenuItems[0].Text);
+
+				ViewMgrBase mgr = app.Winapp.ViewMgr;
+				SkedTab sked = (SkedTab)mgr.GetViewPane(mgr.GetPanesByType(typeof(SkedTab))[0]);
+				Assert.Equal(app.ResStr("fts_schedule_defname"), sked.DesCtrl._TB_SCHEDNAME.Text);
+				app.Winapp.ValidateChildren();
+				Assert.False(app.DocMgr.UserDoc.Dirty);
+
+				// saved at exit as RunApp does
+				Assert.Null(new Galdero.Util.Doc.SyncIO(app).Save(app.DocMgr.ConfigDoc.StoreEvents, false, false));
+				AppStart.Stop(app);
+				Thread.CurrentThread.CurrentUICulture = ui;
+				app = AppStart.Start();
+				Assert.Equal("fr", app.Culture.RFC1766);
+				Assert.Equal("fr", Thread.CurrentThread.CurrentUICulture.Name);
+			}
+			finally { AppStart.Stop(app); File.Delete(config); Thread.CurrentThread.CurrentUICulture = ui; }
+		}
+
+		// Help > Contents hands the shipped help file to the help viewer ($MONO_HELP_VIEWER); without the file it shows
+		// the no-help-file message instead.
+		[Fact]
+		public void HelpContentsOpensTheShippedHelpFileOrSaysItIsMissing()
+		{
+			string dir = TempDir();
+			string viewer = Path.Combine(dir, "viewer.sh"), seen = Path.Combine(dir, "seen");
+			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > '" + seen + "'\n");
+			Process.Start("chmod", "+x " + viewer).WaitForExit();
+			string oldviewer = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+			FTAppRoot app = AppStart.Start();
+			string help = app.HelpPath;
+			try
+			{
+				Assert.EndsWith("help/FilmTool.html", help);
+				ContactLocationJobTests.ClickMenu(app, "ts_menu_helpcontents");
+				for (int i = 0; i < 50 && !File.Exists(seen); i++) Thread.Sleep(100);
+				Assert.Equal(help, File.ReadAllText(seen).Trim());
+
+				File.Move(help, help + ".away");
+				string msg = null;
+				ClickAnswering<designer_err_dialog>(app, "ts_menu_helpcontents", d => msg = d._TEXTBOX.Text);
+				Assert.Equal(app.ResStr("ts_no_help_file"), msg);
+			}
+			finally
+			{
+				if (File.Exists(help + ".away")) File.Move(help + ".away", help);
+				AppStart.Stop(app);
+				Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", oldviewer);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// Help > About shows the box with the program's version.
+		[Fact]
+		public void AboutShowsTheProgramVersion()
+		{
+			FTAppRoot app = AppStart.Start();
+			try
+			{
+				string version = null;
+				ClickAnswering<designer_helpabout>(app, "ts_menu_helpabout", d => version = d._VERSION.Text);
+				Assert.Equal("1.0.0.0", version);
+			}
+			finally { AppStart.Stop(app); }
+		}
+
+		// ResxGen builds a resx from a text file, appends an image with /a, merges resx files by pattern and answers a
+		// bad switch with its usage and -1.
+		[Fact]
+		public void ResxGenBuildsAppendsMergesAndReportsBadSwitches()
+		{
+			string dir = TempDir();
+			TextWriter oldlog = Diag.ConsoleOut, oldout = Console.Out;
+			StringWriter console = new StringWriter();
+			Console.SetOut(console);
+			try
+			{
+				string txt = Path.Combine(dir, "note.txt"), png = Path.Combine(dir, "red.png");
+				string part = Path.Combine(dir, "part1.resx"), merged = Path.Combine(dir, "merged.resx");
+				File.WriteAllText(txt, "Hello");
+				using (Bitmap b = new Bitmap(4, 4)) b.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+
+				Assert.Equal(0, ResxGen.Launch(new[] { "/t:" + txt, "/n:ts_note", "/o:" + part }));
+				Assert.Equal(0, ResxGen.Launch(new[] { "/i:" + png, "/n:red.png", "/o:" + part, "/a" }));
+				Assert.Equal(0, ResxGen.Launch(new[] { "/r:" + Path.Combine(dir, "part*.resx"), "/o:" + merged }));
+				Hashtable h = new Hashtable();
+				using (ResXResourceReader r = new ResXResourceReader(merged))
+					foreach (DictionaryEntry e in r) h[e.Key] = e.Value;
+				Assert.Equal("Hello", h["ts_note"]);
+				Assert.Equal(4, ((Bitmap)h["red.png"]).Width);
+
+				Assert.Equal(-1, ResxGen.Launch(new[] { "/x:oops", "/o:" + merged }));
+				Assert.Contains("Invalid switch: \"x:oops\"", console.ToString());
+				Assert.Contains("Usage:", console.ToString());
+			}
+			finally { Console.SetOut(oldout); Diag.ConsoleOut = oldlog; Directory.Delete(dir, true); }
+		}
+
+		// The install action hands ngen.exe (the stand-in in stubs/ngen, found on PATH) every exe and dll of the folder
+		// named by Args but the tab control, and its log runs to the end.
+		[Fact]
+		public void InstallRunsNgenOnTheProgramFilesAndLogsThem()
+		{
+			string dir = TempDir();
+			string root = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(root, "FilmTool.sln"))) root = Path.GetDirectoryName(root);
+			string oldpath = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "stubs/ngen") + ":" + oldpath);
+			try
+			{
+				foreach (string f in new[] { "Prog.exe", "Lib.dll", "Infragistics.UltraWinTabControl.dll", "notes.txt" })
+					File.WriteAllText(Path.Combine(dir, f), "");
+				InstallClass ic = new InstallClass();
+				ic.Context = new InstallContext();
+				ic.Context.Parameters["Args"] = Path.Combine(dir, "Prog.exe");
+				ic.Install(new Hashtable());
+
+				string log = File.ReadAllText(Path.Combine(dir, "SOLLAVO_install.txt"));
+				Assert.Contains("\"" + Path.Combine(dir, "Prog.exe") + "\"", log);
+				Assert.Contains("\"" + Path.Combine(dir, "Lib.dll") + "\"", log);
+				Assert.DoesNotContain("UltraWinTabControl", log);
+				Assert.DoesNotContain("notes.txt", log);
+				Assert.Contains("Done calling ngen.exe", log);
+				Assert.EndsWith("Exiting", log.Trim());
+			}
+			finally { Environment.SetEnvironmentVariable("PATH", oldpath); Directory.Delete(dir, true); }
+		}
+
+		// The uninstall action removes the folder's text files and the Backup*.?fs files in Backups, nothing else.
+		[Fact]
+		public void UninstallRemovesTextFilesAndBackups()
+		{
+			string dir = TempDir();
+			string bak = Path.Combine(dir, "Backups");
+			Directory.CreateDirectory(bak);
+			try
+			{
+				foreach (string f in new[] { "Prog.exe", "SFS_log.txt", "SOLLAVO_install.txt", "Backups/Backup 1 (Show) 0712 14-Dec-2026.bfs", "Backups/Keep.bfs" })
+					File.WriteAllText(Path.Combine(dir, f), "");
+				InstallClass ic = new InstallClass();
+				ic.Context = new InstallContext();
+				ic.Context.Parameters["Args"] = Path.Combine(dir, "Prog.exe");
+				ic.Uninstall(new Hashtable());
+
+				Assert.Empty(Directory.GetFiles(dir, "*.txt"));
+				Assert.True(File.Exists(Path.Combine(dir, "Prog.exe")));
+				Assert.Equal(new[] { Path.Combine(bak, "Keep.bfs") }, Directory.GetFiles(bak));
+			}
+			finally { Directory.Delete(dir, true); }
+		}
+	}
+}
