@@ -4,8 +4,7 @@ using Galdero.Util;
 
 namespace Galdero.FilmTool {
   /// <summary>
-  /// Breakdown menu commands. Prep subscribes nothing, so NewBDI and NewBDCat only run if something
-  /// else wires them up.
+  /// Breakdown menu commands: a new breakdown item and a new custom category.
   /// </summary>
   public class MenuBreakdown : ViewPane {
 
@@ -16,6 +15,11 @@ namespace Galdero.FilmTool {
 
     public void Prep ()
     {
+      try {
+        ViewEvents.Subscribe("ft_bd_newbdi",    new CmdEvents.UI_handler(NewBDI));
+        ViewEvents.Subscribe("ft_bd_newbdcat",  new CmdEvents.UI_handler(NewBDCat));
+      }
+      catch (Exception ex) { Diag.LogException(ex); }
     }
 
     public void Init ()

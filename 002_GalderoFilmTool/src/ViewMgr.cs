@@ -101,7 +101,10 @@ namespace Galdero.FilmTool
                 // part's errors are only logged.
                 Util.PanelEx pex_statusbar = CreateStatusBar(pex_toolbar);
 
-                CreateViewContainer(pex_statusbar);
+                // the list bar takes the left edge; the sections fill the rest
+                Util.PanelEx pex_viewbar = CreateViewBar(pex_statusbar);
+
+                CreateViewContainer(pex_viewbar);
 
                 // set up one time combo handler
                 Combo.InitComboHideHandler();

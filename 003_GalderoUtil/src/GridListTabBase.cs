@@ -355,6 +355,7 @@ namespace Galdero.Util {
 				if( Behavior.CanAddNewResStr==null ) return false;
 				if( Grid==null ) return false;
 				if( !HaveUserDoc ) return false;
+				menutext=Root.ResStr(Behavior.CanAddNewResStr);
 				return true;
 			}
 			catch(Exception ex) {

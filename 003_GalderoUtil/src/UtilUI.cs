@@ -1194,6 +1194,8 @@ namespace Galdero.Util
 				parent.Controls.Add(child);
 				parent.Controls.Add(s);
 				parent.Controls.Add(add);
+				// a control already attached to parent stays where it was under Mono
+				add.SendToBack();
 
 				return child;
 			}

@@ -74,7 +74,7 @@ namespace Infragistics.Win.Misc
 			if (cea.Cancel || PopupControl == null) return;
 			if (_dropDown == null) _dropDown = new ToolStripDropDown { Padding = Padding.Empty };
 			_dropDown.Items.Clear();
-			ToolStripControlHost host = new ToolStripControlHost(PopupControl) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty };
+			ToolStripControlHost host = new ToolStripControlHost(PopupControl) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty, Font = owner.Font };
 			host.Size = PopupControl.Size;
 			_dropDown.Items.Add(host);
 			_dropDown.Show(owner, new Point(0, owner.Height));
