@@ -276,10 +276,9 @@ namespace FilmTool.Tests
 			FTAppRoot app = AppStart.Start();
 			try
 			{
-				// What MenuBreakdown.NewBDCat does: the custom category, then the menus rebuild.
 				IDataStore items = app.DocMgr.UserDoc.Items;
-				Item cat = items.NewItemFromDeepHash(BDCat.NewCustomBDCat(app, items));
-				app.Winapp.ViewMgr.Events.FireEvent(app.Winapp.ViewMgr.ViewPaneInfo, "ft_bd_update_categories");
+				Click(app, "fts_menu_new_bdi_bdcat");
+				Item cat = (Item)BDCat.GetCustomCategories(items)[0];
 				MenuItem custom = Find(app.Winapp.Menu.MenuItems, "fts_menu_new_bdi_custom");
 				Assert.Single(custom.MenuItems);
 				Assert.Equal(cat.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"), custom.MenuItems[0].Text);
@@ -370,8 +369,9 @@ namespace FilmTool.Tests
 			try
 			{
 				IDataStore items = app.DocMgr.UserDoc.Items;
-				Item empty = items.NewItemFromDeepHash(BDCat.NewCustomBDCat(app, items));
-				Item used = items.NewItemFromDeepHash(BDCat.NewCustomBDCat(app, items));
+				Click(app, "fts_menu_new_bdi_bdcat");
+				Click(app, "fts_menu_new_bdi_bdcat");
+				Item empty = (Item)BDCat.GetCustomCategories(items)[0], used = (Item)BDCat.GetCustomCategories(items)[1];
 				items.NewItemFromDeepHash(BreakdownItem.DefaultVals(items, used, "Thing", "1"));
 				Click(app, "fts_menu_bd_categories");
 				GridListTab list = Pane<GridListTab>(app);
