@@ -86,7 +86,8 @@ public class BDIInfoTab : EditTab
 			// item.
 			Snarf(SnarfOpts.HighLevelControlDefaults );
 		
-			// -- 
+			// -- the list again, so categories made since (custom ones) are there
+			_bdcatcombo.ResetCatCombo();
 			_bdcatcombo.EditItemToCatCombo();
 
 			// an aid to user , make fields easily replaceable

@@ -277,6 +277,7 @@ namespace FilmTool.Tests
 			try
 			{
 				IDataStore items = app.DocMgr.UserDoc.Items;
+				NewItem(app, "fts_menu_new_bdi_cast");
 				Click(app, "fts_menu_new_bdi_bdcat");
 				Item cat = (Item)BDCat.GetCustomCategories(items)[0];
 				MenuItem custom = Find(app.Winapp.Menu.MenuItems, "fts_menu_new_bdi_custom");
@@ -288,6 +289,9 @@ namespace FilmTool.Tests
 				Item bdi = Pane<BDIInfoTab>(app).CurEditItem;
 				Assert.Equal(cat.GUID, bdi.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
 				Assert.Equal(UtilMisc.ComposeNumberedStr(app.ResStr("fts_bdi_defname_newcustom"), 1), Name(bdi));
+				// The item editor offers the category made after it was opened, and shows it.
+				ComboBox combo = ((Galdero.FilmTool.Designer.designer_bdi)Pane<BDIInfoTab>(app).Ctrl)._COMBO_CATEGORY;
+				Assert.Equal(custom.MenuItems[0].Text, combo.Text);
 			}
 			finally { AppStart.Stop(app); }
 		}
