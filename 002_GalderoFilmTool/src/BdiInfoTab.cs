@@ -41,6 +41,8 @@ public class BDIInfoTab : EditTab
 		// Fixed language properties go on with no item props, before ResetLang also applies them
 		// through Snarf.
 		Snarfer.SnarfControl(Root, null, des, NESETLANG);
+		// field checks (currency) and key handling, once
+		Snarfer.SnarfControl(Root, null, des, SnarfOpts.FOR_INIT);
 
 		ResetLang();
 		
@@ -84,7 +86,8 @@ public class BDIInfoTab : EditTab
 			// item.
 			Snarf(SnarfOpts.HighLevelControlDefaults );
 		
-			// -- 
+			// -- the list again, so categories made since (custom ones) are there
+			_bdcatcombo.ResetCatCombo();
 			_bdcatcombo.EditItemToCatCombo();
 
 			// an aid to user , make fields easily replaceable

@@ -79,7 +79,7 @@ namespace Infragistics.Win.Misc
 			// The popup takes the font of the button it drops from, not the menu font.
 			_dropDown.Font = owner.Font;
 			_dropDown.Items.Clear();
-			ToolStripControlHost host = new ToolStripControlHost(PopupControl) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty };
+			ToolStripControlHost host = new ToolStripControlHost(PopupControl) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty, Font = owner.Font };
 			host.Size = PopupControl.Size;
 			_dropDown.Items.Add(host);
 			_dropDown.Show(owner, new Point(0, owner.Height));
