@@ -182,6 +182,7 @@ namespace Galdero.Util
 				Des.designer_section_header_btns btns = new Des.designer_section_header_btns();
 				btns.Dock = DockStyle.Right;
 				ImageList il = new ImageList();
+				il.ImageSize = btns._BTNS.ButtonSize;
 				il.TransparentColor = ArtFactory.DefaultTransparent();
 				foreach (ToolBarButton b in btns._BTNS.Buttons)
 				{
