@@ -76,8 +76,6 @@ namespace Infragistics.Win.Misc
 			OnOpening(cea);
 			if (cea.Cancel || PopupControl == null) return;
 			if (_dropDown == null) _dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-			// The popup takes the font of the button it drops from, not the menu font.
-			_dropDown.Font = owner.Font;
 			_dropDown.Items.Clear();
 			ToolStripControlHost host = new ToolStripControlHost(PopupControl) { AutoSize = false, Margin = Padding.Empty, Padding = Padding.Empty, Font = owner.Font };
 			host.Size = PopupControl.Size;
