@@ -79,15 +79,13 @@ namespace FilmTool.Tests
 				new[] { "fts_menu_viewshowinfo", "ts_gridlist_metakeys", "Title" },
 				new[] { "ts_menu_viewcontacts", "ts_gridlist_contacts", null },
 				new[] { "fts_menu_viewlocations", "ts_gridlist_locations", null },
-				new[] { "ts_menu_viewreports", "ts_gridlist_reports", null },
+				new[] { "ts_menu_viewreports", "ts_gridlist_reports", "Contact List" },
 			};
 			foreach (string[] v in views) {
 				Click(v[0]);
 				IGridListBehavior b = Grid.Behavior;
 				Assert.Equal(v[1], b.Name);
-				IDataStore store = b.DataStore;
-				int displayable = store.FindItems_ByTable(b.BindingTableResStr).Cast<string>().Count(g => store.GetItem(g).DisplayableHint);
-				Assert.True(Grid.Rows.VisibleRowCount <= displayable);
+				Assert.All(Shown(), i => Assert.True(i.ItemType == b.BindingTableResStr && i.DisplayableHint));
 				if (v[2] == null) continue;
 				Assert.True(Grid.Rows.VisibleRowCount > 0);
 				string[] texts = Enumerable.Range(0, Grid.Rows.VisibleRowCount)
@@ -287,6 +285,7 @@ namespace FilmTool.Tests
 			Assert.Equal(1, BDCat.CustomBDCatCount(Items));
 
 			Click("ts_menu_viewreports");
+			Grid.SelectItem(Shown()[0]);
 			Assert.False(List.CanAddNew(out text) || List.CanCut(out text) || List.CanCopy(out text) || List.CanPaste(out text) || List.CanDelete(out text));
 		}
 	}
