@@ -145,6 +145,7 @@ namespace Galdero.Util
 			{
 				Ctrl = new Des.designer_dockable();
 				InitHeader();
+				InitBtns();
 				PrepDragDrop();
 				TABCTRL.SelectedTabChanged += new SelectedTabChangedEventHandler(SelectedTabChanged);
 				Ctrl.Enter += new EventHandler(Dockable_Enter);
@@ -168,6 +169,35 @@ namespace Galdero.Util
 			catch (Exception e) { Diag.LogException(e); }
 		}
 
+
+		/// <summary>
+		/// The up, down and dock buttons sit at the right of the header. Each button's Tag names
+		/// its image, and the image index, in button order, is what TBClick tells them apart by;
+		/// without an image the buttons are left out, as the back button is.
+		/// </summary>
+		protected void InitBtns()
+		{
+			try
+			{
+				Des.designer_section_header_btns btns = new Des.designer_section_header_btns();
+				btns.Dock = DockStyle.Right;
+				ImageList il = new ImageList();
+				il.ImageSize = btns._BTNS.ButtonSize;
+				il.TransparentColor = ArtFactory.DefaultTransparent();
+				foreach (ToolBarButton b in btns._BTNS.Buttons)
+				{
+					Image img = Root.Culture.GetObj(b.Tag as string) as Image;
+					if (img == null) return;
+					b.ImageIndex = il.Images.Count;
+					il.Images.Add(img);
+				}
+				btns._BTNS.ImageList = il;
+				btns._BTNS.ButtonClick += new ToolBarButtonClickEventHandler(TBClick);
+				HEADER.Controls.Add(btns);
+				_btns = btns;
+			}
+			catch (Exception e) { Diag.LogException(e); }
+		}
 
 		public void TBClick(object s, ToolBarButtonClickEventArgs tbcea)
 		{
@@ -309,26 +339,30 @@ namespace Galdero.Util
 		}
 		protected void TBarEnable()
 		{
+			if (_btns == null) return;
+			_up.Enabled = (_tbar_en & DockableToolbarEnable.up) != 0;
+			_down.Enabled = (_tbar_en & DockableToolbarEnable.down) != 0;
+			_dock.Enabled = (_tbar_en & DockableToolbarEnable.dock) != 0;
 		}
 		public ToolBarButton _up
 		{
 			get
 			{
-				return null;
+				return (_btns == null) ? null : _btns.up;
 			}
 		}
 		public ToolBarButton _down
 		{
 			get
 			{
-				return null;
+				return (_btns == null) ? null : _btns.down;
 			}
 		}
 		public ToolBarButton _dock
 		{
 			get
 			{
-				return null;
+				return (_btns == null) ? null : _btns.minmax;
 			}
 		}
 		public ToolBarButton _close
@@ -366,9 +400,13 @@ namespace Galdero.Util
 
 		public void MoveUp()
 		{
+			try { DockMgr.MoveUp(this); }
+			catch (Exception e) { Diag.LogException(e); }
 		}
 		public void MoveDown()
 		{
+			try { DockMgr.MoveDown(this); }
+			catch (Exception e) { Diag.LogException(e); }
 		}
 
 		/// <summary>
@@ -725,5 +763,6 @@ namespace Galdero.Util
 		protected IDockManager _dockmgr;
 		protected Rectangle _default_rect;
 		protected DockHint _dockhint;
+		protected Des.designer_section_header_btns _btns;
 	}
 }
