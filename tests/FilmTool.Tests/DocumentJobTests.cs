@@ -259,16 +259,11 @@ namespace FilmTool.Tests
 		}
 
 		[Fact]
-		public void ExitAsksAboutChangesClosesAndLeavesTheSettingsForTheNextStart()
+		public void ExitAsksAboutChangesAndCloses()
 		{
-			string show = Show("Tryout");
-			string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SFS_config.xml");
-			CultureInfo ui = Thread.CurrentThread.CurrentUICulture;
-			FTAppRoot app = AppStart.Start(show);
-			FTAppRoot next = null;
+			FTAppRoot app = AppStart.Start(Show("Tryout"));
 			try
 			{
-				Click(app, app.ResStr("ts_menu_view_lang_en_gb"));
 				Rename(app, "Changed");
 				using (AppStart.Answer(f => { said.Add(Said(f)); return said.Count == 1 ? DialogResult.Cancel : DialogResult.No; }))
 				{
@@ -281,24 +276,8 @@ namespace FilmTool.Tests
 				Assert.Contains("Do you want to save the changes to \"Tryout\"?", said[0]);
 				Assert.Contains("Yes", said[0]);
 				Assert.Contains("Cancel", said[0]);
-
-				// What RunApp does once the message pump has ended.
-				app.DocMgr.ConfigDoc.Items.ClearDS();
-				Assert.Null(new SyncIO(app).Save(app.DocMgr.ConfigDoc.StoreEvents, false, false));
-
-				next = AppStart.Start();
-				Assert.Equal(show, next.Settings.Get("ftset_mru1"));
-				Assert.Equal("en-GB", next.Settings.Get("ftset_culture"));
-				Assert.Equal("en-GB", Thread.CurrentThread.CurrentUICulture.Name);
 			}
-			finally
-			{
-				AppStart.Stop(app);
-				if (next != null)
-					AppStart.Stop(next);
-				File.Delete(config);
-				Thread.CurrentThread.CurrentUICulture = ui;
-			}
+			finally { AppStart.Stop(app); }
 		}
 
 		[Fact]

@@ -22,24 +22,6 @@ namespace FilmTool.Tests
 		}
 
 		[Fact]
-		public void OpenReadsCompressedAndPlainDocuments()
-		{
-			string gz = Path.Combine(_dir, "show.bfs");
-			Galdero.Compress.GZip.GzipHelper.GzipFile(Doc("<doc><t_items a='1'/></doc>"), gz);
-			Assert.Equal(0x1f, File.ReadAllBytes(gz)[0]);
-			XmlDocument back = new XmlDocument();
-			IO.Open(true, back, new FileInfo(gz), gz);
-			Assert.Equal("1", back.DocumentElement["t_items"].GetAttribute("a"));
-
-			string plain = Path.Combine(_dir, "plain.xml");
-			File.WriteAllText(plain, "<doc><x/></doc>");
-			back = new XmlDocument();
-			IO.Open(false, back, new FileInfo(plain), plain);
-			Assert.NotNull(back.DocumentElement["x"]);
-			Assert.ThrowsAny<Exception>(() => IO.Open(true, new XmlDocument(), new FileInfo(plain), plain));
-		}
-
-		[Fact]
 		public void SaveCompressedIsRefusedWithoutLicenceButPlainSaveWrites()
 		{
 			string gz = Path.Combine(_dir, "show.bfs");

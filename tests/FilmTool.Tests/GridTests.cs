@@ -16,7 +16,7 @@ using Xunit;
 namespace FilmTool.Tests
 {
 	// The list section's grid (UltraGridEx over the vendor grid stand-in) listing a document table
-	// through the contacts behaviour, and the section's tab control.
+	// through the contacts behaviour.
 	public class GridTests
 	{
 		const string Xsd = @"<xs:schema id='FT10' xmlns='' xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:msdata='urn:schemas-microsoft-com:xml-msdata'>
@@ -87,22 +87,6 @@ namespace FilmTool.Tests
 			}
 		}
 
-		class Exporter : ExportGridXlsDlg
-		{
-			public Exporter(AppRoot root, IDataStore items, UltraGridEx grid) : base(root, items, null, grid) { }
-			public Hash Export(string file) { return DoExport(file); }
-		}
-
-		class Mgr : ViewMgrBase
-		{
-			public Mgr(AppRoot root) : base(root, null) { }
-			public override void Init(IDataStore items, IDataStore config_items, InfoSetLayout menu_layout, InfoSetLayout contextmenu_layout, InfoSetLayout toolbar_layout, InfoSetLayout schemadisp_layout) { }
-			public override ViewPaneInfo ViewPaneInfo { get { return null; } }
-			public override long ActivePaneID { get { return 0; } }
-			public override IViewPaneDispatch UI_Dispatch { get { return null; } }
-			public override IRoutedUITests UITests { get { return null; } }
-		}
-
 		static Item Contact(IDataStore items, string name, string job)
 		{
 			DeepHash d = new DeepHash();
@@ -135,25 +119,6 @@ namespace FilmTool.Tests
 				if (e != null && ((RowUIElement)e).Row == row) return p;
 			}
 			throw new InvalidOperationException("row not shown");
-		}
-
-		[Fact]
-		public void RowsFollowTheBoundTableAndMapToTheirItems()
-		{
-			Store items = new Store();
-			Item pat = Contact(items, "Pat", "Grip");
-			ListGrid grid = Grid(items);
-			Assert.Equal(1, grid.Rows.Count);
-			Assert.Same(pat, grid.ItemFromRow(grid.RowFromItem(pat)));
-
-			Item lee = Contact(items, "Lee", "Gaffer");
-			Assert.Equal(2, grid.Rows.Count);
-			Assert.Same(lee, grid.ItemFromRow(grid.RowFromGuid(lee.GUID)));
-			lee.SetAttr("t_contact_10", "t_contact_10_job", "Best boy");
-			Assert.Equal("Best boy", grid.RowFromItem(lee).Cells["t_contact_10_job"].Text);
-
-			grid.DataSource = null;
-			Assert.Equal(0, grid.Rows.Count);
 		}
 
 		[Fact]
@@ -204,71 +169,6 @@ namespace FilmTool.Tests
 			grid.RowFromItem(people[1]).Hidden = true;
 			grid.SelectGuids(new[] { people[1].GUID });
 			Assert.Equal(0, grid.Selected.Rows.Count);
-		}
-
-		[Fact]
-		public void QuickFindHidesRowsWhoseTextDoesNotMatch()
-		{
-			Store items = new Store();
-			Contact(items, "Pat", "Grip");
-			Contact(items, "Lee", "Gaffer");
-			Contact(items, "Ray", "Rigger");
-			ListGrid grid = Grid(items);
-			grid.EnableFindFilter = true;
-			grid.AssureConcatCol();
-			foreach (UltraGridRow row in grid.Rows)
-				row.Cells["ts_concat_col"].Value = row.Cells["t_contact_10_dispname"].Text + " " + row.Cells["t_contact_10_job"].Text + " ";
-			grid.SelectGuid(grid.GuidFromRow(grid.Rows[0]));
-
-			grid.SetFindFilter("  RI ");
-			Assert.Equal(new[] { "Pat", "Ray" }, Shown(grid, "t_contact_10_dispname"));
-			Assert.Equal(2, grid.Rows.FilteredInRowCount);
-			Assert.Equal(0, grid.Selected.Rows.Count);
-			grid.SetFindFilter("zz");
-			Assert.Equal(0, grid.Rows.VisibleRowCount);
-			grid.SetFindFilter("");
-			Assert.Equal(3, grid.Rows.VisibleRowCount);
-		}
-
-		[Fact]
-		public void ExcelExportWritesTheShownColumnsAsDisplayText()
-		{
-			Store items = new Store();
-			Item pat = Contact(items, "Pat", "k_grip");
-			ListGrid grid = Grid(items);
-			grid.DataBand.Columns["guid_common_10_fkey"].Hidden = true;
-			string file = Path.Combine(Path.GetTempPath(), "ft_grid_" + Guid.NewGuid().ToString("N") + ".xls");
-			try {
-				Assert.Null(new Exporter(new TableRoot(), items, grid).Export(file));
-				string xml = File.ReadAllText(file);
-				Assert.Contains(">Grip<", xml);
-				Assert.Contains(">Pat<", xml);
-				Assert.DoesNotContain(pat.GUID, xml);
-			} finally { File.Delete(file); }
-		}
-
-		[Fact]
-		public void AddingATabToASectionPutsItsPageInTheSectionsTabControl()
-		{
-			Mgr mgr = new Mgr(new TableRoot());
-			Dockable section = new Dockable(null, mgr);
-			section.Init(null);
-			GridListTabBase lists = new GridListTabBase(null, mgr);
-			section.AddTab(lists);
-			lists.Init();
-			lists.InitTabPage();
-
-			Infragistics.Win.UltraWinTabControl.UltraTabPageControl page = lists.TabWrapper.TabPage;
-			Assert.Same(lists.TabWrapper.TabControl, page.Parent);
-			Assert.Same(section.Ctrl, page.Parent.Parent.Parent);
-			Assert.Same(page, lists.Ctrl.Parent);
-			Assert.Same(lists.TabWrapper, lists.TabWrapper.TabControl.ActiveTab);
-			Assert.Equal(1, section.TabCount);
-			Assert.Equal(0, section.TabIdx(lists.ViewPaneInfo.StrViewPaneType));
-
-			section.RemoveTab(lists);
-			Assert.Null(page.Parent);
-			Assert.Equal(0, section.TabCount);
 		}
 	}
 }

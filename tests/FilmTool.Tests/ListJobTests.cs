@@ -14,7 +14,7 @@ using Xunit;
 namespace FilmTool.Tests
 {
 	// The list section and the Edit commands, driven through the program's own menus, list bar and
-	// grid list as FTAppRoot joins them (jobs 19-34, 52, 55, 56).
+	// grid list as FTAppRoot joins them (jobs 19-34, 55).
 	public class ListJobTests : IDisposable
 	{
 		readonly FTAppRoot _app = AppStart.Start();
@@ -231,29 +231,9 @@ namespace FilmTool.Tests
 			Assert.False(List.CanPaste(out text));
 		}
 
-		// Jobs 52, 56: New Breakdown Category makes a custom category, which the custom submenu then
-		// offers for new items; a new item from the item section's menu goes in as uncategorized.
-		[Fact]
-		public void CustomCategoryIsCreatedAndUsedForNewItems()
-		{
-			Click("fts_menu_new_bdi_bdcat");
-			Item cat = BDCat.GetCustomCategories(Items).Cast<Item>().Single();
-			Assert.Equal("New Category (1)", cat.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
-
-			MenuItem entry = Menu("fts_menu_new_bdi_custom").MenuItems.Cast<MenuItem>().Single();
-			Assert.Equal("New Category (1)", entry.Text);
-			entry.PerformClick();
-			Item bdi = Items.GetItem(Guids("ft_bdi_10").Single());
-			Assert.Same(cat, bdi.GetLink("ft_bdi_10", "guid_bdi_10_parentcat"));
-			Assert.Equal("fts_gridlist_bd_items", Grid.Behavior.Name);
-
-			Mgr.Events.FireEvent(Mgr.ViewPaneInfo, "ft_bd_newbdi");
-			Item plain = Guids("ft_bdi_10").Where(g => g != bdi.GUID).Select(Items.GetItem).Single();
-			Assert.Equal("ft_cat_uncategorized", plain.GetLink("ft_bdi_10", "guid_bdi_10_parentcat").GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
-		}
-
 		// Job 55: default categories refuse cut, copy and delete; a custom one in use refuses cut and
-		// delete but copies, and its unused copy deletes without asking; reports refuse all edits.
+		// delete but copies, and its unused copy allows all three and deletes without asking; reports
+		// refuse all edits.
 		[Fact]
 		public void CategoriesAndReportsRefuseWhatTheCodeRefuses()
 		{
@@ -278,6 +258,7 @@ namespace FilmTool.Tests
 			Item copy = BDCat.GetCustomCategories(Items).Cast<Item>().Single(c => c != cat);
 			Assert.Equal("New Category (2)", copy.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
 			Grid.SelectItem(copy);
+			Assert.True(List.CanCut(out text) && List.CanCopy(out text) && List.CanDelete(out text));
 			Click("ts_menu_editdelete");
 			Assert.Null(Items.GetItem(copy.GUID));
 

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace FilmTool.Tests
 {
-	// Jobs 46-57: breakdown sheets, items, categories and show info, driven from the program's start
+	// Jobs 46-54, 56, 57: breakdown sheets, items, categories and show info, driven from the program's start
 	// through its menus, editors and lists.
 	public class SheetItemJobTests
 	{
@@ -266,6 +266,10 @@ namespace FilmTool.Tests
 				Assert.Equal(UtilMisc.ComposeNumberedStr(app.ResStr("fts_bdi_defname_newvehicle"), 2), Name(second));
 				Assert.Equal("1", first.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
 				Assert.Equal("2", second.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
+
+				// A new item from the item section's own command goes in as uncategorized.
+				app.Winapp.ViewMgr.Events.FireEvent(app.Winapp.ViewMgr.ViewPaneInfo, "ft_bd_newbdi");
+				Assert.Equal(1, app.DocMgr.UserDoc.Items.AttrKeyValCount("ft_bdi_10", "guid_bdi_10_parentcat", Cat(app, "ft_cat_uncategorized").GUID));
 			}
 			finally { AppStart.Stop(app); }
 		}
@@ -279,15 +283,17 @@ namespace FilmTool.Tests
 				IDataStore items = app.DocMgr.UserDoc.Items;
 				NewItem(app, "fts_menu_new_bdi_cast");
 				Click(app, "fts_menu_new_bdi_bdcat");
-				Item cat = (Item)BDCat.GetCustomCategories(items)[0];
+				Item cat = (Item)Assert.Single(BDCat.GetCustomCategories(items));
+				Assert.Equal("New Category (1)", cat.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
 				MenuItem custom = Find(app.Winapp.Menu.MenuItems, "fts_menu_new_bdi_custom");
 				Assert.Single(custom.MenuItems);
-				Assert.Equal(cat.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"), custom.MenuItems[0].Text);
+				Assert.Equal("New Category (1)", custom.MenuItems[0].Text);
 
 				custom.MenuItems[0].PerformClick();
 				Application.DoEvents();
 				Item bdi = Pane<BDIInfoTab>(app).CurEditItem;
 				Assert.Equal(cat.GUID, bdi.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
+				Assert.Equal("fts_gridlist_bd_items", Pane<GridListTab>(app).DesCtrl._GRID.Behavior.Name);
 				Assert.Equal(UtilMisc.ComposeNumberedStr(app.ResStr("fts_bdi_defname_newcustom"), 1), Name(bdi));
 				// The item editor offers the category made after it was opened, and shows it.
 				ComboBox combo = ((Galdero.FilmTool.Designer.designer_bdi)Pane<BDIInfoTab>(app).Ctrl)._COMBO_CATEGORY;
@@ -362,35 +368,6 @@ namespace FilmTool.Tests
 				Assert.Equal(app.ResStr("fts_bdi_backlinks_pre"), tab.BackRefPre);
 				SheetUtil.RemoveFromSheet(sheet, cast);
 				Assert.Null(app.DocMgr.UserDoc.Items.FindCachedBackMappings(cast, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag"));
-			}
-			finally { AppStart.Stop(app); }
-		}
-
-		[Fact]
-		public void CategoriesListKeepsDefaultAndUsedCategories()
-		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				IDataStore items = app.DocMgr.UserDoc.Items;
-				Click(app, "fts_menu_new_bdi_bdcat");
-				Click(app, "fts_menu_new_bdi_bdcat");
-				Item empty = (Item)BDCat.GetCustomCategories(items)[0], used = (Item)BDCat.GetCustomCategories(items)[1];
-				items.NewItemFromDeepHash(BreakdownItem.DefaultVals(items, used, "Thing", "1"));
-				Click(app, "fts_menu_bd_categories");
-				GridListTab list = Pane<GridListTab>(app);
-				string mt;
-				// cut, copy, delete allowed for: a default category, an empty custom one, a used one
-				Item[] cats = { Cat(app, "ft_cat_cast"), empty, used };
-				bool[,] allowed = { { false, false, false }, { true, true, true }, { false, true, false } };
-				for (int n = 0; n < cats.Length; n++)
-				{
-					list.DesCtrl._GRID.Selected.Rows.Clear();
-					list.DesCtrl._GRID.SelectGuids(new string[] { cats[n].GUID });
-					Assert.Equal(allowed[n, 0], list.CanCut(out mt));
-					Assert.Equal(allowed[n, 1], list.CanCopy(out mt));
-					Assert.Equal(allowed[n, 2], list.CanDelete(out mt));
-				}
 			}
 			finally { AppStart.Stop(app); }
 		}

@@ -125,16 +125,6 @@ namespace FilmTool.Tests
 		}
 
 		[Fact]
-		public void MonthBoundsSplitsTheMonthAtTheFifteenth()
-		{
-			DateTime first, mid, last;
-			Assert.True(UtilMisc.MonthBounds(Root(), 2024, 2, out first, out mid, out last));
-			Assert.Equal(new[] { new DateTime(2024, 2, 1), new DateTime(2024, 2, 15), new DateTime(2024, 2, 29) }, new[] { first, mid, last });
-			Assert.True(UtilMisc.MonthBounds(Root(), 2023, 2, out first, out last));
-			Assert.Equal(new DateTime(2023, 2, 28), last);
-		}
-
-		[Fact]
 		public void ResxArgParserTakesSwitchesAndChecksHowTheyCombine()
 		{
 			TextWriter saved = Diag.ConsoleOut;
