@@ -60,7 +60,11 @@ namespace FilmTool.Tests
 			}
 		}
 
-		class PurgeAnything { }
+		// A purge helper without a method for any item type lets every item go.
+		class PurgeAnything : CanPurgeHelper
+		{
+			public static Type Current { get { return HelperClass; } }
+		}
 
 		static Store NewStore()
 		{
@@ -209,29 +213,35 @@ namespace FilmTool.Tests
 		[Fact]
 		public void PurgeRemovesTheRemovedItemsRowsAndEveryReferenceToIt()
 		{
+			// The helper class is shared by every store: the one in place before is put back.
+			Type before = PurgeAnything.Current;
 			CanPurgeHelper.SetHelperClass(typeof(PurgeAnything));
-			Store items = NewStore();
-			Item pat = Contact(items, "Pat");
-			Item lamp = Bdi(items, "Lamp", pat);
-			Item sheet = NewSheet(items, "1", new[] { pat.GUID, lamp.GUID, pat.GUID });
-			DataTable bag = items.RawDS.Tables["list_sheet_10_itembag"];
+			try
+			{
+				Store items = NewStore();
+				Item pat = Contact(items, "Pat");
+				Item lamp = Bdi(items, "Lamp", pat);
+				Item sheet = NewSheet(items, "1", new[] { pat.GUID, lamp.GUID, pat.GUID });
+				DataTable bag = items.RawDS.Tables["list_sheet_10_itembag"];
 
-			pat.Purge();
-			Assert.NotNull(items.GetItem(pat.GUID));
+				pat.Purge();
+				Assert.NotNull(items.GetItem(pat.GUID));
 
-			pat.Removed = true;
-			pat.Purge();
-			Assert.Null(items.GetItem(pat.GUID));
-			Assert.False(items.Exists(pat.GUID));
-			Assert.Equal(0, items.TableCount("t_contact_10"));
-			Assert.Null(lamp.GetAttr("ft_bdi_10", "guid_bdi_10_primarycontact"));
-			Assert.Equal(new[] { lamp.GUID }, L(sheet));
+				pat.Removed = true;
+				pat.Purge();
+				Assert.Null(items.GetItem(pat.GUID));
+				Assert.False(items.Exists(pat.GUID));
+				Assert.Equal(0, items.TableCount("t_contact_10"));
+				Assert.Null(lamp.GetAttr("ft_bdi_10", "guid_bdi_10_primarycontact"));
+				Assert.Equal(new[] { lamp.GUID }, L(sheet));
 
-			sheet.Removed = true;
-			items.PurgeRemovedItems(Sheet);
-			Assert.Equal(0, items.TableCount(Sheet));
-			Assert.Equal(0, bag.Rows.Count);
-			Assert.Equal(new[] { lamp.GUID }, items.GimmeAllTheGuidsAsArr());
+				sheet.Removed = true;
+				items.PurgeRemovedItems(Sheet);
+				Assert.Equal(0, items.TableCount(Sheet));
+				Assert.Equal(0, bag.Rows.Count);
+				Assert.Equal(new[] { lamp.GUID }, items.GimmeAllTheGuidsAsArr());
+			}
+			finally { CanPurgeHelper.SetHelperClass(before); }
 		}
 
 		[Fact]

@@ -203,7 +203,9 @@ namespace FilmTool.Tests
 		public void DebugCommandsParseTheTestScriptAddAContactAndShowTheDataSet()
 		{
 			FTAppRoot app = AppStart.Start();
-			string testrtf = @"C:\test.rtf";	// the fixed path MenuDebug.DebugOne reads
+			// The fixed path MenuDebug.DebugOne reads is a relative name off Windows: it is written in the temp folder.
+			string testrtf = @"C:\test.rtf", cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = _dir;
 			try {
 				IDataStore items = app.DocMgr.UserDoc.Items;
 				ViewMgrBase mgr = app.Winapp.ViewMgr;
@@ -230,7 +232,7 @@ namespace FilmTool.Tests
 				mgr.Events.FireEvent(mgr.ViewPaneInfo, "ft_debug_three");
 				t.Dispose();
 				Assert.Same(items.RawDS, shown);
-			} finally { File.Delete(testrtf); AppStart.Stop(app); }
+			} finally { Environment.CurrentDirectory = cwd; AppStart.Stop(app); }
 		}
 
 		static FTAppRoot Root()

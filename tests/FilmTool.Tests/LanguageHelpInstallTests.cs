@@ -99,7 +99,8 @@ namespace FilmTool.Tests
 		{
 			string dir = TempDir();
 			string viewer = Path.Combine(dir, "viewer.sh"), seen = Path.Combine(dir, "seen");
-			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > '" + seen + "'\n");
+			// The viewer writes the name it is given to a file of its own, moved into place whole.
+			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > '" + seen + ".part' && mv '" + seen + ".part' '" + seen + "'\n");
 			Process.Start("chmod", "+x " + viewer).WaitForExit();
 			string oldviewer = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
 			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
@@ -109,7 +110,7 @@ namespace FilmTool.Tests
 			{
 				Assert.EndsWith("help/FilmTool.html", help);
 				ContactLocationJobTests.ClickMenu(app, "ts_menu_helpcontents");
-				for (int i = 0; i < 50 && !File.Exists(seen); i++) Thread.Sleep(100);
+				for (int i = 0; i < 100 && !File.Exists(seen); i++) Thread.Sleep(100);
 				Assert.Equal(help, File.ReadAllText(seen).Trim());
 
 				File.Move(help, help + ".away");

@@ -117,25 +117,19 @@ namespace FilmTool.Tests
 			Idle();
 		}
 
-		// Answers the dialogs the program opens next, one step each, through AppStart.Answer; a dialog
-		// nobody expected, or a step that faults on it, is cancelled. Left counts the steps not taken.
+		// Answers the dialogs the program opens next, one step each; a dialog beyond the steps fails the test.
+		// Left counts the steps not taken.
 		sealed class Answers : IDisposable
 		{
 			readonly Queue<Func<Form, DialogResult>> _steps;
-			readonly Timer _timer;
-			readonly HashSet<Form> _seen = new HashSet<Form>();
+			readonly IDisposable _answerer;
 			public Answers(params Func<Form, DialogResult>[] steps)
 			{
 				_steps = new Queue<Func<Form, DialogResult>>(steps);
-				_timer = AppStart.Answer(f => {
-					// Mono keeps the last result when the same dialog is shown again; .NET starts it at None.
-					if (_seen.Add(f)) f.VisibleChanged += delegate { if (f.Visible) f.DialogResult = DialogResult.None; };
-					try { return _steps.Count > 0 ? _steps.Dequeue()(f) : DialogResult.Cancel; }
-					catch (Exception) { _steps.Enqueue(null); return DialogResult.Cancel; }
-				});
+				_answerer = AppStart.Answer(f => _steps.Dequeue()(f));
 			}
 			public int Left { get { return _steps.Count; } }
-			public void Dispose() { _timer.Dispose(); }
+			public void Dispose() { _answerer.Dispose(); }
 		}
 
 		static Func<Form, DialogResult> Value(string text)

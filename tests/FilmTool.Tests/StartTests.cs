@@ -71,40 +71,45 @@ namespace FilmTool.Tests
 		{
 			string config = Path.Combine(AppRoot.FigureAppDir(), "SFS_config.xml");
 			File.Delete(config);
-			string failed = null;
-			EventHandler idle = null;
-			idle = delegate {
-				foreach (Form f in Application.OpenForms)
-				{
-					App_ui ui = f as App_ui;
-					if (ui == null || !ui.Visible) continue;
-					Application.Idle -= idle;
-					try
-					{
-						AppRoot root = ui.ViewMgr.Root;
-						root.Settings.Set("ftset_mru1", "/tmp/Round Trip.bfs");
-						ui.ValidateChildren();
-						// a changed show would ask to be saved: no prompt may open here
-						if (root.DocMgr.UserDoc.Dirty) { failed = "show reads as changed"; ui.Dispose(); return; }
-						FindItem(ui.Menu, root.ResStr("ts_menu_fileexit")).PerformClick();
-					}
-					catch (Exception e) { failed = e.ToString(); ui.Dispose(); }
-					return;
-				}
-			};
-			Application.Idle += idle;
-			FTAppRoot.Main(new string[0]);
-			Application.Idle -= idle;
-			Assert.Null(failed);
-			Assert.Contains("ftset_mru1", File.ReadAllText(config));
-
-			FTAppRoot app = AppStart.Start();
 			try
 			{
-				Assert.Equal("/tmp/Round Trip.bfs", app.Settings.Get("ftset_mru1"));
-				Assert.NotNull(FindItem(app.Winapp.Menu, string.Format(app.ResStr("ts_menu_mru_1"), "Round Trip")));
+				string failed = null;
+				EventHandler idle = null;
+				idle = delegate {
+					foreach (Form f in Application.OpenForms)
+					{
+						App_ui ui = f as App_ui;
+						if (ui == null || !ui.Visible) continue;
+						Application.Idle -= idle;
+						try
+						{
+							AppRoot root = ui.ViewMgr.Root;
+							root.Settings.Set("ftset_mru1", "/tmp/Round Trip.bfs");
+							ui.ValidateChildren();
+							// a changed show would ask to be saved: no prompt may open here
+							if (root.DocMgr.UserDoc.Dirty) { failed = "show reads as changed"; ui.Dispose(); return; }
+							FindItem(ui.Menu, root.ResStr("ts_menu_fileexit")).PerformClick();
+						}
+						catch (Exception e) { failed = e.ToString(); ui.Dispose(); }
+						return;
+					}
+				};
+				Application.Idle += idle;
+				using (AppStart.Answer(null))
+					FTAppRoot.Main(new string[0]);
+				Application.Idle -= idle;
+				Assert.Null(failed);
+				Assert.Contains("ftset_mru1", File.ReadAllText(config));
+
+				FTAppRoot app = AppStart.Start();
+				try
+				{
+					Assert.Equal("/tmp/Round Trip.bfs", app.Settings.Get("ftset_mru1"));
+					Assert.NotNull(FindItem(app.Winapp.Menu, string.Format(app.ResStr("ts_menu_mru_1"), "Round Trip")));
+				}
+				finally { AppStart.Stop(app); }
 			}
-			finally { AppStart.Stop(app); File.Delete(config); }
+			finally { File.Delete(config); }
 		}
 	}
 }
