@@ -26,9 +26,13 @@ namespace FilmTool.Tests
 		static void Set() { Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture; }
 	}
 
-	/// <summary>Starts the program as FTAppRoot.RunApp does, up to the message pump, and shuts it down again.</summary>
+	/// <summary>Starts the program as FTAppRoot.RunApp does, up to the message pump, and shuts it down again;
+	/// drives it as a user does.</summary>
 	public static class AppStart
 	{
+		// The settings file the program reads at start and RunApp writes at exit.
+		public static readonly string Config = System.IO.Path.Combine(AppRoot.FigureAppDir(), "SFS_config.xml");
+
 		// Each started program's watch over dialogs nobody expected.
 		static readonly Dictionary<FTAppRoot, Answerer> _guards = new Dictionary<FTAppRoot, Answerer>();
 
@@ -107,6 +111,80 @@ namespace FilmTool.Tests
 				if (_fault != null)
 					ExceptionDispatchInfo.Capture(_fault).Throw();
 			}
+		}
+
+		// The menu item (submenus searched) the layout builds for the resource key, or shown with that text.
+		public static MenuItem FindMenu(Menu menu, string keyOrText)
+		{
+			foreach (MenuItem mi in menu.MenuItems)
+			{
+				IRoutedUI r = mi as IRoutedUI;
+				if (r != null && r.Router != null && r.Router._INFO != null && r.Router._INFO.ResText == keyOrText || mi.Visible && mi.Text == keyOrText)
+					return mi;
+				MenuItem sub = FindMenu(mi, keyOrText);
+				if (sub != null)
+					return sub;
+			}
+			return null;
+		}
+
+		// Clicks the main-menu item for the resource key (or text).
+		public static void Click(FTAppRoot app, string keyOrText)
+		{
+			MenuItem mi = FindMenu(app.Winapp.Menu, keyOrText);
+			Assert.NotNull(mi);
+			mi.PerformClick();
+			Application.DoEvents();
+		}
+
+		// The program's first view pane of type T.
+		public static T Pane<T>(FTAppRoot app) where T : class
+		{
+			ViewMgrBase mgr = app.Winapp.ViewMgr;
+			long[] ids = mgr.GetPanesByType(typeof(T));
+			Assert.NotEmpty(ids);
+			return mgr.GetViewPane(ids[0]) as T;
+		}
+
+		// The first control of type T (that matches) in c and its children.
+		public static T Find<T>(Control c, Func<T, bool> match = null) where T : Control
+		{
+			T t = c as T;
+			if (t != null && (match == null || match(t)))
+				return t;
+			foreach (Control k in c.Controls)
+			{
+				t = Find(k, match);
+				if (t != null)
+					return t;
+			}
+			return null;
+		}
+
+		// Raises a control event as Windows Forms does (focus leaving, click, drop) through its On method.
+		public static void Raise(Control c, string on, EventArgs e)
+		{
+			typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { e.GetType() }, null).Invoke(c, new object[] { e });
+			Application.DoEvents();
+		}
+
+		// Types into a box as a user does: focus it, change the text, then leave it so the binding writes on
+		// validation.
+		public static void Enter(Control c, string text)
+		{
+			c.Focus();
+			c.Text = text;
+			Raise(c, "OnValidating", new System.ComponentModel.CancelEventArgs());
+		}
+
+		// Drops the items on a control as a drag from a list does.
+		public static void Drop(Control c, string ddkey, params Item[] items)
+		{
+			string[] guids = new string[items.Length];
+			for (int n = 0; n < items.Length; n++)
+				guids[n] = items[n].GUID;
+			DataObject d = UtilUI.MakeDropObj(ddkey, UtilMisc.ArrToCommaString(guids));
+			Raise(c, "OnDragDrop", new DragEventArgs(d, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
 		}
 	}
 }

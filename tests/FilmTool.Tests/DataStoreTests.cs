@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.IO;
 using System.Xml;
 using Galdero.Util;
 using Galdero.Util.Doc;
@@ -11,74 +10,12 @@ namespace FilmTool.Tests
 {
 	public class DataStoreTests
 	{
-		// A store over a DataSet read from a schema of the document's shape, as FTDataStore does with schema_ft_10.
-		const string Xsd = @"<xs:schema id='FT10' xmlns='' xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:msdata='urn:schemas-microsoft-com:xml-msdata'>
-<xs:element name='FT10' msdata:IsDataSet='true'><xs:complexType><xs:choice minOccurs='0' maxOccurs='unbounded'>
- <xs:element name='t_common_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_primkey' type='xs:string'/>
-  <xs:element name='t_common_10_item_type' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_common_10_isremoved' type='xs:boolean' minOccurs='0'/>
-  <xs:element name='t_common_10_isreadonly' type='xs:boolean' minOccurs='0'/>
-  <xs:element name='t_common_10_ispurged' type='xs:boolean' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
- <xs:element name='t_metakeys_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_fkey' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_metakeys_10_key' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_metakeys_10_value' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_metakeys_10_related_table' type='xs:string' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
- <xs:element name='t_contact_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_fkey' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_contact_10_dispname' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_contact_10_requires_chaperone' type='xs:boolean' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
- <xs:element name='ft_bdi_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_fkey' type='xs:string' minOccurs='0'/>
-  <xs:element name='ft_bdi_10_name' type='xs:string' minOccurs='0'/>
-  <xs:element name='guid_bdi_10_primarycontact' type='xs:string' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
- <xs:element name='ft_schedule_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_fkey' type='xs:string' minOccurs='0'/>
-  <xs:element name='ft_schedule_10_start_date' type='xs:dateTime' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
- <xs:element name='ft_bdsheet_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_fkey' type='xs:string' minOccurs='0'/>
-  <xs:element name='ft_bdsheet_10_scenes' type='xs:string' minOccurs='0'/>
-  <xs:element name='list_sheet_10_itembag' minOccurs='0' maxOccurs='unbounded'><xs:complexType><xs:sequence>
-   <xs:element name='guid_list_sheet_10_itembag_item' type='xs:string' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
- </xs:sequence></xs:complexType></xs:element>
-</xs:choice></xs:complexType>
-<xs:unique name='t_common_10_key' msdata:PrimaryKey='true'><xs:selector xpath='.//t_common_10'/><xs:field xpath='guid_common_10_primkey'/></xs:unique>
-</xs:element></xs:schema>";
-
 		const string Sheet = "ft_bdsheet_10", Bag = "ft_bdsheet_10_list_sheet_10_itembag";
-
-		class Store : DataStore
-		{
-			public Store() : base(null) { }
-			public override void CreateDS()
-			{
-				DataSet ds = new DataSet();
-				ds.ReadXmlSchema(new StringReader(Xsd));
-				DS = ds;
-				base.CreateDS();
-			}
-		}
 
 		// A purge helper without a method for any item type lets every item go.
 		class PurgeAnything : CanPurgeHelper
 		{
 			public static Type Current { get { return HelperClass; } }
-		}
-
-		static Store NewStore()
-		{
-			Store s = new Store();
-			s.CreateDS();
-			return s;
-		}
-
-		static Item Contact(IDataStore items, string name)
-		{
-			DeepHash d = new DeepHash();
-			d.Set("t_common_10", "t_common_10_item_type", "t_contact_10");
-			d.Set("t_contact_10", "t_contact_10_dispname", name);
-			return items.NewItemFromDeepHash(d);
 		}
 
 		static Item Bdi(IDataStore items, string name, Item contact)
@@ -106,8 +43,8 @@ namespace FilmTool.Tests
 		[Fact]
 		public void NewItemFromDeepHashGivesAnItemWithItsRowsAttributesAndList()
 		{
-			Store items = NewStore();
-			Item pat = Contact(items, "Pat");
+			TestStore items = TestStore.New();
+			Item pat = TestStore.Contact(items, "Pat");
 			Item lamp = Bdi(items, "Lamp", pat);
 			Item sheet = NewSheet(items, "12", new ArrayList { lamp, pat.GUID });
 
@@ -152,8 +89,8 @@ namespace FilmTool.Tests
 		[Fact]
 		public void ListsKeepTheirOrderAndRefuseDuplicatesWhenAsked()
 		{
-			Store items = NewStore();
-			string a = Contact(items, "A").GUID, b = Contact(items, "B").GUID, c = Contact(items, "C").GUID;
+			TestStore items = TestStore.New();
+			string a = TestStore.Contact(items, "A").GUID, b = TestStore.Contact(items, "B").GUID, c = TestStore.Contact(items, "C").GUID;
 			Item sheet = NewSheet(items, "1", null), other = NewSheet(items, "2", new[] { c });
 
 			sheet.AddToList(Sheet, Bag, new[] { c, a });
@@ -188,8 +125,8 @@ namespace FilmTool.Tests
 		[Fact]
 		public void BackMappingsFollowLinksAndListsAndTheCacheFollowsChanges()
 		{
-			Store items = NewStore();
-			Item pat = Contact(items, "Pat");
+			TestStore items = TestStore.New();
+			Item pat = TestStore.Contact(items, "Pat");
 			Item lamp = Bdi(items, "Lamp", pat), rope = Bdi(items, "Rope", pat);
 			Item s1 = NewSheet(items, "1", new[] { lamp.GUID }), s2 = NewSheet(items, "2", new[] { lamp.GUID, rope.GUID });
 
@@ -218,8 +155,8 @@ namespace FilmTool.Tests
 			CanPurgeHelper.SetHelperClass(typeof(PurgeAnything));
 			try
 			{
-				Store items = NewStore();
-				Item pat = Contact(items, "Pat");
+				TestStore items = TestStore.New();
+				Item pat = TestStore.Contact(items, "Pat");
 				Item lamp = Bdi(items, "Lamp", pat);
 				Item sheet = NewSheet(items, "1", new[] { pat.GUID, lamp.GUID, pat.GUID });
 				DataTable bag = items.RawDS.Tables["list_sheet_10_itembag"];
@@ -247,10 +184,10 @@ namespace FilmTool.Tests
 		[Fact]
 		public void ItemEventsFireOnChangesUnlessBlocked()
 		{
-			Store items = NewStore();
+			TestStore items = TestStore.New();
 			ArrayList seen = new ArrayList();
 			items.Events.ItemChanged += delegate(Item item, string key, string val) { seen.Add(item.GUID + " " + key + "=" + val); };
-			Item pat = Contact(items, "Pat");
+			Item pat = TestStore.Contact(items, "Pat");
 			Item sheet = NewSheet(items, "1", null);
 			Assert.Equal(new ArrayList { pat.GUID + " t_common_10_item_type=t_contact_10", sheet.GUID + " t_common_10_item_type=" + Sheet }, seen);
 
@@ -265,15 +202,15 @@ namespace FilmTool.Tests
 			items.BlockItemEvents = true;
 			pat.SetAttr("t_contact_10", "t_contact_10_dispname", "Pat C");
 			sheet.ClearList(Sheet, Bag);
-			Contact(items, "Lee");
+			TestStore.Contact(items, "Lee");
 			Assert.Empty(seen);
 		}
 
 		[Fact]
 		public void MetaKeysAreItemsFoundByKeyAndRelatedTable()
 		{
-			Store items = NewStore();
-			Item pat = Contact(items, "Pat");
+			TestStore items = TestStore.New();
+			Item pat = TestStore.Contact(items, "Pat");
 			items.SetMeta("ft_10_show_title", "Night Shoot", "ft_showinfo_10");
 			items.SetMeta("ft_10_show_title", "Day Shoot", "ft_showinfo_10");
 			items.SetMeta("ft_10_producer", pat.GUID, "ft_showinfo_10");
@@ -291,8 +228,8 @@ namespace FilmTool.Tests
 		[Fact]
 		public void SavingIntoTheDocumentAndLoadingBackGivesTheSameItems()
 		{
-			Store items = NewStore();
-			Item pat = Contact(items, "Pat");
+			TestStore items = TestStore.New();
+			Item pat = TestStore.Contact(items, "Pat");
 			pat.SetAttr("t_contact_10", "t_contact_10_requires_chaperone", true);
 			Item lamp = Bdi(items, "Lamp", pat), rope = Bdi(items, "Rope", null);
 			Item sheet = NewSheet(items, "12A", new[] { rope.GUID, lamp.GUID, rope.GUID });
@@ -313,7 +250,7 @@ namespace FilmTool.Tests
 
 			DocStore loaded = new DocStore(DocType.t_regular);
 			DocStoreEvents loading = new DocStoreEvents(loaded);
-			Store back = new Store();
+			TestStore back = new TestStore();
 			back.Prep(loading);
 			loaded.XMLDoc = new XmlDocument();
 			loaded.XMLDoc.LoadXml(saved.XMLDoc.OuterXml);
@@ -352,7 +289,7 @@ namespace FilmTool.Tests
 			loading.PreSaveEvent();
 			Assert.Equal(0, loaded.FindParts(DocParts.t_items).Count);
 			loading.LoadFallbackEvent();
-			Assert.NotNull(Contact(back, "Lee"));
+			Assert.NotNull(TestStore.Contact(back, "Lee"));
 		}
 	}
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Galdero.Compress.GZip;
 using Galdero.FilmTool;
@@ -21,16 +19,15 @@ namespace FilmTool.Tests
 	// clicked as a user would, and every dialog they open is answered.
 	public class DocumentJobTests : IDisposable
 	{
-		readonly string dir = Path.Combine(Path.GetTempPath(), "ft_doc_tests_" + Guid.NewGuid().ToString("N"));
+		readonly TempDir dir = new TempDir();
 		readonly List<string> said = new List<string>();
 
-		public DocumentJobTests() { Directory.CreateDirectory(dir); }
-		public void Dispose() { Directory.Delete(dir, true); }
+		public void Dispose() { dir.Dispose(); }
 
 		// A show file as the program writes one: its user document's store, gzip-compressed.
 		string Show(string name)
 		{
-			string path = Path.Combine(dir, name + ".bfs");
+			string path = dir.File(name + ".bfs");
 			FTAppRoot app = AppStart.Start();
 			try
 			{
@@ -48,25 +45,6 @@ namespace FilmTool.Tests
 		static string ScheduleGuid(FTAppRoot app) { return (string)app.DocMgr.UserDoc.Items.FindItems_ByTable("ft_schedule_10")[0]; }
 		static string Schedule(FTAppRoot app) { return app.DocMgr.UserDoc.Items.GetItem(ScheduleGuid(app)).GetStringAttr("ft_schedule_10", "ft_schedule_10_name"); }
 		static void Rename(FTAppRoot app, string name) { app.DocMgr.UserDoc.Items.SetAttr(ScheduleGuid(app), "ft_schedule_10", "ft_schedule_10_name", name); }
-
-		static MenuItem Item(Menu menu, string text)
-		{
-			foreach (MenuItem mi in menu.MenuItems)
-			{
-				if (mi.Visible && mi.Text == text)
-					return mi;
-				MenuItem sub = Item(mi, text);
-				if (sub != null)
-					return sub;
-			}
-			return null;
-		}
-
-		static void Click(FTAppRoot app, string text)
-		{
-			Item(app.Winapp.Menu, text).PerformClick();
-			Application.DoEvents();
-		}
 
 		// What a dialog shows: its type, a message box's message and every control's text.
 		static string Said(Form f) { return f.GetType().Name + ":" + Texts(f); }
@@ -105,7 +83,7 @@ namespace FilmTool.Tests
 		[Fact]
 		public void StartWithAFileThatIsNoShowReportsItAndGivesABlankShow()
 		{
-			string bad = Path.Combine(dir, "Bad.bfs");
+			string bad = dir.File("Bad.bfs");
 			File.WriteAllText(bad, "not a show");
 			FTAppRoot app;
 			using (AppStart.Answer(f => { said.Add(Said(f)); return DialogResult.OK; }))
@@ -128,7 +106,7 @@ namespace FilmTool.Tests
 			{
 				Rename(app, "Changed");
 				using (AppStart.Answer(f => { said.Add(Said(f)); return DialogResult.No; }))
-					Click(app, app.ResStr("ts_menu_filenewdoc"));
+					AppStart.Click(app, "ts_menu_filenewdoc");
 				Assert.Contains("Do you want to save the changes to \"Tryout\"?", Assert.Single(said));
 				IDataStore items = app.DocMgr.UserDoc.Items;
 				Assert.Equal(app.ResStr("fts_schedule_defname"), Schedule(app));
@@ -154,7 +132,7 @@ namespace FilmTool.Tests
 		public void OpenLoadsAShowAndReportsAFileThatIsNone()
 		{
 			string show = Show("Tryout");
-			string bad = Path.Combine(dir, "Bad.bfs");
+			string bad = dir.File("Bad.bfs");
 			File.WriteAllText(bad, "not a show");
 			FTAppRoot app = AppStart.Start();
 			try
@@ -184,7 +162,7 @@ namespace FilmTool.Tests
 			try
 			{
 				Assert.True(OpenButton(app, second));
-				Click(app, "&2 Tryout");
+				AppStart.Click(app, "&2 Tryout");
 				Assert.Equal("Tryout Schedule", Schedule(app));
 				Assert.Equal(tryout, app.Settings.Get("ftset_mru1"));
 				Assert.Equal(second, app.Settings.Get("ftset_mru2"));
@@ -192,12 +170,12 @@ namespace FilmTool.Tests
 				// The vanished file is reported, dropped and the menu rebuilt; the open dialog follows.
 				File.Delete(second);
 				using (AppStart.Answer(f => { said.Add(Said(f)); return f is designer_err_dialog ? DialogResult.OK : DialogResult.Cancel; }))
-					Click(app, "&2 Second");
+					AppStart.Click(app, "&2 Second");
 				Assert.Equal(2, said.Count);
 				Assert.Contains(app.ResStr("fts_file_dne"), said[0]);
 				Assert.Equal("", app.Settings.Get("ftset_mru2"));
-				Assert.Null(Item(app.Winapp.Menu, "&2 Second"));
-				Assert.NotNull(Item(app.Winapp.Menu, "&1 Tryout"));
+				Assert.Null(AppStart.FindMenu(app.Winapp.Menu, "&2 Second"));
+				Assert.NotNull(AppStart.FindMenu(app.Winapp.Menu, "&1 Tryout"));
 				Assert.Equal("Tryout Schedule", Schedule(app));
 			}
 			finally { AppStart.Stop(app); }
@@ -213,13 +191,13 @@ namespace FilmTool.Tests
 			{
 				Rename(app, "Changed");
 				using (AppStart.Answer(f => { said.Add(Said(f)); return DialogResult.OK; }))
-					Click(app, app.ResStr("ts_menu_filesave"));
+					AppStart.Click(app, "ts_menu_filesave");
 				Assert.StartsWith("designer_reginfo:", Assert.Single(said));
 				Assert.Equal(before, File.ReadAllBytes(show));
 				Assert.True(app.DocMgr.UserDoc.Dirty);
 
 				// Past that gate the store itself refuses to write a compressed show without a licence.
-				string other = Path.Combine(dir, "Other.bfs");
+				string other = dir.File("Other.bfs");
 				Hash h = SaveHelper.SaveWithErrDialog(app, other, true);
 				Assert.Equal(app.ResStr("ts_reg_op_disabled"), h.SafeGetStr("ts_filestatus_sysmsg"));
 				Assert.False(File.Exists(other));
@@ -234,9 +212,9 @@ namespace FilmTool.Tests
 			try
 			{
 				using (AppStart.Answer(f => { said.Add(Said(f)); return DialogResult.OK; }))
-					Click(app, app.ResStr("ts_menu_filesaveas"));
+					AppStart.Click(app, "ts_menu_filesaveas");
 				Assert.StartsWith("designer_reginfo:", Assert.Single(said));
-				Assert.Single(Directory.GetFiles(dir));
+				Assert.Single(Directory.GetFiles(dir.Dir));
 			}
 			finally { AppStart.Stop(app); }
 		}
@@ -249,7 +227,7 @@ namespace FilmTool.Tests
 			{
 				Assert.True(GridRows(app.Winapp) > 0);
 				using (AppStart.Answer(f => { said.Add(Said(f)); return DialogResult.Cancel; }))
-					Click(app, app.ResStr("ts_menu_fileclose"));
+					AppStart.Click(app, "ts_menu_fileclose");
 				Assert.Empty(said);
 				Assert.True(app.DocMgr.UserDoc.Empty);
 				Assert.Equal(0, GridRows(app.Winapp));
@@ -267,9 +245,9 @@ namespace FilmTool.Tests
 				Rename(app, "Changed");
 				using (AppStart.Answer(f => { said.Add(Said(f)); return said.Count == 1 ? DialogResult.Cancel : DialogResult.No; }))
 				{
-					Click(app, app.ResStr("ts_menu_fileexit"));
+					AppStart.Click(app, "ts_menu_fileexit");
 					Assert.True(app.Winapp.Visible);
-					Click(app, app.ResStr("ts_menu_fileexit"));
+					AppStart.Click(app, "ts_menu_fileexit");
 				}
 				Assert.True(app.Winapp.IsDisposed);
 				Assert.Equal(2, said.Count);
@@ -297,26 +275,13 @@ namespace FilmTool.Tests
 				string[] backups = Directory.GetFiles(app.BackupPath);
 				typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { EventArgs.Empty });
 
-				MainStatusBar status = (MainStatusBar)Find(app.Winapp, typeof(MainStatusBar));
+				MainStatusBar status = AppStart.Find<MainStatusBar>(app.Winapp);
 				Assert.Equal(app.ResStr("ts_status_autobackup"), status.Panels[0].Text);
 				Assert.Equal(backups, Directory.GetFiles(app.BackupPath));
 				Assert.Equal(uri, app.DocMgr.UserDoc.URI);
 				Assert.True(app.DocMgr.UserDoc.Dirty);
 			}
 			finally { AppStart.Stop(app); }
-		}
-
-		static Control Find(Control c, Type t)
-		{
-			if (t.IsInstanceOfType(c))
-				return c;
-			foreach (Control k in c.Controls)
-			{
-				Control found = Find(k, t);
-				if (found != null)
-					return found;
-			}
-			return null;
 		}
 
 		class KeySearch : RegApp
@@ -346,14 +311,14 @@ namespace FilmTool.Tests
 					reg.BeginInvoke(new MethodInvoker(reg._BTN_PURCHASE.PerformClick));
 					return DialogResult.None;
 				}))
-					Click(app, app.ResStr("ts_menu_helpregister"));
+					AppStart.Click(app, "ts_menu_helpregister");
 				Assert.Equal(app.ResStr("ts_reg_noreg_msg").Trim(), state);
 				Assert.Contains("To purchase, please visit http://vendor.example/purchase_link.htm.", Assert.Single(said));
 
-				string key = Path.Combine(dir, "GalderoKeyFile_tryout.txt");
+				string key = dir.File("GalderoKeyFile_tryout.txt");
 				File.WriteAllText(key, "<GalderoKeyBlock>" + Convert.ToBase64String(new byte[300]) + "</GalderoKeyBlock>");
-				Assert.Equal(key, KeySearch.Find(dir));
-				Assert.False(RegApp.AttemptBackgroundReg(app, dir));
+				Assert.Equal(key, KeySearch.Find(dir.Dir));
+				Assert.False(RegApp.AttemptBackgroundReg(app, dir.Dir));
 				Assert.True(string.IsNullOrEmpty(app.Settings.Get("ftset_regcookie")));
 			}
 			finally { AppStart.Stop(app); }
@@ -366,7 +331,7 @@ namespace FilmTool.Tests
 			try
 			{
 				using (AppStart.Answer(f => { said.Add(Said(f)); return DialogResult.OK; }))
-					Click(app, app.ResStr("ts_menu_filepublish"));
+					AppStart.Click(app, "ts_menu_filepublish");
 				Assert.StartsWith("designer_notimpl:", Assert.Single(said));
 				Assert.Contains("ft_file_publish", said[0]);
 			}

@@ -9,10 +9,9 @@ namespace FilmTool.Tests
 {
 	public class GalderoTests : IDisposable
 	{
-		readonly string _dir = Path.Combine(Path.GetTempPath(), "ft_galdero_" + Guid.NewGuid().ToString("N"));
+		readonly TempDir _dir = new TempDir();
 
-		public GalderoTests() { Directory.CreateDirectory(_dir); }
-		public void Dispose() { Directory.Delete(_dir, true); }
+		public void Dispose() { _dir.Dispose(); }
 
 		static XmlDocument Doc(string xml)
 		{
@@ -24,14 +23,14 @@ namespace FilmTool.Tests
 		[Fact]
 		public void SaveCompressedIsRefusedWithoutLicenceButPlainSaveWrites()
 		{
-			string gz = Path.Combine(_dir, "show.bfs");
+			string gz = _dir.File("show.bfs");
 			Exception ex = Assert.ThrowsAny<Exception>(() => IO.Save(true, Doc("<doc/>"), new FileInfo(gz), gz, null, "Please register"));
 			Assert.Equal("Please register", ex.Message);
 			string madeUp = new Validator().OrigToCookie("Name-1234-01/01/2020-208313-1-Someone-0-01/01/2030-01/01/2030-0");
 			Assert.ThrowsAny<Exception>(() => IO.Save(true, Doc("<doc/>"), new FileInfo(gz), gz, madeUp, "Please register"));
 			Assert.False(File.Exists(gz));
 
-			string plain = Path.Combine(_dir, "plain.xml");
+			string plain = _dir.File("plain.xml");
 			IO.Save(false, Doc("<doc><y/></doc>"), new FileInfo(plain), plain, null, "unused");
 			Assert.Contains("<y />", File.ReadAllText(plain));
 		}

@@ -1,15 +1,9 @@
 using System;
 using System.Collections;
-using System.Data;
 using System.Drawing;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Resources;
-using System.Threading;
 using System.Windows.Forms;
 using Galdero.Util;
-using Galdero.Util.Layout;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -19,32 +13,6 @@ namespace FilmTool.Tests
 	// through the contacts behaviour.
 	public class GridTests
 	{
-		const string Xsd = @"<xs:schema id='FT10' xmlns='' xmlns:xs='http://www.w3.org/2001/XMLSchema' xmlns:msdata='urn:schemas-microsoft-com:xml-msdata'>
-<xs:element name='FT10' msdata:IsDataSet='true'><xs:complexType><xs:choice minOccurs='0' maxOccurs='unbounded'>
- <xs:element name='t_common_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_primkey' type='xs:string'/>
-  <xs:element name='t_common_10_item_type' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_common_10_isremoved' type='xs:boolean' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
- <xs:element name='t_contact_10'><xs:complexType><xs:sequence>
-  <xs:element name='guid_common_10_fkey' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_contact_10_dispname' type='xs:string' minOccurs='0'/>
-  <xs:element name='t_contact_10_job' type='xs:string' minOccurs='0'/></xs:sequence></xs:complexType></xs:element>
-</xs:choice></xs:complexType>
-<xs:unique name='t_common_10_key' msdata:PrimaryKey='true'><xs:selector xpath='.//t_common_10'/><xs:field xpath='guid_common_10_primkey'/></xs:unique>
-</xs:element></xs:schema>";
-
-		class Store : DataStore
-		{
-			public Store() : base(null) { CreateDS(); }
-			public override void CreateDS()
-			{
-				DataSet ds = new DataSet();
-				ds.ReadXmlSchema(new StringReader(Xsd));
-				DS = ds;
-				base.CreateDS();
-			}
-		}
-
 		// The contacts behaviour reading the store the view manager would hand it.
 		class Contacts : ContactBehavior
 		{
@@ -65,38 +33,7 @@ namespace FilmTool.Tests
 			}
 		}
 
-		class TableResources : ResourceManager
-		{
-			public override string GetString(string name, CultureInfo culture) { return name == "k_grip" ? "Grip" : null; }
-		}
-		class TableCulture : CultureBase
-		{
-			public TableCulture(AppRoot root) : base(root) { _res = new TableResources(); }
-			public override string GetResourceSetName() { return "table"; }
-			protected override void MarkSettings() { }
-			protected override string GetStringFallback(string resource) { return null; }
-		}
-		class TableRoot : AppRoot
-		{
-			public TableRoot() : base(typeof(TableRoot).Assembly)
-			{
-				CultureInfo c = Thread.CurrentThread.CurrentCulture, ui = Thread.CurrentThread.CurrentUICulture;
-				_culture = new TableCulture(this);
-				Thread.CurrentThread.CurrentCulture = c;
-				Thread.CurrentThread.CurrentUICulture = ui;
-			}
-		}
-
-		static Item Contact(IDataStore items, string name, string job)
-		{
-			DeepHash d = new DeepHash();
-			d.Set("t_common_10", "t_common_10_item_type", "t_contact_10");
-			d.Set("t_contact_10", "t_contact_10_dispname", name);
-			d.Set("t_contact_10", "t_contact_10_job", job);
-			return items.NewItemFromDeepHash(d);
-		}
-
-		static ListGrid Grid(Store items)
+		static ListGrid Grid(TestStore items)
 		{
 			ListGrid grid = new ListGrid();
 			grid.Size = new Size(300, 200);
@@ -124,12 +61,12 @@ namespace FilmTool.Tests
 		[Fact]
 		public void ListSortOrdersRowsThroughTheCellComparer()
 		{
-			Store items = new Store();
-			Contact(items, "charlie", "10");
-			Contact(items, "Alpha", "9");
-			Contact(items, "bravo", "k_grip");
+			TestStore items = TestStore.New();
+			TestStore.Contact(items, "charlie", "10");
+			TestStore.Contact(items, "Alpha", "9");
+			TestStore.Contact(items, "bravo", "k_grip");
 			ListGrid grid = Grid(items);
-			CellComparerBase cmp = new CellComparerBase(new TableRoot(), items, null);
+			CellComparerBase cmp = new CellComparerBase(new TableRoot(new Hashtable { { "k_grip", "Grip" } }), items, null);
 			foreach (UltraGridColumn col in grid.DataBand.Columns) col.SortComparer = cmp;
 
 			grid.DataBand.Columns["t_contact_10_dispname"].SortIndicator = SortIndicator.Ascending;
@@ -146,8 +83,8 @@ namespace FilmTool.Tests
 		[Fact]
 		public void SelectionFollowsClicksAndIsReadBackInDisplayOrder()
 		{
-			Store items = new Store();
-			Item[] people = new[] { "Dee", "Bo", "Cy", "Al" }.Select(n => Contact(items, n, "")).ToArray();
+			TestStore items = TestStore.New();
+			Item[] people = new[] { "Dee", "Bo", "Cy", "Al" }.Select(n => TestStore.Contact(items, n, "")).ToArray();
 			ListGrid grid = Grid(items);
 			grid.DataBand.Columns["t_contact_10_dispname"].SortIndicator = SortIndicator.Ascending;
 

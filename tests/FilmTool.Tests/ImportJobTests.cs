@@ -49,14 +49,13 @@ namespace FilmTool.Tests
 			Expns("14-01", "Mary", "Lead", "850"), Expns("14-07", "Stunt Driver", "Truck stunt", "1200"),
 			Expns("20-01", "Diner Patrons", "Background", "150"), Expns("31-05", "Truck Rental", "Vehicle", "300") });
 
-		readonly string _dir = Path.Combine(Path.GetTempPath(), "ft_import_" + Guid.NewGuid().ToString("N"));
+		readonly TempDir _dir = new TempDir();
 
-		public ImportJobTests() { Directory.CreateDirectory(_dir); }
-		public void Dispose() { Directory.Delete(_dir, true); }
+		public void Dispose() { _dir.Dispose(); }
 
 		string Input(string name, string text)
 		{
-			string file = Path.Combine(_dir, name);
+			string file = _dir.File(name);
 			File.WriteAllText(file, text);
 			return file;
 		}
@@ -171,12 +170,6 @@ namespace FilmTool.Tests
 			public Hash Export(string file) { return DoExport(file); }
 		}
 
-		static T Find<T>(Control c) where T : Control
-		{
-			if (c is T) return (T)c;
-			return c.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(f => f != null);
-		}
-
 		[Fact]
 		public void ExcelExportOfTheBreakdownListWritesItsRowsAsShown()
 		{
@@ -185,12 +178,12 @@ namespace FilmTool.Tests
 				Assert.Null(Pick(new ImexImportFileDialog(app, Choice(Input("budget.txt", Imex), 1))));
 				ViewMgrBase mgr = app.Winapp.ViewMgr;
 				mgr.Events.FireEvent(mgr.ViewPaneInfo, "ft_gridlist_setbehavior", "fts_gridlist_bd_items");
-				IViewPane list = mgr.GetViewPane(mgr.GetPanesByType(typeof(GridListTab))[0]);
+				IViewPane list = AppStart.Pane<GridListTab>(app);
 				Assert.True(list.CanExportXls());
 
 				// The export the list pane starts, as it hands on its grid, store and schema display.
-				string file = Path.Combine(_dir, "items.xls");
-				Assert.Null(new XlsExport(app, Find<UltraGridEx>(list.Ctrl), mgr.SchemaDisp).Export(file));
+				string file = _dir.File("items.xls");
+				Assert.Null(new XlsExport(app, AppStart.Find<UltraGridEx>(list.Ctrl), mgr.SchemaDisp).Export(file));
 				string xml = File.ReadAllText(file);
 				Assert.Equal(4, xml.Split(new string[] { "<ss:Row" }, StringSplitOptions.None).Length - 1);
 				Assert.Contains(">Stunt Driver<", xml);
@@ -205,7 +198,7 @@ namespace FilmTool.Tests
 			FTAppRoot app = AppStart.Start();
 			// The fixed path MenuDebug.DebugOne reads is a relative name off Windows: it is written in the temp folder.
 			string testrtf = @"C:\test.rtf", cwd = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = _dir;
+			Environment.CurrentDirectory = _dir.Dir;
 			try {
 				IDataStore items = app.DocMgr.UserDoc.Items;
 				ViewMgrBase mgr = app.Winapp.ViewMgr;
@@ -217,20 +210,10 @@ namespace FilmTool.Tests
 				mgr.Events.FireEvent(mgr.ViewPaneInfo, "ft_debug_two");
 				Assert.NotNull(items.FindItemGuid_ByUniqueAttrKeyVal("t_contact_10", "t_contact_10_dispname", "Sample, Pat"));
 
-				// The grid window is modal: a timer in its message loop reads what it shows and closes it.
+				// The grid window is modal: its answer reads what it shows and closes it.
 				object shown = null;
-				Timer t = new Timer { Interval = 200 };
-				t.Tick += delegate {
-					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) {
-						DataGrid g = Find<DataGrid>(f);
-						if (g == null) continue;
-						shown = g.DataSource;
-						f.Close();
-					}
-				};
-				t.Start();
-				mgr.Events.FireEvent(mgr.ViewPaneInfo, "ft_debug_three");
-				t.Dispose();
+				using (AppStart.Answer(f => { shown = AppStart.Find<DataGrid>(f).DataSource; return DialogResult.Cancel; }))
+					mgr.Events.FireEvent(mgr.ViewPaneInfo, "ft_debug_three");
 				Assert.Same(items.RawDS, shown);
 			} finally { Environment.CurrentDirectory = cwd; AppStart.Stop(app); }
 		}

@@ -19,41 +19,11 @@ using Xunit;
 namespace FilmTool.Tests
 {
 	// View > Language, Help > Contents and About, the resx generator and the installer actions.
-	public class LanguageHelpInstallTests
+	public class LanguageHelpInstallTests : IDisposable
 	{
-		// Clicks a menu item whose command opens a modal T; a timer hands the dialog to read and closes it.
-		static void ClickAnswering<T>(FTAppRoot app, string restext, Action<T> read) where T : Form
-		{
-			Exception err = null;
-			bool seen = false;
-			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
-			t.Interval = 100;
-			t.Tick += delegate
-			{
-				foreach (Form f in Application.OpenForms)
-				{
-					T dlg = f as T;
-					if (dlg == null) continue;
-					t.Stop();
-					seen = true;
-					try { read(dlg); } catch (Exception e) { err = e; }
-					dlg.Close();
-					return;
-				}
-			};
-			t.Start();
-			try { ContactLocationJobTests.ClickMenu(app, restext); }
-			finally { t.Stop(); t.Dispose(); }
-			Assert.True(seen, typeof(T).Name + " not shown");
-			if (err != null) throw err;
-		}
+		readonly TempDir _tmp = new TempDir();
 
-		static string TempDir()
-		{
-			string dir = Path.Combine(Path.GetTempPath(), "ft18_" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			return dir;
-		}
+		public void Dispose() { _tmp.Dispose(); }
 
 		// View > Language > French switches the UI culture, rebuilds the menus with the neutral strings (no French set
 		// ships), keeps the schedule on show bound (its name stays and the show stays clean) and saves ftset_culture,
@@ -61,23 +31,20 @@ namespace FilmTool.Tests
 		[Fact]
 		public void LanguageMenuSwitchesTheCultureAndTheNextStartKeepsIt()
 		{
-			string config = Path.Combine(AppRoot.FigureAppDir(), "SFS_config.xml");
 			CultureInfo ui = Thread.CurrentThread.CurrentUICulture;
-			File.Delete(config);
+			File.Delete(AppStart.Config);
 			FTAppRoot app = AppStart.Start();
 			try
 			{
 				Menu before = app.Winapp.Menu;
-				ContactLocationJobTests.ClickMenu(app, "ts_menu_view_lang_fr");
+				AppStart.Click(app, "ts_menu_view_lang_fr");
 				Assert.Equal("fr", app.Culture.RFC1766);
 				Assert.Equal("fr", Thread.CurrentThread.CurrentUICulture.Name);
 				Assert.Equal("fr", app.Settings.Get("ftset_culture"));
 				Assert.NotSame(before, app.Winapp.Menu);
 				Assert.Equal("&File", app.Winapp.Menu.MenuItems[0].Text);
 
-				ViewMgrBase mgr = app.Winapp.ViewMgr;
-				SkedTab sked = (SkedTab)mgr.GetViewPane(mgr.GetPanesByType(typeof(SkedTab))[0]);
-				Assert.Equal(app.ResStr("fts_schedule_defname"), sked.DesCtrl._TB_SCHEDNAME.Text);
+				Assert.Equal(app.ResStr("fts_schedule_defname"), AppStart.Pane<SkedTab>(app).DesCtrl._TB_SCHEDNAME.Text);
 				app.Winapp.ValidateChildren();
 				Assert.False(app.DocMgr.UserDoc.Dirty);
 
@@ -89,7 +56,7 @@ namespace FilmTool.Tests
 				Assert.Equal("fr", app.Culture.RFC1766);
 				Assert.Equal("fr", Thread.CurrentThread.CurrentUICulture.Name);
 			}
-			finally { AppStart.Stop(app); File.Delete(config); Thread.CurrentThread.CurrentUICulture = ui; }
+			finally { AppStart.Stop(app); File.Delete(AppStart.Config); }
 		}
 
 		// Help > Contents hands the shipped help file to the help viewer ($MONO_HELP_VIEWER); without the file it shows
@@ -97,9 +64,8 @@ namespace FilmTool.Tests
 		[Fact]
 		public void HelpContentsOpensTheShippedHelpFileOrSaysItIsMissing()
 		{
-			string dir = TempDir();
-			string viewer = Path.Combine(dir, "viewer.sh"), seen = Path.Combine(dir, "seen");
 			// The viewer writes the name it is given to a file of its own, moved into place whole.
+			string viewer = _tmp.File("viewer.sh"), seen = _tmp.File("seen");
 			File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > '" + seen + ".part' && mv '" + seen + ".part' '" + seen + "'\n");
 			Process.Start("chmod", "+x " + viewer).WaitForExit();
 			string oldviewer = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
@@ -109,13 +75,14 @@ namespace FilmTool.Tests
 			try
 			{
 				Assert.EndsWith("help/FilmTool.html", help);
-				ContactLocationJobTests.ClickMenu(app, "ts_menu_helpcontents");
+				AppStart.Click(app, "ts_menu_helpcontents");
 				for (int i = 0; i < 100 && !File.Exists(seen); i++) Thread.Sleep(100);
 				Assert.Equal(help, File.ReadAllText(seen).Trim());
 
 				File.Move(help, help + ".away");
 				string msg = null;
-				ClickAnswering<designer_err_dialog>(app, "ts_menu_helpcontents", d => msg = d._TEXTBOX.Text);
+				using (AppStart.Answer(f => { msg = ((designer_err_dialog)f)._TEXTBOX.Text; return DialogResult.OK; }))
+					AppStart.Click(app, "ts_menu_helpcontents");
 				Assert.Equal(app.ResStr("ts_no_help_file"), msg);
 			}
 			finally
@@ -123,7 +90,6 @@ namespace FilmTool.Tests
 				if (File.Exists(help + ".away")) File.Move(help + ".away", help);
 				AppStart.Stop(app);
 				Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", oldviewer);
-				Directory.Delete(dir, true);
 			}
 		}
 
@@ -135,7 +101,8 @@ namespace FilmTool.Tests
 			try
 			{
 				string version = null;
-				ClickAnswering<designer_helpabout>(app, "ts_menu_helpabout", d => version = d._VERSION.Text);
+				using (AppStart.Answer(f => { version = ((designer_helpabout)f)._VERSION.Text; return DialogResult.OK; }))
+					AppStart.Click(app, "ts_menu_helpabout");
 				Assert.Equal("1.0.0.0", version);
 			}
 			finally { AppStart.Stop(app); }
@@ -146,7 +113,7 @@ namespace FilmTool.Tests
 		[Fact]
 		public void ResxGenBuildsAppendsMergesAndReportsBadSwitches()
 		{
-			string dir = TempDir();
+			string dir = _tmp.Dir;
 			TextWriter oldlog = Diag.ConsoleOut, oldout = Console.Out;
 			StringWriter console = new StringWriter();
 			Console.SetOut(console);
@@ -170,7 +137,7 @@ namespace FilmTool.Tests
 				Assert.Contains("Invalid switch: \"x:oops\"", console.ToString());
 				Assert.Contains("Usage:", console.ToString());
 			}
-			finally { Console.SetOut(oldout); Diag.ConsoleOut = oldlog; Directory.Delete(dir, true); }
+			finally { Console.SetOut(oldout); Diag.ConsoleOut = oldlog; }
 		}
 
 		// The install action hands ngen.exe (the stand-in in stubs/ngen, found on PATH) every exe and dll of the folder
@@ -178,7 +145,7 @@ namespace FilmTool.Tests
 		[Fact]
 		public void InstallRunsNgenOnTheProgramFilesAndLogsThem()
 		{
-			string dir = TempDir();
+			string dir = _tmp.Dir;
 			string root = AppDomain.CurrentDomain.BaseDirectory;
 			while (!File.Exists(Path.Combine(root, "FilmTool.sln"))) root = Path.GetDirectoryName(root);
 			string oldpath = Environment.GetEnvironmentVariable("PATH");
@@ -200,30 +167,26 @@ namespace FilmTool.Tests
 				Assert.Contains("Done calling ngen.exe", log);
 				Assert.EndsWith("Exiting", log.Trim());
 			}
-			finally { Environment.SetEnvironmentVariable("PATH", oldpath); Directory.Delete(dir, true); }
+			finally { Environment.SetEnvironmentVariable("PATH", oldpath); }
 		}
 
 		// The uninstall action removes the folder's text files and the Backup*.?fs files in Backups, nothing else.
 		[Fact]
 		public void UninstallRemovesTextFilesAndBackups()
 		{
-			string dir = TempDir();
+			string dir = _tmp.Dir;
 			string bak = Path.Combine(dir, "Backups");
 			Directory.CreateDirectory(bak);
-			try
-			{
-				foreach (string f in new[] { "Prog.exe", "SFS_log.txt", "SOLLAVO_install.txt", "Backups/Backup 1 (Show) 0712 14-Dec-2026.bfs", "Backups/Keep.bfs" })
-					File.WriteAllText(Path.Combine(dir, f), "");
-				InstallClass ic = new InstallClass();
-				ic.Context = new InstallContext();
-				ic.Context.Parameters["Args"] = Path.Combine(dir, "Prog.exe");
-				ic.Uninstall(new Hashtable());
+			foreach (string f in new[] { "Prog.exe", "SFS_log.txt", "SOLLAVO_install.txt", "Backups/Backup 1 (Show) 0712 14-Dec-2026.bfs", "Backups/Keep.bfs" })
+				File.WriteAllText(Path.Combine(dir, f), "");
+			InstallClass ic = new InstallClass();
+			ic.Context = new InstallContext();
+			ic.Context.Parameters["Args"] = Path.Combine(dir, "Prog.exe");
+			ic.Uninstall(new Hashtable());
 
-				Assert.Empty(Directory.GetFiles(dir, "*.txt"));
-				Assert.True(File.Exists(Path.Combine(dir, "Prog.exe")));
-				Assert.Equal(new[] { Path.Combine(bak, "Keep.bfs") }, Directory.GetFiles(bak));
-			}
-			finally { Directory.Delete(dir, true); }
+			Assert.Empty(Directory.GetFiles(dir, "*.txt"));
+			Assert.True(File.Exists(Path.Combine(dir, "Prog.exe")));
+			Assert.Equal(new[] { Path.Combine(bak, "Keep.bfs") }, Directory.GetFiles(bak));
 		}
 	}
 }

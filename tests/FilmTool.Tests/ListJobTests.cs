@@ -25,26 +25,6 @@ namespace FilmTool.Tests
 
 		public void Dispose() { AppStart.Stop(_app); }
 
-		// The main-menu item the layout names resText (custom-built items included).
-		MenuItem Menu(string resText, Menu parent = null)
-		{
-			foreach (MenuItem mi in (parent ?? _app.Winapp.Menu).MenuItems) {
-				RoutedMenuItem r = mi as RoutedMenuItem;
-				if (r != null && r.Router != null && r.Router._INFO != null && r.Router._INFO.ResText == resText) return mi;
-				MenuItem sub = Menu(resText, mi);
-				if (sub != null) return sub;
-			}
-			return null;
-		}
-
-		void Click(string resText)
-		{
-			MenuItem mi = Menu(resText);
-			Assert.NotNull(mi);
-			mi.PerformClick();
-			Application.DoEvents();
-		}
-
 		// The user clicks into the list: it takes the focus and becomes the active pane.
 		void FocusList()
 		{
@@ -82,7 +62,7 @@ namespace FilmTool.Tests
 				new[] { "ts_menu_viewreports", "ts_gridlist_reports", "Contact List" },
 			};
 			foreach (string[] v in views) {
-				Click(v[0]);
+				AppStart.Click(_app, v[0]);
 				IGridListBehavior b = Grid.Behavior;
 				Assert.Equal(v[1], b.Name);
 				Assert.All(Shown(), i => Assert.True(i.ItemType == b.BindingTableResStr && i.DisplayableHint));
@@ -100,14 +80,12 @@ namespace FilmTool.Tests
 		[Fact]
 		public void ListBarItemsSwitchTheList()
 		{
-			ListBar bar = All(_app.Winapp).OfType<ListBar>().Single();
+			ListBar bar = AppStart.Find<ListBar>(_app.Winapp);
 			bar.Refresh();
 			Assert.False(bar.RectangleToScreen(bar.ClientRectangle).IntersectsWith(Grid.RectangleToScreen(Grid.ClientRectangle)));
-			MethodInfo mouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
 			var seen = new System.Collections.Generic.List<string>();
 			for (int y = 1; y < bar.ClientSize.Height; y += 4) {
-				mouseUp.Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bar.Width / 2, y, 0) });
-				Application.DoEvents();
+				AppStart.Raise(bar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, bar.Width / 2, y, 0));
 				string name = Grid.Behavior.Name;
 				if (seen.Count == 0 || seen[seen.Count - 1] != name) seen.Add(name);
 			}
@@ -115,25 +93,17 @@ namespace FilmTool.Tests
 				"fts_gridlist_bd_items", "ts_gridlist_contacts", "ts_gridlist_reports" }, seen.SkipWhile(n => n != "ts_gridlist_metakeys"));
 		}
 
-		static System.Collections.Generic.IEnumerable<Control> All(Control c)
-		{
-			foreach (Control ch in c.Controls) {
-				yield return ch;
-				foreach (Control d in All(ch)) yield return d;
-			}
-		}
-
 		// Job 28: typing in the header's find box filters the rows; Quick Find puts the caret there.
 		[Fact]
 		public void QuickFindFiltersRowsByTypedText()
 		{
-			Click("fts_menu_bd_categories");
+			AppStart.Click(_app, "fts_menu_bd_categories");
 			int all = Grid.Rows.VisibleRowCount;
 			List.Dockable.FindTextBox.Text = "special";
 			Application.DoEvents();
 			Assert.Equal(new[] { "ft_cat_fx", "ft_cat_specialequip" },
 				Shown().Select(i => i.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category")).OrderBy(k => k));
-			Click("ts_menu_quickfind");
+			AppStart.Click(_app, "ts_menu_quickfind");
 			Assert.Equal(7, List.Dockable.FindTextBox.SelectionLength);
 			List.Dockable.FindTextBox.Text = "";
 			Assert.Equal(all, Grid.Rows.VisibleRowCount);
@@ -143,12 +113,12 @@ namespace FilmTool.Tests
 		[Fact]
 		public void ModifyOpensTheSelectedRowInItsEditor()
 		{
-			Click("fts_menu_viewsheets");
+			AppStart.Click(_app, "fts_menu_viewsheets");
 			FocusList();
 			Item sheet = Items.GetItem(Guids("ft_bdsheet_10")[0]);
 			Grid.SelectItem(sheet);
 			Grid.ActiveRow = Grid.RowFromItem(sheet);
-			Click("ts_menu_editmodify");
+			AppStart.Click(_app, "ts_menu_editmodify");
 			EditTab editor = Mgr.GetPanesByType(typeof(BreakdownSheetTab)).Select(id => Mgr.GetViewPane(id)).OfType<EditTab>().Single();
 			Assert.Same(sheet, editor.CurEditItem);
 		}
@@ -167,7 +137,7 @@ namespace FilmTool.Tests
 			};
 			foreach (string[] n in news) {
 				string[] before = Guids(n[1]);
-				Click(n[0]);
+				AppStart.Click(_app, n[0]);
 				Item added = Guids(n[1]).Except(before).Select(Items.GetItem).Single();
 				Assert.Equal(n[1], Grid.Behavior.BindingTableResStr);
 				Assert.Equal(new[] { added.GUID }, Grid.GetSelectedItemGuids());
@@ -176,7 +146,7 @@ namespace FilmTool.Tests
 			Assert.Equal("ft_cat_cast", cast.GetLink("ft_bdi_10", "guid_bdi_10_parentcat").GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
 
 			// Edit > New follows the list shown
-			Click("fts_menu_viewsheets");
+			AppStart.Click(_app, "fts_menu_viewsheets");
 			string text;
 			Assert.True(List.CanAddNew(out text));
 			Assert.Equal("New Breakdown Sheet", text);
@@ -186,20 +156,20 @@ namespace FilmTool.Tests
 		[Fact]
 		public void CopyPasteDuplicatesAndCutPasteRestores()
 		{
-			Click("fts_menu_viewschedules");
+			AppStart.Click(_app, "fts_menu_viewschedules");
 			FocusList();
 			Item sked = Items.GetItem(Guids("ft_schedule_10").Single());
 			Grid.SelectItem(sked);
-			Click("ts_menu_editcopy");
-			Click("ts_menu_editpaste");
+			AppStart.Click(_app, "ts_menu_editcopy");
+			AppStart.Click(_app, "ts_menu_editpaste");
 			Item copy = Guids("ft_schedule_10").Where(g => g != sked.GUID).Select(Items.GetItem).Single();
 			Assert.Equal("New Schedule (2)", copy.GetStringAttr("ft_schedule_10", "ft_schedule_10_name"));
 
 			Grid.SelectItem(copy);
-			Click("ts_menu_editcut");
+			AppStart.Click(_app, "ts_menu_editcut");
 			Assert.True(copy.Removed);
 			Assert.DoesNotContain(copy, Shown());
-			Click("ts_menu_editpaste");
+			AppStart.Click(_app, "ts_menu_editpaste");
 			Assert.False(copy.Removed);
 			Assert.Contains(copy, Shown());
 		}
@@ -209,25 +179,25 @@ namespace FilmTool.Tests
 		[Fact]
 		public void DeleteSelectAllAndClearClipboard()
 		{
-			Click("fts_menu_viewshowinfo");
+			AppStart.Click(_app, "fts_menu_viewshowinfo");
 			FocusList();
 			Grid.Selected.Rows.Clear();
 			int rows = Grid.Rows.VisibleRowCount;
-			Click("ts_menu_editdelete");
+			AppStart.Click(_app, "ts_menu_editdelete");
 			Assert.Equal(rows, Grid.Rows.VisibleRowCount);
 
 			Item entry = Shown().Last();
 			Grid.SelectItem(entry);
-			Click("ts_menu_editdelete");
+			AppStart.Click(_app, "ts_menu_editdelete");
 			Assert.DoesNotContain(entry, Shown());
 			Assert.Null(Items.GetItem(entry.GUID));
 
-			Click("ts_menu_editselectall");
+			AppStart.Click(_app, "ts_menu_editselectall");
 			Assert.Equal(rows - 1, Grid.GetSelectedItemGuids().Length);
-			Click("ts_menu_editcopy");
+			AppStart.Click(_app, "ts_menu_editcopy");
 			string text;
 			Assert.True(List.CanPaste(out text));
-			Click("ts_menu_editclearclipboard");
+			AppStart.Click(_app, "ts_menu_editclearclipboard");
 			Assert.False(List.CanPaste(out text));
 		}
 
@@ -237,35 +207,35 @@ namespace FilmTool.Tests
 		[Fact]
 		public void CategoriesAndReportsRefuseWhatTheCodeRefuses()
 		{
-			Click("fts_menu_new_bdi_bdcat");
+			AppStart.Click(_app, "fts_menu_new_bdi_bdcat");
 			Item cat = BDCat.GetCustomCategories(Items).Cast<Item>().Single();
-			Click("fts_menu_new_bdi_custom");
-			Menu("fts_menu_new_bdi_custom").MenuItems[0].PerformClick();
+			AppStart.Click(_app, "fts_menu_new_bdi_custom");
+			AppStart.FindMenu(_app.Winapp.Menu, "fts_menu_new_bdi_custom").MenuItems[0].PerformClick();
 
-			Click("fts_menu_bd_categories");
+			AppStart.Click(_app, "fts_menu_bd_categories");
 			FocusList();
 			string text;
 			Item cast = BDCat.BdcatItemFromKey(Items, "ft_cat_cast");
 			Grid.SelectItem(cast);
 			Assert.False(List.CanCut(out text) || List.CanCopy(out text) || List.CanDelete(out text));
-			Click("ts_menu_editdelete");
+			AppStart.Click(_app, "ts_menu_editdelete");
 			Assert.False(cast.Removed);
 
 			Grid.SelectItem(cat);
 			Assert.False(List.CanCut(out text) || List.CanDelete(out text));
-			Click("ts_menu_editcopy");
-			Click("ts_menu_editpaste");
+			AppStart.Click(_app, "ts_menu_editcopy");
+			AppStart.Click(_app, "ts_menu_editpaste");
 			Item copy = BDCat.GetCustomCategories(Items).Cast<Item>().Single(c => c != cat);
 			Assert.Equal("New Category (2)", copy.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
 			Grid.SelectItem(copy);
 			Assert.True(List.CanCut(out text) && List.CanCopy(out text) && List.CanDelete(out text));
-			Click("ts_menu_editdelete");
+			AppStart.Click(_app, "ts_menu_editdelete");
 			Assert.Null(Items.GetItem(copy.GUID));
 
-			Click("ts_menu_editadd");
+			AppStart.Click(_app, "ts_menu_editadd");
 			Assert.Equal(1, BDCat.CustomBDCatCount(Items));
 
-			Click("ts_menu_viewreports");
+			AppStart.Click(_app, "ts_menu_viewreports");
 			Grid.SelectItem(Shown()[0]);
 			Assert.False(List.CanAddNew(out text) || List.CanCut(out text) || List.CanCopy(out text) || List.CanPaste(out text) || List.CanDelete(out text));
 		}

@@ -122,20 +122,19 @@ namespace FilmTool.Tests
 	{
 		readonly FTAppRoot _app;
 		readonly ViewMgrBase _vm;
-		readonly string _dir = Path.Combine(Path.GetTempPath(), "ReportJobTests_" + Guid.NewGuid().ToString("N"));
+		readonly TempDir _dir = new TempDir();
 
 		public ReportJobTests()
 		{
 			_app = AppStart.Start();
 			_vm = _app.Winapp.ViewMgr;
 			ReportShow.Make(_app, _app.DocMgr.UserDoc.Items);
-			Directory.CreateDirectory(_dir);
 		}
 
 		public void Dispose()
 		{
 			AppStart.Stop(_app);
-			Directory.Delete(_dir, true);
+			_dir.Dispose();
 		}
 
 		// A double-click on the report in the reports list (GridListBehaviorBase.DoEdit): the report section comes
@@ -145,13 +144,13 @@ namespace FilmTool.Tests
 			_vm.Events.FireEvent(_vm.ViewPaneInfo, "ft_gridlist_setbehavior", "ts_gridlist_reports");
 			_vm.Events.FireEvent(_vm.ViewPaneInfo, "ft_section_activate", "ft_activate_report", true);
 			_vm.GridListTab.BroadcastSel(ReportFactory.FindReportItem(_app, name));
-			return (FTReportTab)_vm.GetViewPane(_vm.GetPanesByType(typeof(FTReportTab))[0]);
+			return AppStart.Pane<FTReportTab>(_app);
 		}
 
 		// The report's pages as rows of text, tab between items (read through the XLS exporter).
 		string Text(ReportBase report)
 		{
-			string file = Path.Combine(_dir, "rows.txt");
+			string file = _dir.File("rows.txt");
 			new XlsExport().Export(report.Document, file);
 			return File.ReadAllText(file).Replace("\r\n", "\n");
 		}
@@ -293,14 +292,14 @@ namespace FilmTool.Tests
 		[Fact]
 		public void PrintGoesOutWithTheBuiltReport()
 		{
-			Environment.SetEnvironmentVariable("FILMTOOL_PRINT_DIR", _dir);
+			Environment.SetEnvironmentVariable("FILMTOOL_PRINT_DIR", _dir.Dir);
 			try
 			{
 				Pick("fts_rep_contact_1");
 				_vm.Events.FireEvent(_vm.ViewPaneInfo, "ft_file_print");
 			}
 			finally { Environment.SetEnvironmentVariable("FILMTOOL_PRINT_DIR", null); }
-			string pdf = File.ReadAllText(Directory.GetFiles(_dir, "Contact List_*.pdf").Single());
+			string pdf = File.ReadAllText(Directory.GetFiles(_dir.Dir, "Contact List_*.pdf").Single());
 			Assert.Contains("(Ann Lee) Tj", pdf);
 			Assert.Contains("(555-0101 \\(m\\)) Tj", pdf);
 		}
@@ -314,7 +313,7 @@ namespace FilmTool.Tests
 		public void ExportsHoldTheComputedReport()
 		{
 			ReportBase rep = Pick("fts_repcat_dod").CachedReport;
-			string f = Path.Combine(_dir, "dod");
+			string f = _dir.File("dod");
 			Assert.Null(new Pdf(_app, rep).Write(f + ".pdf"));
 			Assert.Null(new Html(_app, rep).Write(f + ".html"));
 			Assert.Null(new Rtf(_app, rep).Write(f + ".rtf"));

@@ -9,14 +9,13 @@ namespace FilmTool.Tests
 {
 	public class RtfTests : IDisposable
 	{
-		readonly string _dir = Path.Combine(Path.GetTempPath(), "ft_rtf_" + Guid.NewGuid().ToString("N"));
+		readonly TempDir _dir = new TempDir();
 
-		public RtfTests() { Directory.CreateDirectory(_dir); }
-		public void Dispose() { Directory.Delete(_dir, true); }
+		public void Dispose() { _dir.Dispose(); }
 
 		string Rtf(string body)
 		{
-			string file = Path.Combine(_dir, Guid.NewGuid().ToString("N") + ".rtf");
+			string file = _dir.File(Guid.NewGuid().ToString("N") + ".rtf");
 			File.WriteAllText(file, body);
 			return file;
 		}
@@ -71,7 +70,7 @@ namespace FilmTool.Tests
 			Assert.False(writer.Unknown.Contains("pict"));
 			Assert.Equal("generator\n", RtfUtil.UnknownReport(writer));
 
-			Assert.False(writer.Parse(Path.Combine(_dir, "none.rtf")));
+			Assert.False(writer.Parse(_dir.File("none.rtf")));
 		}
 
 		/// <summary>Records what a writer sees of a control word, as the script import writers read it.</summary>

@@ -26,7 +26,7 @@ namespace FilmTool.Tests
 		public ScheduleJobTests()
 		{
 			app = AppStart.Start();
-			sked = app.Winapp.ViewMgr.GetViewPane(app.Winapp.ViewMgr.GetPanesByType(typeof(SkedTab))[0]) as SkedTab;
+			sked = AppStart.Pane<SkedTab>(app);
 			Idle();
 		}
 
@@ -113,7 +113,7 @@ namespace FilmTool.Tests
 		// A click on one of the editor's links.
 		static void ClickLink(LinkLabel link)
 		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
+			AppStart.Raise(link, "OnClick", EventArgs.Empty);
 			Idle();
 		}
 
@@ -171,7 +171,7 @@ namespace FilmTool.Tests
 
 			app.Winapp.ViewMgr.Events.FireEvent(sked.ViewPaneInfo, "ft_edit_addnew", "fts_gridlist_schedules");
 			Idle();
-			GridListTab list = app.Winapp.ViewMgr.GetViewPane(app.Winapp.ViewMgr.GetPanesByType(typeof(GridListTab))[0]) as GridListTab;
+			GridListTab list = AppStart.Pane<GridListTab>(app);
 			list.BroadcastSel(def);
 			Idle();
 			Assert.Same(def, sked.CurEditItem);
@@ -182,10 +182,7 @@ namespace FilmTool.Tests
 		public void Job37_NameStartDateAndLayoutEditsRedrawTheStrips()
 		{
 			Item def = sked.CurEditItem;
-			TextBox name = sked.DesCtrl._TB_SCHEDNAME;
-			name.Focus();
-			name.Text = "Main unit";
-			sked.DesCtrl._COMBO_LAYOUT.Focus();
+			AppStart.Enter(sked.DesCtrl._TB_SCHEDNAME, "Main unit");
 			Idle();
 			Assert.Equal("Main unit", def.GetStringAttr("ft_schedule_10", "ft_schedule_10_name"));
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Galdero.FilmTool;
 using Galdero.Util;
@@ -19,8 +18,6 @@ namespace FilmTool.Tests
 		StringWriter _log = new StringWriter();
 		ViewMgrBase Mgr { get { return _app.Winapp.ViewMgr; } }
 
-		T Pane<T>() where T : class { return Mgr.GetViewPane(Mgr.GetPanesByType(typeof(T))[0]) as T; }
-
 		// Starts the program and runs the job with its log captured: nothing the job does may log an exception.
 		void Run(Action<Slabs, Tab, Tab> job)
 		{
@@ -29,7 +26,7 @@ namespace FilmTool.Tests
 			Diag.ConsoleOut = _log;
 			try
 			{
-				SkedTab sked = Pane<SkedTab>();
+				SkedTab sked = AppStart.Pane<SkedTab>(_app);
 				job((Slabs)sked.DockMgr, sked, (Tab)Mgr.GridListTab);
 				Application.DoEvents();
 				Assert.DoesNotContain("Exception", _log.ToString());
@@ -77,9 +74,7 @@ namespace FilmTool.Tests
 					UltraListBar bar = (UltraListBar)((NavPopupBase)d.NavPopup).PopupControl;
 					Assert.Equal(7, bar.Groups[0].Items.Cast<object>().Count());
 					// the user's click on the fifth row (22 pixels a row, as the popup sizes itself)
-					typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
-						.Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 4 * 22 + 11, 0) });
-					Application.DoEvents();
+					AppStart.Raise(bar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10, 4 * 22 + 11, 0));
 				}
 				Assert.Equal(_app.ResStr("fts_gridlist_bd_items"), list.Title);
 				Assert.IsType<BDIInfoTab>(Active(Section(sked)));

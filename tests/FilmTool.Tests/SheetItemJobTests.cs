@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
-using System.Reflection;
 using System.Windows.Forms;
 using Galdero.FilmTool;
 using Galdero.Util;
@@ -12,69 +10,31 @@ namespace FilmTool.Tests
 {
 	// Jobs 46-54, 56, 57: breakdown sheets, items, categories and show info, driven from the program's start
 	// through its menus, editors and lists.
-	public class SheetItemJobTests
+	public class SheetItemJobTests : IDisposable
 	{
+		readonly FTAppRoot app = AppStart.Start();
+
+		public void Dispose() { AppStart.Stop(app); }
+
 		#region helpers
-		// Clicks the menu item the layout names resText.
-		static void Click(FTAppRoot app, string resText)
+		Item NewItem(string resText)
 		{
-			MenuItem mi = Find(app.Winapp.Menu.MenuItems, resText);
-			Assert.NotNull(mi);
-			mi.PerformClick();
-			Application.DoEvents();
+			AppStart.Click(app, resText);
+			return AppStart.Pane<BDIInfoTab>(app).CurEditItem;
 		}
 
-		static MenuItem Find(Menu.MenuItemCollection items, string resText)
-		{
-			foreach (MenuItem mi in items)
-			{
-				RoutedMenuItem r = mi as RoutedMenuItem;
-				if (r != null && r.Router != null && r.Router._INFO != null && r.Router._INFO.ResText == resText) return mi;
-				MenuItem sub = Find(mi.MenuItems, resText);
-				if (sub != null) return sub;
-			}
-			return null;
-		}
-
-		static T Pane<T>(FTAppRoot app) where T : class
-		{
-			long[] ids = app.Winapp.ViewMgr.GetPanesByType(typeof(T));
-			Assert.NotEmpty(ids);
-			return app.Winapp.ViewMgr.GetViewPane(ids[0]) as T;
-		}
-
-		// Raises a control event as Windows Forms does (focus leaving, click, drop).
-		static void Raise(Control c, string on, EventArgs e)
-		{
-			typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { e.GetType() }, null).Invoke(c, new object[] { e });
-			Application.DoEvents();
-		}
-
-		// Types into a box and leaves it: the binding writes on validation.
-		static void Enter(Control c, string text)
-		{
-			c.Text = text;
-			Raise(c, "OnValidating", new CancelEventArgs());
-		}
-
-		// Drops the items on a control as a drag from a list does.
-		static void Drop(Control c, string ddkey, params Item[] items)
-		{
-			string[] guids = new string[items.Length];
-			for (int n = 0; n < items.Length; n++) guids[n] = items[n].GUID;
-			DataObject d = UtilUI.MakeDropObj(ddkey, UtilMisc.ArrToCommaString(guids));
-			Raise(c, "OnDragDrop", new DragEventArgs(d, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
-		}
-
-		static Item NewItem(FTAppRoot app, string resText)
-		{
-			Click(app, resText);
-			return Pane<BDIInfoTab>(app).CurEditItem;
-		}
-
-		static Item Cat(FTAppRoot app, string key)
+		Item Cat(string key)
 		{
 			return BDCat.BdcatItemFromKey(app.DocMgr.UserDoc.Items, key);
+		}
+
+		// A cast item and a props item, then a new sheet open in the sheet editor.
+		BreakdownSheetTab NewSheetAfterCastAndProp(out Item cast, out Item prop)
+		{
+			cast = NewItem("fts_menu_new_bdi_cast");
+			prop = NewItem("fts_menu_new_bdi_prop");
+			AppStart.Click(app, "fts_menu_new_bdsheet");
+			return AppStart.Pane<BreakdownSheetTab>(app);
 		}
 
 		static string Name(Item bdi)
@@ -86,327 +46,266 @@ namespace FilmTool.Tests
 		[Fact]
 		public void NewSheetGoesIntoTheListAndTheEditor()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				IDataStore items = app.DocMgr.UserDoc.Items;
-				Click(app, "fts_menu_new_bdsheet");
-				Item sheet = Pane<BreakdownSheetTab>(app).CurEditItem;
-				Assert.Equal("ft_bdsheet_10", sheet.ItemType);
-				// The new document holds sheet 1, so this one is numbered 2 in id and scenes.
-				Assert.Equal(2, items.TableCount("ft_bdsheet_10"));
-				Assert.Equal("2", sheet.GetStringAttr("ft_bdsheet_10", "ft_bdsheet_10_sheet_id"));
-				Assert.Equal("2", Pane<BreakdownSheetTab>(app).DesSheet._SET._SCENES_TEXTBOX.Text);
-				Assert.Equal(2, Pane<GridListTab>(app).DesCtrl._GRID.Rows.VisibleRowCount);
-			}
-			finally { AppStart.Stop(app); }
+			IDataStore items = app.DocMgr.UserDoc.Items;
+			AppStart.Click(app, "fts_menu_new_bdsheet");
+			Item sheet = AppStart.Pane<BreakdownSheetTab>(app).CurEditItem;
+			Assert.Equal("ft_bdsheet_10", sheet.ItemType);
+			// The new document holds sheet 1, so this one is numbered 2 in id and scenes.
+			Assert.Equal(2, items.TableCount("ft_bdsheet_10"));
+			Assert.Equal("2", sheet.GetStringAttr("ft_bdsheet_10", "ft_bdsheet_10_sheet_id"));
+			Assert.Equal("2", AppStart.Pane<BreakdownSheetTab>(app).DesSheet._SET._SCENES_TEXTBOX.Text);
+			Assert.Equal(2, AppStart.Pane<GridListTab>(app).DesCtrl._GRID.Rows.VisibleRowCount);
 		}
 
 		[Fact]
 		public void HeaderFieldsGoIntoTheSheetAndTheList()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Click(app, "fts_menu_new_bdsheet");
-				BreakdownSheetTab tab = Pane<BreakdownSheetTab>(app);
-				Item sheet = tab.CurEditItem;
-				Galdero.FilmTool.Designer.designer_sheet_set set = tab.DesSheet._SET;
-				Enter(set._SHOOTID_TEXTBOX, "12A");
-				Enter(set._SCENES_TEXTBOX, "12, 13");
-				Enter(set._SET_TEXTBOX, "Kitchen");
-				Enter(set._SYNOPSIS_TEXTBOX, "Joe eats");
-				Enter(set._PAGES_TEXTBOX, "2");
-				Enter(set._TEXTBOX_EIGHTHS, "3");
-				Enter(set._TEXTBOX_SCRIPTPAGE, "41");
-				Enter(set._TEXTBOX_SCRIPTDAY, "Day 2");
-				string[] keys = { "sheet_id", "scenes", "set", "synopsis", "pages", "pages_eighths", "script_page", "script_day" };
-				string[] vals = { "12A", "12, 13", "Kitchen", "Joe eats", "2", "3", "41", "Day 2" };
-				for (int n = 0; n < keys.Length; n++)
-					Assert.Equal(vals[n], sheet.GetStringAttr("ft_bdsheet_10", "ft_bdsheet_10_" + keys[n]));
-				Assert.Equal(2.375m, SheetUtil.PageCountAsDecimal(sheet));
-				Assert.Equal("12, 13 INT. Kitchen - DAY", SheetUtil.SlugText(sheet, app, app.Winapp.ViewMgr.SchemaDisp));
+			AppStart.Click(app, "fts_menu_new_bdsheet");
+			BreakdownSheetTab tab = AppStart.Pane<BreakdownSheetTab>(app);
+			Item sheet = tab.CurEditItem;
+			Galdero.FilmTool.Designer.designer_sheet_set set = tab.DesSheet._SET;
+			AppStart.Enter(set._SHOOTID_TEXTBOX, "12A");
+			AppStart.Enter(set._SCENES_TEXTBOX, "12, 13");
+			AppStart.Enter(set._SET_TEXTBOX, "Kitchen");
+			AppStart.Enter(set._SYNOPSIS_TEXTBOX, "Joe eats");
+			AppStart.Enter(set._PAGES_TEXTBOX, "2");
+			AppStart.Enter(set._TEXTBOX_EIGHTHS, "3");
+			AppStart.Enter(set._TEXTBOX_SCRIPTPAGE, "41");
+			AppStart.Enter(set._TEXTBOX_SCRIPTDAY, "Day 2");
+			string[] keys = { "sheet_id", "scenes", "set", "synopsis", "pages", "pages_eighths", "script_page", "script_day" };
+			string[] vals = { "12A", "12, 13", "Kitchen", "Joe eats", "2", "3", "41", "Day 2" };
+			for (int n = 0; n < keys.Length; n++)
+				Assert.Equal(vals[n], sheet.GetStringAttr("ft_bdsheet_10", "ft_bdsheet_10_" + keys[n]));
+			Assert.Equal(2.375m, SheetUtil.PageCountAsDecimal(sheet));
+			Assert.Equal("12, 13 INT. Kitchen - DAY", SheetUtil.SlugText(sheet, app, app.Winapp.ViewMgr.SchemaDisp));
 
-				// The harmless mistakes: eighths take only the keys 0-7, a non-number in pages fails
-				// the field check, and an empty sheet id is listed under the fallback name.
-				KeyEventArgs nine = new KeyEventArgs(Keys.D9);
-				Raise(set._TEXTBOX_EIGHTHS, "OnKeyDown", nine);
-				Assert.True(nine.Handled);
-				set._PAGES_TEXTBOX.Text = "x2";
-				Assert.False(TextBoxEx.TextBoxValidating(set._PAGES_TEXTBOX));
-				Enter(set._SHOOTID_TEXTBOX, "");
-				Assert.Equal(app.ResStr("fts_sheet_displayfallback"), sheet.Display(app, app.Winapp.ViewMgr.SchemaDisp));
-			}
-			finally { AppStart.Stop(app); }
+			// The harmless mistakes: eighths take only the keys 0-7, a non-number in pages fails
+			// the field check, and an empty sheet id is listed under the fallback name.
+			KeyEventArgs nine = new KeyEventArgs(Keys.D9);
+			AppStart.Raise(set._TEXTBOX_EIGHTHS, "OnKeyDown", nine);
+			Assert.True(nine.Handled);
+			set._PAGES_TEXTBOX.Text = "x2";
+			Assert.False(TextBoxEx.TextBoxValidating(set._PAGES_TEXTBOX));
+			AppStart.Enter(set._SHOOTID_TEXTBOX, "");
+			Assert.Equal(app.ResStr("fts_sheet_displayfallback"), sheet.Display(app, app.Winapp.ViewMgr.SchemaDisp));
 		}
 
 		[Fact]
 		public void ItemsJoinTheSheetByDragAndPaste()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Item cast = NewItem(app, "fts_menu_new_bdi_cast");
-				Item prop = NewItem(app, "fts_menu_new_bdi_prop");
-				Click(app, "fts_menu_new_bdsheet");
-				BreakdownSheetTab tab = Pane<BreakdownSheetTab>(app);
-				Drop(tab.DesSheet._SHEET_ITEMS._GRID, "fts_ddkey_gridlist_bdi", cast);
-				Assert.Equal(new object[] { cast.GUID }, SheetUtil.ItemsInSheet(tab.CurEditItem).ToArray());
+			Item cast, prop;
+			BreakdownSheetTab tab = NewSheetAfterCastAndProp(out cast, out prop);
+			AppStart.Drop(tab.DesSheet._SHEET_ITEMS._GRID, "fts_ddkey_gridlist_bdi", cast);
+			Assert.Equal(new object[] { cast.GUID }, SheetUtil.ItemsInSheet(tab.CurEditItem).ToArray());
 
-				// Copy in the item list puts the guids on the clipboard; the sheet pastes them.
-				ClipboardHelper.SetDataObject(ItemClip.Item2DataObj(prop));
-				string menutext;
-				Assert.True(tab.CanPaste(out menutext));
-				tab.Paste(null);
-				ArrayList onsheet = SheetUtil.ItemsInSheet(tab.CurEditItem);
-				Assert.Equal(2, onsheet.Count);
-				Assert.True(onsheet.Contains(prop.GUID));
-				Assert.Equal(2, tab.DesSheet._SHEET_ITEMS._GRID.Rows.VisibleRowCount);
-			}
-			finally { AppStart.Stop(app); }
+			// Copy in the item list puts the guids on the clipboard; the sheet pastes them.
+			ClipboardHelper.SetDataObject(ItemClip.Item2DataObj(prop));
+			string menutext;
+			Assert.True(tab.CanPaste(out menutext));
+			tab.Paste(null);
+			ArrayList onsheet = SheetUtil.ItemsInSheet(tab.CurEditItem);
+			Assert.Equal(2, onsheet.Count);
+			Assert.True(onsheet.Contains(prop.GUID));
+			Assert.Equal(2, tab.DesSheet._SHEET_ITEMS._GRID.Rows.VisibleRowCount);
 		}
 
 		[Fact]
 		public void ContextMenuTicksItemsOfTheChosenCategory()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Item cast = NewItem(app, "fts_menu_new_bdi_cast");
-				NewItem(app, "fts_menu_new_bdi_prop");
-				Click(app, "fts_menu_new_bdsheet");
-				BreakdownSheetTab tab = Pane<BreakdownSheetTab>(app);
-				// The category is chosen in the categories list, then the sheet's menu pops up.
-				Click(app, "fts_menu_bd_categories");
-				Pane<GridListTab>(app).BroadcastSel(Cat(app, "ft_cat_cast"));
-				tab.CMPopup(tab.Ctrl.ContextMenu, EventArgs.Empty);
-				MenuItem newitem = tab.Ctrl.ContextMenu.MenuItems[0], onsheet = tab.Ctrl.ContextMenu.MenuItems[1];
-				Assert.Single(onsheet.MenuItems);
-				Assert.Equal(Name(cast), onsheet.MenuItems[0].Text);
-				Assert.False(onsheet.MenuItems[0].Checked);
+			Item cast, prop;
+			BreakdownSheetTab tab = NewSheetAfterCastAndProp(out cast, out prop);
+			// The category is chosen in the categories list, then the sheet's menu pops up.
+			AppStart.Click(app, "fts_menu_bd_categories");
+			AppStart.Pane<GridListTab>(app).BroadcastSel(Cat("ft_cat_cast"));
+			tab.CMPopup(tab.Ctrl.ContextMenu, EventArgs.Empty);
+			MenuItem newitem = tab.Ctrl.ContextMenu.MenuItems[0], onsheet = tab.Ctrl.ContextMenu.MenuItems[1];
+			Assert.Single(onsheet.MenuItems);
+			Assert.Equal(Name(cast), onsheet.MenuItems[0].Text);
+			Assert.False(onsheet.MenuItems[0].Checked);
 
-				onsheet.MenuItems[0].PerformClick();
-				Assert.Equal(new object[] { cast.GUID }, SheetUtil.ItemsInSheet(tab.CurEditItem).ToArray());
-				Assert.Equal(1, tab.DesSheet._SHEET_ITEMS._GRID.Rows.VisibleRowCount);
-				tab.CMPopup(tab.Ctrl.ContextMenu, EventArgs.Empty);
-				Assert.True(onsheet.MenuItems[0].Checked);
-				onsheet.MenuItems[0].PerformClick();
-				Assert.Empty(SheetUtil.ItemsInSheet(tab.CurEditItem));
-				Assert.Equal(0, tab.DesSheet._SHEET_ITEMS._GRID.Rows.VisibleRowCount);
+			onsheet.MenuItems[0].PerformClick();
+			Assert.Equal(new object[] { cast.GUID }, SheetUtil.ItemsInSheet(tab.CurEditItem).ToArray());
+			Assert.Equal(1, tab.DesSheet._SHEET_ITEMS._GRID.Rows.VisibleRowCount);
+			tab.CMPopup(tab.Ctrl.ContextMenu, EventArgs.Empty);
+			Assert.True(onsheet.MenuItems[0].Checked);
+			onsheet.MenuItems[0].PerformClick();
+			Assert.Empty(SheetUtil.ItemsInSheet(tab.CurEditItem));
+			Assert.Equal(0, tab.DesSheet._SHEET_ITEMS._GRID.Rows.VisibleRowCount);
 
-				// A new item there lands in the chosen category.
-				Assert.True(newitem.Enabled);
-				newitem.PerformClick();
-				Application.DoEvents();
-				Assert.Equal(2, app.DocMgr.UserDoc.Items.AttrKeyValCount("ft_bdi_10", "guid_bdi_10_parentcat", Cat(app, "ft_cat_cast").GUID));
-			}
-			finally { AppStart.Stop(app); }
+			// A new item there lands in the chosen category.
+			Assert.True(newitem.Enabled);
+			newitem.PerformClick();
+			Application.DoEvents();
+			Assert.Equal(2, app.DocMgr.UserDoc.Items.AttrKeyValCount("ft_bdi_10", "guid_bdi_10_parentcat", Cat("ft_cat_cast").GUID));
 		}
 
 		[Fact]
 		public void SelectedItemsAreRemovedFromTheSheet()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Item cast = NewItem(app, "fts_menu_new_bdi_cast");
-				Item prop = NewItem(app, "fts_menu_new_bdi_prop");
-				Click(app, "fts_menu_new_bdsheet");
-				BreakdownSheetTab tab = Pane<BreakdownSheetTab>(app);
-				tab.AddToList(new string[] { cast.GUID, prop.GUID }, false);
-				UltraGridEx grid = tab.DesSheet._SHEET_ITEMS._GRID;
-				grid.SelectGuids(new string[] { cast.GUID });
-				IDataObject removed = tab.Delete();
-				Assert.Equal(new string[] { cast.GUID }, ItemClip.DataObj2Arr(removed));
-				Assert.Equal(new object[] { prop.GUID }, SheetUtil.ItemsInSheet(tab.CurEditItem).ToArray());
-				Assert.Equal(1, grid.Rows.VisibleRowCount);
-				// The item itself stays in the document.
-				Assert.NotNull(app.DocMgr.UserDoc.Items.GetItem(cast.GUID));
-			}
-			finally { AppStart.Stop(app); }
+			Item cast, prop;
+			BreakdownSheetTab tab = NewSheetAfterCastAndProp(out cast, out prop);
+			tab.AddToList(new string[] { cast.GUID, prop.GUID }, false);
+			UltraGridEx grid = tab.DesSheet._SHEET_ITEMS._GRID;
+			grid.SelectGuids(new string[] { cast.GUID });
+			IDataObject removed = tab.Delete();
+			Assert.Equal(new string[] { cast.GUID }, ItemClip.DataObj2Arr(removed));
+			Assert.Equal(new object[] { prop.GUID }, SheetUtil.ItemsInSheet(tab.CurEditItem).ToArray());
+			Assert.Equal(1, grid.Rows.VisibleRowCount);
+			// The item itself stays in the document.
+			Assert.NotNull(app.DocMgr.UserDoc.Items.GetItem(cast.GUID));
 		}
 
 		[Fact]
 		public void LocationDroppedOnTheSheetIsLinkedAndFollowed()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Click(app, "fts_menu_new_location");
-				Item loc = Pane<FTLocationTab>(app).CurEditItem;
-				Click(app, "fts_menu_new_bdsheet");
-				BreakdownSheetTab tab = Pane<BreakdownSheetTab>(app);
-				TextBox box = tab.DesSheet._SET._TEXTBOX_LOCATION;
-				Drop(box, "ts_ddkey_grid_default", loc);
-				Assert.Equal(loc.GUID, tab.CurEditItem.GetStringAttr("ft_bdsheet_10", "guid_bdsheet_10_location"));
-				Assert.Equal(loc.Display(app, app.Winapp.ViewMgr.SchemaDisp), box.Text);
+			AppStart.Click(app, "fts_menu_new_location");
+			Item loc = AppStart.Pane<FTLocationTab>(app).CurEditItem;
+			AppStart.Click(app, "fts_menu_new_bdsheet");
+			BreakdownSheetTab tab = AppStart.Pane<BreakdownSheetTab>(app);
+			TextBox box = tab.DesSheet._SET._TEXTBOX_LOCATION;
+			AppStart.Drop(box, "ts_ddkey_grid_default", loc);
+			Assert.Equal(loc.GUID, tab.CurEditItem.GetStringAttr("ft_bdsheet_10", "guid_bdsheet_10_location"));
+			Assert.Equal(loc.Display(app, app.Winapp.ViewMgr.SchemaDisp), box.Text);
 
-				Click(app, "fts_menu_new_location");
-				Assert.NotEqual(loc.GUID, Pane<FTLocationTab>(app).CurEditItem.GUID);
-				Raise(box, "OnClick", EventArgs.Empty);
-				Assert.Equal(loc.GUID, Pane<FTLocationTab>(app).CurEditItem.GUID);
+			AppStart.Click(app, "fts_menu_new_location");
+			Assert.NotEqual(loc.GUID, AppStart.Pane<FTLocationTab>(app).CurEditItem.GUID);
+			AppStart.Raise(box, "OnClick", EventArgs.Empty);
+			Assert.Equal(loc.GUID, AppStart.Pane<FTLocationTab>(app).CurEditItem.GUID);
 
-				Click(app, "fts_menu_viewsheets");
-				Raise(tab.DesSheet._SET._LABEL_LOCATION, "OnClick", EventArgs.Empty);
-				Assert.Equal("ts_gridlist_locations", Pane<GridListTab>(app).DesCtrl._GRID.Behavior.Name);
-			}
-			finally { AppStart.Stop(app); }
+			AppStart.Click(app, "fts_menu_viewsheets");
+			AppStart.Raise(tab.DesSheet._SET._LABEL_LOCATION, "OnClick", EventArgs.Empty);
+			Assert.Equal("ts_gridlist_locations", AppStart.Pane<GridListTab>(app).DesCtrl._GRID.Behavior.Name);
 		}
 
 		[Fact]
 		public void NewItemInAStandardCategoryIsNumbered()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Item first = NewItem(app, "fts_menu_new_bdi_vehicle");
-				Item second = NewItem(app, "fts_menu_new_bdi_vehicle");
-				Assert.NotEqual(first.GUID, second.GUID);
-				Assert.Equal(Cat(app, "ft_cat_vehicles").GUID, second.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
-				Assert.Equal(UtilMisc.ComposeNumberedStr(app.ResStr("fts_bdi_defname_newvehicle"), 2), Name(second));
-				Assert.Equal("1", first.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
-				Assert.Equal("2", second.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
+			Item first = NewItem("fts_menu_new_bdi_vehicle");
+			Item second = NewItem("fts_menu_new_bdi_vehicle");
+			Assert.NotEqual(first.GUID, second.GUID);
+			Assert.Equal(Cat("ft_cat_vehicles").GUID, second.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
+			Assert.Equal(UtilMisc.ComposeNumberedStr(app.ResStr("fts_bdi_defname_newvehicle"), 2), Name(second));
+			Assert.Equal("1", first.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
+			Assert.Equal("2", second.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
 
-				// A new item from the item section's own command goes in as uncategorized.
-				app.Winapp.ViewMgr.Events.FireEvent(app.Winapp.ViewMgr.ViewPaneInfo, "ft_bd_newbdi");
-				Assert.Equal(1, app.DocMgr.UserDoc.Items.AttrKeyValCount("ft_bdi_10", "guid_bdi_10_parentcat", Cat(app, "ft_cat_uncategorized").GUID));
-			}
-			finally { AppStart.Stop(app); }
+			// A new item from the item section's own command goes in as uncategorized.
+			app.Winapp.ViewMgr.Events.FireEvent(app.Winapp.ViewMgr.ViewPaneInfo, "ft_bd_newbdi");
+			Assert.Equal(1, app.DocMgr.UserDoc.Items.AttrKeyValCount("ft_bdi_10", "guid_bdi_10_parentcat", Cat("ft_cat_uncategorized").GUID));
 		}
 
 		[Fact]
 		public void NewItemInACustomCategory()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				IDataStore items = app.DocMgr.UserDoc.Items;
-				NewItem(app, "fts_menu_new_bdi_cast");
-				Click(app, "fts_menu_new_bdi_bdcat");
-				Item cat = (Item)Assert.Single(BDCat.GetCustomCategories(items));
-				Assert.Equal("New Category (1)", cat.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
-				MenuItem custom = Find(app.Winapp.Menu.MenuItems, "fts_menu_new_bdi_custom");
-				Assert.Single(custom.MenuItems);
-				Assert.Equal("New Category (1)", custom.MenuItems[0].Text);
+			IDataStore items = app.DocMgr.UserDoc.Items;
+			NewItem("fts_menu_new_bdi_cast");
+			AppStart.Click(app, "fts_menu_new_bdi_bdcat");
+			Item cat = (Item)Assert.Single(BDCat.GetCustomCategories(items));
+			Assert.Equal("New Category (1)", cat.GetStringAttr("ft_bdcat_10", "ft_bdcat_10_category"));
+			MenuItem custom = AppStart.FindMenu(app.Winapp.Menu, "fts_menu_new_bdi_custom");
+			Assert.Single(custom.MenuItems);
+			Assert.Equal("New Category (1)", custom.MenuItems[0].Text);
 
-				custom.MenuItems[0].PerformClick();
-				Application.DoEvents();
-				Item bdi = Pane<BDIInfoTab>(app).CurEditItem;
-				Assert.Equal(cat.GUID, bdi.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
-				Assert.Equal("fts_gridlist_bd_items", Pane<GridListTab>(app).DesCtrl._GRID.Behavior.Name);
-				Assert.Equal(UtilMisc.ComposeNumberedStr(app.ResStr("fts_bdi_defname_newcustom"), 1), Name(bdi));
-				// The item editor offers the category made after it was opened, and shows it.
-				ComboBox combo = ((Galdero.FilmTool.Designer.designer_bdi)Pane<BDIInfoTab>(app).Ctrl)._COMBO_CATEGORY;
-				Assert.Equal(custom.MenuItems[0].Text, combo.Text);
-			}
-			finally { AppStart.Stop(app); }
+			custom.MenuItems[0].PerformClick();
+			Application.DoEvents();
+			Item bdi = AppStart.Pane<BDIInfoTab>(app).CurEditItem;
+			Assert.Equal(cat.GUID, bdi.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
+			Assert.Equal("fts_gridlist_bd_items", AppStart.Pane<GridListTab>(app).DesCtrl._GRID.Behavior.Name);
+			Assert.Equal(UtilMisc.ComposeNumberedStr(app.ResStr("fts_bdi_defname_newcustom"), 1), Name(bdi));
+			// The item editor offers the category made after it was opened, and shows it.
+			ComboBox combo = ((Galdero.FilmTool.Designer.designer_bdi)AppStart.Pane<BDIInfoTab>(app).Ctrl)._COMBO_CATEGORY;
+			Assert.Equal(custom.MenuItems[0].Text, combo.Text);
 		}
 
 		[Fact]
 		public void ItemEditorWritesEachFieldIntoItsOwnItem()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Click(app, "ts_menu_contact_addnew");
-				Item contact = Pane<FTContactTab>(app).CurEditItem;
-				Item cast = NewItem(app, "fts_menu_new_bdi_cast");
-				BDIInfoTab tab = Pane<BDIInfoTab>(app);
-				Galdero.FilmTool.Designer.designer_bdi des = (Galdero.FilmTool.Designer.designer_bdi)tab.Ctrl;
-				Enter(des.TB_DISPNAME, "Joe");
-				Enter(des.Controls["TB_BDI_ID"], "7");
-				Enter(des.TB_NOTES, "Lead");
-				Enter(des._TB_RATE, "150");
-				Enter(des._TB_CUR, "USD");
-				des._CB_ALLOW_HELD.Checked = false;
-				Raise(des._CB_ALLOW_HELD, "OnValidating", new CancelEventArgs());
-				Drop(des.TB_CONTACT, "ts_ddkey_grid_default", contact);
-				foreach (object o in des._COMBO_CATEGORY.Items)
-					if (((KeyedString)o).ToString() == app.ResStr("ft_cat_props")) des._COMBO_CATEGORY.SelectedItem = o;
+			AppStart.Click(app, "ts_menu_contact_addnew");
+			Item contact = AppStart.Pane<FTContactTab>(app).CurEditItem;
+			Item cast = NewItem("fts_menu_new_bdi_cast");
+			BDIInfoTab tab = AppStart.Pane<BDIInfoTab>(app);
+			Galdero.FilmTool.Designer.designer_bdi des = (Galdero.FilmTool.Designer.designer_bdi)tab.Ctrl;
+			AppStart.Enter(des.TB_DISPNAME, "Joe");
+			AppStart.Enter(des.Controls["TB_BDI_ID"], "7");
+			AppStart.Enter(des.TB_NOTES, "Lead");
+			AppStart.Enter(des._TB_RATE, "150");
+			AppStart.Enter(des._TB_CUR, "USD");
+			des._CB_ALLOW_HELD.Checked = false;
+			AppStart.Raise(des._CB_ALLOW_HELD, "OnValidating", new System.ComponentModel.CancelEventArgs());
+			AppStart.Drop(des.TB_CONTACT, "ts_ddkey_grid_default", contact);
+			foreach (object o in des._COMBO_CATEGORY.Items)
+				if (((KeyedString)o).ToString() == app.ResStr("ft_cat_props")) des._COMBO_CATEGORY.SelectedItem = o;
 
-				Assert.Equal("Joe", Name(cast));
-				Assert.Equal("7", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
-				Assert.Equal("Lead", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usernotes"));
-				Assert.Equal(contact.GUID, cast.GetStringAttr("ft_bdi_10", "guid_bdi_10_primarycontact"));
-				Assert.Equal(Cat(app, "ft_cat_props").GUID, cast.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
-				ItemProps p = cast.Props;
-				Assert.Equal("150", p.FindProp("t_budgetopts_rate_string").GetValue(null));
-				Assert.Equal("USD", p.FindProp("t_budgetopts_currency_string").GetValue(null));
-				Assert.Equal(app.ResStr("fts_budget_day"), des._DD_PER.Text);
-				Assert.Equal(false, p.FindProp("ft_skedopts_allowhelddays_bool").GetValue(null));
-				Assert.Equal(true, p.FindProp("ft_skedopts_droppickup_bool").GetValue(null));
+			Assert.Equal("Joe", Name(cast));
+			Assert.Equal("7", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usertag"));
+			Assert.Equal("Lead", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usernotes"));
+			Assert.Equal(contact.GUID, cast.GetStringAttr("ft_bdi_10", "guid_bdi_10_primarycontact"));
+			Assert.Equal(Cat("ft_cat_props").GUID, cast.GetStringAttr("ft_bdi_10", "guid_bdi_10_parentcat"));
+			ItemProps p = cast.Props;
+			Assert.Equal("150", p.FindProp("t_budgetopts_rate_string").GetValue(null));
+			Assert.Equal("USD", p.FindProp("t_budgetopts_currency_string").GetValue(null));
+			Assert.Equal(app.ResStr("fts_budget_day"), des._DD_PER.Text);
+			Assert.Equal(false, p.FindProp("ft_skedopts_allowhelddays_bool").GetValue(null));
+			Assert.Equal(true, p.FindProp("ft_skedopts_droppickup_bool").GetValue(null));
 
-				// The next item gets the boxes; what is typed there leaves the first item alone.
-				Item prop = NewItem(app, "fts_menu_new_bdi_prop");
-				Enter(des.TB_DISPNAME, "Gun");
-				Assert.Equal("Gun", Name(prop));
-				Assert.Equal("Joe", Name(cast));
-				Assert.Equal("Lead", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usernotes"));
-			}
-			finally { AppStart.Stop(app); }
+			// The next item gets the boxes; what is typed there leaves the first item alone.
+			Item prop = NewItem("fts_menu_new_bdi_prop");
+			AppStart.Enter(des.TB_DISPNAME, "Gun");
+			Assert.Equal("Gun", Name(prop));
+			Assert.Equal("Joe", Name(cast));
+			Assert.Equal("Lead", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usernotes"));
 		}
 
 		[Fact]
 		public void SheetsUsingAnItemAreFoundAndNamedByScenes()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				Item cast = NewItem(app, "fts_menu_new_bdi_cast");
-				Click(app, "fts_menu_new_bdsheet");
-				BreakdownSheetTab sheettab = Pane<BreakdownSheetTab>(app);
-				Item sheet = sheettab.CurEditItem;
-				Enter(sheettab.DesSheet._SET._SCENES_TEXTBOX, "12, 13");
-				sheettab.AddToList(new string[] { cast.GUID }, false);
+			Item cast = NewItem("fts_menu_new_bdi_cast");
+			AppStart.Click(app, "fts_menu_new_bdsheet");
+			BreakdownSheetTab sheettab = AppStart.Pane<BreakdownSheetTab>(app);
+			Item sheet = sheettab.CurEditItem;
+			AppStart.Enter(sheettab.DesSheet._SET._SCENES_TEXTBOX, "12, 13");
+			sheettab.AddToList(new string[] { cast.GUID }, false);
 
-				// The item editor's back references: the sheets listing the item, shown by scenes.
-				// Nothing in the editor displays them (no BackLinkList is placed on it).
-				string[] back = app.DocMgr.UserDoc.Items.FindCachedBackMappings(cast, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag");
-				Assert.Equal(new string[] { sheet.GUID }, back);
-				BDIInfoTab tab = Pane<BDIInfoTab>(app);
-				Assert.Equal("12, 13", tab.FigureBackRefDisplay(sheet));
-				Assert.Equal(app.ResStr("fts_bdi_backlinks_pre"), tab.BackRefPre);
-				SheetUtil.RemoveFromSheet(sheet, cast);
-				Assert.Null(app.DocMgr.UserDoc.Items.FindCachedBackMappings(cast, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag"));
-			}
-			finally { AppStart.Stop(app); }
+			// The item editor's back references: the sheets listing the item, shown by scenes.
+			// Nothing in the editor displays them (no BackLinkList is placed on it).
+			string[] back = app.DocMgr.UserDoc.Items.FindCachedBackMappings(cast, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag");
+			Assert.Equal(new string[] { sheet.GUID }, back);
+			BDIInfoTab tab = AppStart.Pane<BDIInfoTab>(app);
+			Assert.Equal("12, 13", tab.FigureBackRefDisplay(sheet));
+			Assert.Equal(app.ResStr("fts_bdi_backlinks_pre"), tab.BackRefPre);
+			SheetUtil.RemoveFromSheet(sheet, cast);
+			Assert.Null(app.DocMgr.UserDoc.Items.FindCachedBackMappings(cast, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag"));
 		}
 
 		[Fact]
 		public void ShowInfoEntriesAreAddedEditedAndDeleted()
 		{
-			FTAppRoot app = AppStart.Start();
-			try
-			{
-				IDataStore items = app.DocMgr.UserDoc.Items;
-				ArrayList before = items.FindItems_ByTable("t_metakeys_10");
-				Click(app, "fts_menu_new_showinfo");
-				ArrayList after = items.FindItems_ByTable("t_metakeys_10");
-				Assert.Equal(before.Count + 1, after.Count);
-				foreach (string g in before) after.Remove(g);
-				Item entry = items.GetItem((string)after[0]);
-				ShowInfoTab tab = Pane<ShowInfoTab>(app);
-				Assert.False(tab.DesCtrl._TB_KEY.ReadOnly);
-				Enter(tab.DesCtrl._TB_KEY, "Director");
-				Enter(tab.DesCtrl._TB_VAL, "Ann");
-				Assert.Equal("Director", entry.GetStringAttr("t_metakeys_10", "t_metakeys_10_key"));
-				Assert.Equal("Ann", entry.GetStringAttr("t_metakeys_10", "t_metakeys_10_value"));
+			IDataStore items = app.DocMgr.UserDoc.Items;
+			ArrayList before = items.FindItems_ByTable("t_metakeys_10");
+			AppStart.Click(app, "fts_menu_new_showinfo");
+			ArrayList after = items.FindItems_ByTable("t_metakeys_10");
+			Assert.Equal(before.Count + 1, after.Count);
+			foreach (string g in before) after.Remove(g);
+			Item entry = items.GetItem((string)after[0]);
+			ShowInfoTab tab = AppStart.Pane<ShowInfoTab>(app);
+			Assert.False(tab.DesCtrl._TB_KEY.ReadOnly);
+			AppStart.Enter(tab.DesCtrl._TB_KEY, "Director");
+			AppStart.Enter(tab.DesCtrl._TB_VAL, "Ann");
+			Assert.Equal("Director", entry.GetStringAttr("t_metakeys_10", "t_metakeys_10_key"));
+			Assert.Equal("Ann", entry.GetStringAttr("t_metakeys_10", "t_metakeys_10_value"));
 
-				// A reserved key shows its text and stays read-only; its value is editable.
-				GridListTab list = Pane<GridListTab>(app);
-				Item title = items.GetItem(items.FindItemGuid_ByUniqueAttrKeyVal("t_metakeys_10", "t_metakeys_10_key", "ft_10_show_title"));
-				list.BroadcastSel(title);
-				Assert.True(tab.DesCtrl._TB_KEY.ReadOnly);
-				Assert.Equal(app.ResStr("ft_10_show_title"), tab.DesCtrl._TB_KEY.Text);
-				Enter(tab.DesCtrl._TB_VAL, "My Film");
-				Assert.Equal("My Film", items.GetMetaString("ft_10_show_title", "ft_showinfo_10"));
+			// A reserved key shows its text and stays read-only; its value is editable.
+			GridListTab list = AppStart.Pane<GridListTab>(app);
+			Item title = items.GetItem(items.FindItemGuid_ByUniqueAttrKeyVal("t_metakeys_10", "t_metakeys_10_key", "ft_10_show_title"));
+			list.BroadcastSel(title);
+			Assert.True(tab.DesCtrl._TB_KEY.ReadOnly);
+			Assert.Equal(app.ResStr("ft_10_show_title"), tab.DesCtrl._TB_KEY.Text);
+			AppStart.Enter(tab.DesCtrl._TB_VAL, "My Film");
+			Assert.Equal("My Film", items.GetMetaString("ft_10_show_title", "ft_showinfo_10"));
 
-				list.DesCtrl._GRID.SelectGuids(new string[] { entry.GUID });
-				list.Delete();
-				Assert.Null(items.GetItem(entry.GUID));
-				Assert.Equal(before.Count, items.FindItems_ByTable("t_metakeys_10").Count);
-			}
-			finally { AppStart.Stop(app); }
+			list.DesCtrl._GRID.SelectGuids(new string[] { entry.GUID });
+			list.Delete();
+			Assert.Null(items.GetItem(entry.GUID));
+			Assert.Equal(before.Count, items.FindItems_ByTable("t_metakeys_10").Count);
 		}
 	}
 }

@@ -9,19 +9,6 @@ namespace FilmTool.Tests
 {
 	public class StartTests
 	{
-		static T Find<T>(Control c) where T : Control
-		{
-			if (c is T) return (T)c;
-			foreach (Control cc in c.Controls) { T t = Find<T>(cc); if (t != null) return t; }
-			return null;
-		}
-
-		static MenuItem FindItem(Menu m, string text)
-		{
-			foreach (MenuItem mi in m.MenuItems) { if (mi.Text == text) return mi; MenuItem sub = FindItem(mi, text); if (sub != null) return sub; }
-			return null;
-		}
-
 		// The start path (Init, App_ui load) logs nothing thrown and builds menus, toolbar, status bar and both sections
 		// around the new show; an untouched show stays clean when its bound controls are validated, as Mono does on close.
 		[Fact]
@@ -40,18 +27,17 @@ namespace FilmTool.Tests
 				Assert.True(form.Menu.MenuItems.Count >= 8);
 				foreach (MenuItem mi in form.Menu.MenuItems)
 					Assert.False(mi.Text.Length < 1 || mi.Text.StartsWith("ts_") || mi.Text.StartsWith("fts_"), mi.Text);
-				Assert.NotNull(FindItem(form.Menu, app.ResStr("ts_menu_fileexit")));
-				ToolBar tb = Find<ToolBarEx>(form);
+				Assert.NotNull(AppStart.FindMenu(form.Menu, app.ResStr("ts_menu_fileexit")));
+				ToolBar tb = AppStart.Find<ToolBarEx>(form);
 				Assert.Equal(8, tb.Buttons.Count);
-				Assert.NotNull(Find<MainStatusBar>(form));
+				Assert.NotNull(AppStart.Find<MainStatusBar>(form));
 
-				ViewMgrBase mgr = app.Winapp.ViewMgr;
-				SkedTab sked = (SkedTab)mgr.GetViewPane(mgr.GetPanesByType(typeof(SkedTab))[0]);
+				SkedTab sked = AppStart.Pane<SkedTab>(app);
 				Assert.True(sked.Dockable.Ctrl.Visible);
 				Assert.Equal(app.ResStr("fts_schedule_defname"), sked.DesCtrl._TB_SCHEDNAME.Text);
 				Assert.NotNull(sked.GetNavStep().Image);
 
-				GridListTabBase list = mgr.GridListTab;
+				GridListTabBase list = app.Winapp.ViewMgr.GridListTab;
 				Assert.True(list.Dockable.Ctrl.Visible);
 				Assert.Equal(app.ResStr("fts_gridlist_schedules"), list.Title);
 				Assert.Single(list.DesCtrl._GRID.Rows);
@@ -69,8 +55,7 @@ namespace FilmTool.Tests
 		[Fact]
 		public void FileExitWritesTheConfigAndTheNextStartReadsIt()
 		{
-			string config = Path.Combine(AppRoot.FigureAppDir(), "SFS_config.xml");
-			File.Delete(config);
+			File.Delete(AppStart.Config);
 			try
 			{
 				string failed = null;
@@ -88,7 +73,7 @@ namespace FilmTool.Tests
 							ui.ValidateChildren();
 							// a changed show would ask to be saved: no prompt may open here
 							if (root.DocMgr.UserDoc.Dirty) { failed = "show reads as changed"; ui.Dispose(); return; }
-							FindItem(ui.Menu, root.ResStr("ts_menu_fileexit")).PerformClick();
+							AppStart.FindMenu(ui.Menu, root.ResStr("ts_menu_fileexit")).PerformClick();
 						}
 						catch (Exception e) { failed = e.ToString(); ui.Dispose(); }
 						return;
@@ -99,17 +84,17 @@ namespace FilmTool.Tests
 					FTAppRoot.Main(new string[0]);
 				Application.Idle -= idle;
 				Assert.Null(failed);
-				Assert.Contains("ftset_mru1", File.ReadAllText(config));
+				Assert.Contains("ftset_mru1", File.ReadAllText(AppStart.Config));
 
 				FTAppRoot app = AppStart.Start();
 				try
 				{
 					Assert.Equal("/tmp/Round Trip.bfs", app.Settings.Get("ftset_mru1"));
-					Assert.NotNull(FindItem(app.Winapp.Menu, string.Format(app.ResStr("ts_menu_mru_1"), "Round Trip")));
+					Assert.NotNull(AppStart.FindMenu(app.Winapp.Menu, string.Format(app.ResStr("ts_menu_mru_1"), "Round Trip")));
 				}
 				finally { AppStart.Stop(app); }
 			}
-			finally { File.Delete(config); }
+			finally { File.Delete(AppStart.Config); }
 		}
 	}
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.Globalization;
 using System.IO;
-using System.Resources;
-using System.Threading;
 using System.Windows.Forms;
 using Galdero.Compress.Crypto;
 using Galdero.Util;
@@ -14,31 +11,6 @@ namespace FilmTool.Tests
 {
 	public class UtilTests
 	{
-		// An AppRoot whose culture looks strings up in a table.
-		class TableResources : ResourceManager
-		{
-			readonly Hashtable _strings;
-			public TableResources(Hashtable strings) { _strings = strings; }
-			public override string GetString(string name, CultureInfo culture) { return _strings[name] as string; }
-		}
-		class TableCulture : CultureBase
-		{
-			public TableCulture(AppRoot root, Hashtable strings) : base(root) { _res = new TableResources(strings); }
-			public override string GetResourceSetName() { return "table"; }
-			protected override void MarkSettings() { }
-			protected override string GetStringFallback(string resource) { return null; }
-		}
-		class TableRoot : AppRoot
-		{
-			public TableRoot(Hashtable strings) : base(typeof(TableRoot).Assembly)
-			{
-				CultureInfo c = Thread.CurrentThread.CurrentCulture, ui = Thread.CurrentThread.CurrentUICulture;
-				_culture = new TableCulture(this, strings);
-				Thread.CurrentThread.CurrentCulture = c;
-				Thread.CurrentThread.CurrentUICulture = ui;
-			}
-		}
-
 		static TableRoot Root()
 		{
 			Hashtable h = new Hashtable();
