@@ -257,6 +257,7 @@ namespace FilmTool.Tests
 			section.AddTab(lists);
 			lists.Init();
 			lists.InitTabPage();
+			section.FocusTab(0);   // as SlabsBase.ActivateTab does once the tab is made
 
 			Infragistics.Win.UltraWinTabControl.UltraTabPageControl page = lists.TabWrapper.TabPage;
 			Assert.Same(lists.TabWrapper.TabControl, page.Parent);

@@ -91,13 +91,17 @@ namespace FilmTool.Tests
 		{
 			Run((slabs, sked, list) => {
 				Dockable d = Section(sked);
-				Fire(sked, "ft_section_activate", "ft_activate_showinfo");
 				Assert.False(d.DesSection.HEADER._ULTRABTN_BACK.Enabled);
+				Fire(sked, "ft_section_activate", "ft_activate_showinfo");
 				Fire(sked, "ft_section_activate", "ft_activate_contact");
 				Assert.True(d.NavHistory.CanStepBack());
 				d.DesSection.HEADER._ULTRABTN_BACK.PerformClick();
 				Application.DoEvents();
 				Assert.IsType<ShowInfoTab>(Active(d));
+				// and once more, to the section's first tab
+				d.DesSection.HEADER._ULTRABTN_BACK.PerformClick();
+				Application.DoEvents();
+				Assert.Same(sked, Active(d));
 				Assert.False(d.NavHistory.CanStepBack());
 				Assert.False(d.DesSection.HEADER._ULTRABTN_BACK.Enabled);
 			});
