@@ -42,7 +42,6 @@ namespace DataDynamics.ActiveReports {
 				case "PageFooter": s.Kind = SectionKind.PageFooter; break;
 				default: s.Kind = SectionKind.Other; break;
 			}
-			s.Name = Attr(n, "Name");
 			s.Height = Inches(Attr(n, "Height"));
 			s.CanGrow = Bool(Attr(n, "CanGrow"), true);
 			s.CanShrink = Bool(Attr(n, "CanShrink"), false);

@@ -34,7 +34,6 @@ namespace DataDynamics.ActiveReports {
 
 		internal SectionKind Kind = SectionKind.Detail;
 		internal bool CanGrow = true;
-		internal string Name;
 
 		internal void RaiseFormat() { Format?.Invoke(this, EventArgs.Empty); }
 	}
