@@ -43,7 +43,7 @@ namespace Infragistics.Win.UltraWinGrid
 	}
 
 	/// <summary>All rows of the band in display order, hidden and filtered-out ones included.</summary>
-	public class RowsCollection : IEnumerable
+	public class RowsCollection
 	{
 		readonly UltraGrid _grid;
 		internal RowsCollection(UltraGrid grid) { _grid = grid; }
@@ -56,7 +56,6 @@ namespace Infragistics.Win.UltraWinGrid
 			List<UltraGridRow> vis = _grid.VisibleRows;
 			return i >= 0 && i < vis.Count ? vis[i] : null;
 		}
-		public IEnumerator GetEnumerator() { return _grid.SortedRows.ToArray().GetEnumerator(); }
 	}
 
 	public class UltraGridLayout

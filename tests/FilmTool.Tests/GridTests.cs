@@ -216,8 +216,8 @@ namespace FilmTool.Tests
 			ListGrid grid = Grid(items);
 			grid.EnableFindFilter = true;
 			grid.AssureConcatCol();
-			foreach (UltraGridRow row in grid.Rows)
-				row.Cells["ts_concat_col"].Value = row.Cells["t_contact_10_dispname"].Text + " " + row.Cells["t_contact_10_job"].Text + " ";
+			for (int i = 0; i < grid.Rows.Count; i++)
+				grid.Rows[i].Cells["ts_concat_col"].Value = grid.Rows[i].Cells["t_contact_10_dispname"].Text + " " + grid.Rows[i].Cells["t_contact_10_job"].Text + " ";
 			grid.SelectGuid(grid.GuidFromRow(grid.Rows[0]));
 
 			grid.SetFindFilter("  RI ");

@@ -54,7 +54,7 @@ namespace FilmTool.Tests
 				GridListTabBase list = mgr.GridListTab;
 				Assert.True(list.Dockable.Ctrl.Visible);
 				Assert.Equal(app.ResStr("fts_gridlist_schedules"), list.Title);
-				Assert.Single(list.DesCtrl._GRID.Rows);
+				Assert.Equal(1, list.DesCtrl._GRID.Rows.Count);
 				Assert.Equal(app.ResStr("fts_schedule_defname"), list.DesCtrl._GRID.Rows[0].Cells["ft_schedule_10_name"].Text);
 
 				Application.DoEvents();
