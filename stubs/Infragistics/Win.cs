@@ -13,8 +13,8 @@ namespace Infragistics.Win
 	public class UIElement
 	{
 		internal readonly List<UIElement> Children = new List<UIElement>();
-		public UIElement Parent { get; set; }
-		public Rectangle Rect { get; set; }
+		public UIElement Parent { get; internal set; }
+		public Rectangle Rect { get; internal set; }
 
 		internal T Add<T>(T child) where T : UIElement { child.Parent = this; Children.Add(child); return child; }
 
@@ -33,15 +33,15 @@ namespace Infragistics.Win
 		internal virtual void VerifyChildren() { }
 	}
 
-	public class UIElementEventArgs : EventArgs { public UIElement Element { get; set; } }
+	public class UIElementEventArgs : EventArgs { public UIElement Element { get; internal set; } }
 
 	/// <summary>What a draw filter gets: the element, the graphics, and the font and colour the owner would use.</summary>
 	public struct UIElementDrawParams
 	{
 		internal Font Font;
 		internal Color ForeColor;
-		public UIElement Element { get; set; }
-		public Graphics Graphics { get; set; }
+		public UIElement Element { get; internal set; }
+		public Graphics Graphics { get; internal set; }
 
 		// Draws text into the rectangle the way the owner draws its own text (left, vertically centred).
 		public void DrawString(Rectangle r, string text, bool vertical, bool wrap)
