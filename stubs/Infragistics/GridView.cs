@@ -13,9 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	public partial class UltraGrid
 	{
-		class GridScrollBar : VScrollBar { }
-
-		readonly GridScrollBar _vbar = new GridScrollBar();
+		readonly VScrollBar _vbar = new VScrollBar();
 		List<UIElement> _hoverChain = new List<UIElement>();
 		UltraGridRow _anchor, _dragRow, _pendingSingle;
 		Point _dragStart;

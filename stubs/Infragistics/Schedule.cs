@@ -16,9 +16,7 @@ namespace Infragistics.Win.UltraWinSchedule
 {
 	public class UltraCalendarCombo : Control, ISupportInitialize
 	{
-		class Picker : DateTimePicker { }
-
-		readonly Picker _picker = new Picker();
+		readonly DateTimePicker _picker = new DateTimePicker();
 		readonly DateButtonsCollection _buttons = new DateButtonsCollection();
 		object _value = DBNull.Value;
 		string _format = "d";
@@ -74,9 +72,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 	public class UltraMonthViewMulti : Control, ISupportInitialize
 	{
-		class Calendar : MonthCalendar { }
-
-		readonly Calendar _cal = new Calendar();
+		readonly MonthCalendar _cal = new MonthCalendar();
 		UltraCalendarInfo _info;
 		UltraCalendarLook _look;
 		Appearance _app;
