@@ -410,7 +410,7 @@ namespace Galdero.Util {
 		}
 
 		public string GetStringAttr(string guid, string strtable, string subkey) {
-			return GetAttr(guid, strtable, subkey) as string;
+			return Row.GetStringAttr(this, strtable, guid, subkey);
 		}
 
 		public bool GetBoolAttr(string guid, string strtable, string subkey) {
