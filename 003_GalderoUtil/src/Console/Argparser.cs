@@ -94,23 +94,14 @@ namespace Galdero.Util.Console
       return OnSwitch(sw, "");
     }
 
-    protected virtual SwitchStatus OnSwitch(string switchSymbol, string switchValue)
-    {
-      return SwitchStatus.Error;
-    }
+    protected abstract SwitchStatus OnSwitch(string switchSymbol, string switchValue);
 
-    protected virtual SwitchStatus OnNonSwitch(string switchValue)
-    {
-      return SwitchStatus.Error;
-    }
+    protected abstract SwitchStatus OnNonSwitch(string switchValue);
 
-    protected virtual SwitchStatus OnDoneParse()
-    {
-      return SwitchStatus.NoError;
-    }
+    protected abstract SwitchStatus OnDoneParse();
 
-    public virtual void OnUsage(string errorInfo) {}
+    public abstract void OnUsage(string errorInfo);
 
-    public virtual void OnSchema() {}
+    public abstract void OnSchema();
   }
 }
