@@ -161,7 +161,8 @@ namespace Galdero.FilmTool
     }
 
 
-    // A period runs from its start (the 1st or the 16th) to the 15th or to the month's last day, both ends inclusive.
+    // A period runs from its start (the 1st or the 16th) to the 15th or to the month's last day,
+    // both ends inclusive.
     protected bool StartEndFromPeriod(int period, out DateTime start, out DateTime end)
     {
       start = DateTime.MinValue;
