@@ -38,6 +38,9 @@ namespace Galdero.FilmTool
 
 				MakeDefaultSkedEntries(items, root, deep);
 				Item item = items.NewItemFromDeepHash(deep);
+				// The entries are made with their numbers only; the running values the next entry
+				// is worked out from are stored here.
+				RenumberEntries(root, item, null);
 				return item;
 			}	// try
 			catch(Exception x)
@@ -1626,7 +1629,7 @@ namespace Galdero.FilmTool
 
 
 		/// <summary>
-		/// Into an empty list the entry is returned alone and is not renumbered. Appending past the
+		/// Into an empty list the entry is returned alone, numbered as the first. Appending past the
 		/// end always updates only the new entry, whatever renumber says, since entries before it
 		/// do not move; inserting inside the list renumbers from the insert position.
 		/// </summary>
@@ -1667,6 +1670,7 @@ namespace Galdero.FilmTool
 				{
 					entries = new ArrayList();
 					entries.Add(entry_guid);
+					UpdateEntry(root, schedule, null, entry, 1, days_off);
 					return entries;
 				}	// if
 

@@ -155,6 +155,10 @@ namespace Galdero.Util
       {
          try
          {
+            // A bound control writes back what it shows even when nobody changed it (under Mono
+            // every control is validated on close); the value already shown is no change.
+            if (Convert.ToString(val) == Convert.ToString(GetValue(component)))
+               return;
             SetData(val);
          }
          catch (Exception ex)

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -149,6 +150,24 @@ namespace FilmTool.Tests
 			Assert.Equal(app.ResStr("fts_schedule_defname"), sked.DesCtrl._TB_SCHEDNAME.Text);
 			Assert.Equal(0, SkedUtil.EntryCount(sked.CurEditItem));
 			Assert.Equal(0, Grid.Rows.VisibleRowCount);
+
+			// Strips added with SkedUtil, to it and to a default schedule as a new document makes one, each
+			// take their running values from the strip before; a first strip had none, so the next one's read
+			// of them threw and was logged.
+			Item made = SkedUtil.DefaultItem(Items, app);
+			TextWriter saved = Diag.ConsoleOut;
+			StringWriter log = new StringWriter();
+			Diag.ConsoleOut = log;
+			try
+			{
+				foreach (Item s in new[] { sked.CurEditItem, sked.CurEditItem, made })
+					SkedUtil.AddEntryToEnd(app, s, SkedEntryUtil.NewBannerEntry(Items, app, SkedUtil.EntryCount(s) + 1), null);
+			}
+			finally { Diag.ConsoleOut = saved; }
+			Assert.DoesNotContain("Exception:", log.ToString());
+			DateTime start;
+			Assert.True(sked.CurEditItem.GetDateTimeAttr("ft_schedule_10", "ft_schedule_10_start_date", out start));
+			Assert.Equal(start, SkedEntryAccumVals.CreateFromEntry(Entries(sked.CurEditItem)[1]).Date);
 		}
 
 		// At start the default schedule is open; its sheet strip shows the sheet's fields (it was

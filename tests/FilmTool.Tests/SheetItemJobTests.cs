@@ -57,14 +57,23 @@ namespace FilmTool.Tests
 			Assert.Equal(2, AppStart.Pane<GridListTab>(app).DesCtrl._GRID.Rows.VisibleRowCount);
 		}
 
+		// The new document's sheet, opened from the sheets list as a double-click does: opening it and
+		// validating its boxes (as Mono does when focus moves) leaves the show unchanged; typing changes it.
 		[Fact]
 		public void HeaderFieldsGoIntoTheSheetAndTheList()
 		{
-			AppStart.Click(app, "fts_menu_new_bdsheet");
+			AppStart.Click(app, "fts_menu_viewsheets");
+			UltraGridEx grid = AppStart.Pane<GridListTab>(app).DesCtrl._GRID;
+			grid.ActiveRow = grid.Rows[0];
+			grid.Behavior.DoEdit(grid.ActiveItem);
 			BreakdownSheetTab tab = AppStart.Pane<BreakdownSheetTab>(app);
 			Item sheet = tab.CurEditItem;
+			Assert.Same(grid.ActiveItem, sheet);
+			app.Winapp.ValidateChildren();
+			Assert.False(app.DocMgr.UserDoc.Dirty);
 			Galdero.FilmTool.Designer.designer_sheet_set set = tab.DesSheet._SET;
 			AppStart.Enter(set._SHOOTID_TEXTBOX, "12A");
+			Assert.True(app.DocMgr.UserDoc.Dirty);
 			AppStart.Enter(set._SCENES_TEXTBOX, "12, 13");
 			AppStart.Enter(set._SET_TEXTBOX, "Kitchen");
 			AppStart.Enter(set._SYNOPSIS_TEXTBOX, "Joe eats");
