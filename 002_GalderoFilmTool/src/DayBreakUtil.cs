@@ -237,9 +237,9 @@ namespace Galdero.FilmTool
 							Item prev_attached_item = SkedEntryUtil.GetAttachedItem(prev_entry);
 							if(prev_attached_item != null)
 							{
-								// No break is put right after another break, which stops a single
-								// sheet already over the limit from getting breaks forever.
-								if(!prev_attached_item.ItemType.Equals("ft_daybreak_10") && tot_sheets >= 1)
+								// A break goes only in front of a day's second or later sheet, so a
+								// single sheet over the limit makes its own day.
+								if(!prev_attached_item.ItemType.Equals("ft_daybreak_10") && sheets_since_daybreak > 1)
 								{
 									SkedEntryAccumVals acc = SkedEntryAccumVals.CreateFromEntry(cur_entry);
 									// Accumulated pages run since the last break; going past the

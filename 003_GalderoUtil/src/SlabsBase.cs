@@ -583,11 +583,14 @@ namespace Galdero.Util
 
                 ActivateDockable(dockable);
                 
-                // A tab index of -1 means no particular tab was located, so only the dockable is
-                // brought back.
+                // A tab index of -1 means no area holds the dockable, so the tab is found by its type.
                 if ( tabidx >= 0 )
                 {
                     dockable.FocusTab(tabidx,doselect);
+                }
+                else
+                {
+                    dockable.FocusTab(str_tab_type,doselect);
                 }
 
             }

@@ -65,11 +65,14 @@ namespace FilmTool.Tests
 			return n;
 		}
 
+		// The README's start names the show relative to the program's folder.
 		[Fact]
 		public void StartOpensTheShowNamedOnTheCommandLine()
 		{
-			string show = Show("Tryout");
-			FTAppRoot app = AppStart.Start(show);
+			string show = Show("Tryout"), cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Path.GetDirectoryName(show);
+			FTAppRoot app = AppStart.Start(Path.Combine("..", Path.GetFileName(Environment.CurrentDirectory), Path.GetFileName(show)));
+			Environment.CurrentDirectory = cwd;
 			try
 			{
 				Assert.Equal("Tryout Schedule", Schedule(app));

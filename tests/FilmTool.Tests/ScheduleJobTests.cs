@@ -433,6 +433,10 @@ namespace FilmTool.Tests
 			List<SkedEntryAccumVals> v = Entries(def).Select(SkedEntryAccumVals.CreateFromEntry).ToList();
 			Assert.Equal(new[] { 2.5m, 4m, 1m }, new[] { v[3].Pages, v[5].Pages, v[8].Pages });
 			Assert.Equal(new[] { 1, 2, 3 }, new[] { v[3].ShootDay, v[5].ShootDay, v[8].ShootDay });
+
+			// Even the first sheet, alone over the limit, makes its own day and no day is empty.
+			DayBreakUtil.AutoDaybreaks(app, def, 0.5m);
+			Assert.Equal("B 1.0 D 1.4 D 4.0 D 0.2 D 0.6 D", Kinds(def));
 		}
 	}
 }

@@ -173,12 +173,16 @@ namespace FilmTool.Tests
 		{
 			Run((slabs, sked, list) => {
 				IDockArea right = slabs.FindPreferredArea(DockHint.Right);
+				Fire(sked, "ft_section_activate", "ft_activate_location");
+				Fire(sked, "ft_section_activate", "ft_activate_schedule");
 				Fire(sked, "ft_section_close");
 				Assert.Equal(0, right.DockedCount);
 				Assert.Null(sked.Dockable.Ctrl.FindForm());
-				Fire(sked, "ft_section_activate", "ft_activate_schedule");
+				// it comes back showing the tab asked for, not the one it was closed on
+				Fire(sked, "ft_section_activate", "ft_activate_location");
 				Assert.Same(sked.Dockable, right.GetDockableByIdx(0));
 				Assert.Same(_app.Winapp, sked.Dockable.Ctrl.FindForm());
+				Assert.IsType<FTLocationTab>(Active(Section(sked)));
 			});
 		}
 	}

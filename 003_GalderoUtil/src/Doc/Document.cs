@@ -248,8 +248,8 @@ public abstract class Document
 
 
   /// <summary>
-  /// An empty name is ignored. A string that is not a valid URI throws, is logged, and leaves URI
-  /// unchanged.
+  /// An empty name is ignored. A relative name is taken from the current folder. A string that is
+  /// not a valid URI throws, is logged, and leaves URI unchanged.
   /// </summary>
   public void SetFileURI(string abs_fname)
     {
@@ -260,7 +260,7 @@ public abstract class Document
 
       if (abs_fname == null || abs_fname.Length < 1) 
     	  return;
-    	URI = new Uri(abs_fname);
+    	URI = new Uri(System.IO.Path.GetFullPath(abs_fname));
 
       #region Exception Handling
       }//try
