@@ -69,13 +69,14 @@ namespace Galdero.Util
 			catch (Exception e) { Diag.LogException(e); }
 		}
 		/// <summary>
-		/// The echo flag is reset after binding so the newly loaded name is not treated as a user
-		/// edit.
+		/// The echo is stopped while binding, and its flag set after, so the newly loaded name is not
+		/// treated as a user edit.
 		/// </summary>
 		public override void UpdateEditItem()
 		{
 			try
 			{
+				GeneralCtrl.StopEcho();
 				base.UpdateEditItem();
 				GeneralCtrl.InitEchoFlag();
 				GeneralCtrl._TB_FNAME.SelectAll();

@@ -75,6 +75,13 @@ namespace FilmTool.Tests
 			Assert.Equal("Smith", contact.GetStringAttr("t_contact_10", "t_contact_10_lastname"));
 			Assert.Equal("555-0102", contact.GetStringAttr("t_contact_10", "t_contact_10_mobilephone"));
 
+			// The next new contact starts unnamed, not with the shown one's names, and echoes its own.
+			AppStart.Click(app, "ts_menu_contact_addnew");
+			contact = AppStart.Pane<FTContactTab>(app).CurEditItem;
+			Assert.Equal(app.ResStr("fts_contact_name_fallback"), contact.GetStringAttr("t_contact_10", "t_contact_10_dispname"));
+			AppStart.Enter(gen._TB_FNAME, "Anna");
+			Assert.Equal("Anna", contact.GetStringAttr("t_contact_10", "t_contact_10_dispname"));
+
 			// A display name of the user's own stops the echo.
 			AppStart.Enter(gen._TB_DISPNAME, "Johnny");
 			AppStart.Enter(gen._TB_FNAME, "Jon");

@@ -72,6 +72,14 @@ namespace Galdero.Util.Designer
 		}
 
 		/// <summary>
+		/// Call before binding a contact: the boxes it fills, even a focused one, are not typing.
+		/// </summary>
+		public void StopEcho()
+		{
+			_echo = false;
+		}
+
+		/// <summary>
 		/// "Last, First Middle", or the one part there is: last before first before middle.
 		/// </summary>
 		protected string EchoName()
@@ -83,7 +91,7 @@ namespace Galdero.Util.Designer
 			return m;
 		}
 
-		// Only typing echoes: binding a contact fills the boxes while they have no focus.
+		// Only typing echoes: the echo is stopped while a contact is bound.
 		private void NameChanged(object sender, EventArgs ea)
 		{
 			if (!_echo || !((Control)sender).Focused) return;
