@@ -33,6 +33,11 @@ public class BDIInfoTab : EditTab
 		_bdcatcombo = new BDCatCombo_ForBDI(this, DesCtrl._COMBO_CATEGORY);
 		_bdcatcombo.Prep();
 
+		// The sheets listing the item follow the edit item, and a click opens the sheet. Joined
+		// before ResetLang, so that even the first, empty list shows the host's no-sheets text.
+		DesCtrl._BACKLINKS.Init(this, Root, UserItems, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag");
+		DesCtrl._BACKLINKS.LinkClicked += new LinkLabelLinkClickedEventHandler(BackRefClicked);
+
 		const SnarfOpts NESETLANG = SnarfOpts.SetButtonProps 
 			| SnarfOpts.SetEditProps | SnarfOpts.SetCheckBoxProps | SnarfOpts.SetComboProps 
 			| SnarfOpts.SetGridColLabels | SnarfOpts.SetGridFieldNames 
@@ -121,6 +126,11 @@ public class BDIInfoTab : EditTab
 		}
 		if (CurEditItem == null) {
 			return;
+		}
+
+		// a sheet's items or scenes changed, so its link may come, go or read differently
+		if (item.ItemType.Equals("ft_bdsheet_10")) {
+			DesCtrl._BACKLINKS.EditItemChanged();
 		}
 
 		// cur item or link item -- need to react for either
@@ -248,6 +258,8 @@ public class BDIInfoTab : EditTab
 
 		// Category
 		_bdcatcombo.ResetCatCombo();
+
+		DesCtrl._BACKLINKS.ResetLang();
 
 		} catch (Exception e) {
 			Diag.LogException(e);
@@ -482,6 +494,19 @@ public class BDIInfoTab : EditTab
 		get {
 			// not used for display scenes, since no sep is used
 			return ", ";
+		}
+	}
+
+	/// <summary>
+	/// Shown when no sheet lists the item. Mono's LinkLabel fails on a mouse move once its links
+	/// are cleared under an empty text, so the list never shows "".
+	/// </summary>
+	public override string BackRefNoRefs {
+		get {
+			if (Root == null) {
+				return "";
+			}
+			return Root.ResStr("fts_bdi_backlinks_none");
 		}
 	}
 

@@ -164,7 +164,7 @@ namespace FilmTool.Tests
 		// Raises a control event as Windows Forms does (focus leaving, click, drop) through its On method.
 		public static void Raise(Control c, string on, EventArgs e)
 		{
-			typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { e.GetType() }, null).Invoke(c, new object[] { e });
+			c.GetType().GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { e.GetType() }, null).Invoke(c, new object[] { e });
 			Application.DoEvents();
 		}
 

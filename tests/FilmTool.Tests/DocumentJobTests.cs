@@ -300,23 +300,34 @@ namespace FilmTool.Tests
 			try
 			{
 				string state = null;
+				bool keyfile = false;
 				using (AppStart.Answer(f =>
 				{
 					designer_reginfo reg = f as designer_reginfo;
 					if (reg == null)
 					{
 						said.Add(Said(f));
-						return DialogResult.OK;
+						return said.Count == 1 ? DialogResult.OK : DialogResult.Cancel;
 					}
-					if (state != null)
-						return said.Count > 0 ? DialogResult.OK : DialogResult.None;
-					state = reg._TB_USERINFO.Text;
-					reg.BeginInvoke(new MethodInvoker(reg._BTN_PURCHASE.PerformClick));
-					return DialogResult.None;
+					if (state == null)
+					{
+						state = reg._TB_USERINFO.Text;
+						reg.BeginInvoke(new MethodInvoker(reg._BTN_PURCHASE.PerformClick));
+					}
+					else if (said.Count == 1 && !keyfile)
+					{
+						keyfile = true;
+						reg.BeginInvoke(new MethodInvoker(reg._BTN_REGISTER.PerformClick));
+					}
+					return said.Count == 2 ? DialogResult.OK : DialogResult.None;
 				}))
 					AppStart.Click(app, "ts_menu_helpregister");
 				Assert.Equal(app.ResStr("ts_reg_noreg_msg").Trim(), state);
-				Assert.Contains("To purchase, please visit http://vendor.example/purchase_link.htm.", Assert.Single(said));
+				Assert.Equal(2, said.Count);
+				Assert.Contains("To purchase, please visit http://vendor.example/purchase_link.htm.", said[0]);
+				// the Key File button's dialog, titled and filtered for key files
+				Assert.Contains("Open Key File", said[1]);
+				Assert.Contains("Key Files (GalderoKeyFile*.txt)", said[1]);
 
 				string key = dir.File("GalderoKeyFile_tryout.txt");
 				File.WriteAllText(key, "<GalderoKeyBlock>" + Convert.ToBase64String(new byte[300]) + "</GalderoKeyBlock>");

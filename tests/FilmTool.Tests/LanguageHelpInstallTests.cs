@@ -83,7 +83,8 @@ namespace FilmTool.Tests
 				string msg = null;
 				using (AppStart.Answer(f => { msg = ((designer_err_dialog)f)._TEXTBOX.Text; return DialogResult.OK; }))
 					AppStart.Click(app, "ts_menu_helpcontents");
-				Assert.Equal(app.ResStr("ts_no_help_file"), msg);
+				Assert.Equal(string.Format(app.ResStr("ts_no_help_file"), help), msg);
+				Assert.Contains(help, msg);
 			}
 			finally
 			{
@@ -93,7 +94,7 @@ namespace FilmTool.Tests
 			}
 		}
 
-		// Help > About shows the box with the program's version.
+		// Help > About shows the box with the program's version, and the version and Close button inside it.
 		[Fact]
 		public void AboutShowsTheProgramVersion()
 		{
@@ -101,9 +102,17 @@ namespace FilmTool.Tests
 			try
 			{
 				string version = null;
-				using (AppStart.Answer(f => { version = ((designer_helpabout)f)._VERSION.Text; return DialogResult.OK; }))
+				int height = 0, bottom = 0;
+				using (AppStart.Answer(f => {
+					designer_helpabout ha = (designer_helpabout)f;
+					version = ha._VERSION.Text;
+					height = ha.ClientSize.Height;
+					bottom = Math.Max(ha._VERSION.Bottom, ha._CLOSE.Bottom);
+					return DialogResult.OK;
+				}))
 					AppStart.Click(app, "ts_menu_helpabout");
 				Assert.Equal("1.0.0.0", version);
+				Assert.InRange(bottom, 1, height);
 			}
 			finally { AppStart.Stop(app); }
 		}

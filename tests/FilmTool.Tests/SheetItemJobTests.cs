@@ -264,8 +264,9 @@ namespace FilmTool.Tests
 			Assert.Equal("Lead", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usernotes"));
 		}
 
+		// Job 54: the item editor links the sheets that list the item, by their scenes, and a link opens its sheet.
 		[Fact]
-		public void SheetsUsingAnItemAreFoundAndNamedByScenes()
+		public void ItemEditorLinksTheSheetsUsingItAndOpensOne()
 		{
 			Item cast = NewItem("fts_menu_new_bdi_cast");
 			AppStart.Click(app, "fts_menu_new_bdsheet");
@@ -274,15 +275,21 @@ namespace FilmTool.Tests
 			AppStart.Enter(sheettab.DesSheet._SET._SCENES_TEXTBOX, "12, 13");
 			sheettab.AddToList(new string[] { cast.GUID }, false);
 
-			// The item editor's back references: the sheets listing the item, shown by scenes.
-			// Nothing in the editor displays them (no BackLinkList is placed on it).
-			string[] back = app.DocMgr.UserDoc.Items.FindCachedBackMappings(cast, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag");
-			Assert.Equal(new string[] { sheet.GUID }, back);
 			BDIInfoTab tab = AppStart.Pane<BDIInfoTab>(app);
-			Assert.Equal("12, 13", tab.FigureBackRefDisplay(sheet));
-			Assert.Equal(app.ResStr("fts_bdi_backlinks_pre"), tab.BackRefPre);
+			BackLinkList links = ((Galdero.FilmTool.Designer.designer_bdi)tab.Ctrl)._BACKLINKS;
+			Assert.Same(cast, tab.CurEditItem);
+			Assert.Equal(app.ResStr("fts_bdi_backlinks_pre") + "12, 13", links.Text);
+			Assert.Same(sheet, ((LinkLabel.Link)Assert.Single(links.Links)).LinkData);
+
+			AppStart.Click(app, "fts_menu_new_bdsheet");
+			Assert.NotSame(sheet, sheettab.CurEditItem);
+			AppStart.Raise(links, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(links.Links[0]));
+			Assert.Same(sheet, sheettab.CurEditItem);
+
 			SheetUtil.RemoveFromSheet(sheet, cast);
-			Assert.Null(app.DocMgr.UserDoc.Items.FindCachedBackMappings(cast, "ft_bdsheet_10", "ft_bdsheet_10_list_sheet_10_itembag"));
+			Assert.Equal(app.ResStr("fts_bdi_backlinks_none"), links.Text);
+			Assert.Empty(links.Links);
+			AppStart.Raise(links, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 2, 2, 0));
 		}
 
 		[Fact]

@@ -38,6 +38,10 @@ namespace Galdero.FilmTool.Designer
 		public System.Windows.Forms.TextBox _TB_CUR;
 		public System.Windows.Forms.Label _LABEL_CURR;
 		public System.Windows.Forms.ComboBox _COMBO_CATEGORY;
+		/// <summary>
+		/// The sheets that list the item, as links; BDIInfoTab fills it and answers its clicks.
+		/// </summary>
+		public Galdero.Util.BackLinkList _BACKLINKS;
 
 		/// <summary> 
 		/// Required designer variable.
@@ -92,6 +96,7 @@ namespace Galdero.FilmTool.Designer
 			this._CB_DROP_PICKUP = new System.Windows.Forms.CheckBox();
 			this._TB_CUR = new System.Windows.Forms.TextBox();
 			this._LABEL_CURR = new System.Windows.Forms.Label();
+			this._BACKLINKS = new Galdero.Util.BackLinkList();
 			this.SuspendLayout();
 			// 
 			// LABEL_DISPNAME
@@ -291,8 +296,18 @@ namespace Galdero.FilmTool.Designer
 			this._LABEL_CURR.Text = "*Currency";
 			this._LABEL_CURR.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 
+			// _BACKLINKS
+			// 
+			this._BACKLINKS.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)
+				| AnchorStyles.Right));
+			this._BACKLINKS.Location = new System.Drawing.Point(8, 400);
+			this._BACKLINKS.Name = "_BACKLINKS";
+			this._BACKLINKS.Size = new System.Drawing.Size(280, 32);
+			this._BACKLINKS.TabIndex = 25;
+			// 
 			// designer_bdi
 			// 
+			this.Controls.Add(this._BACKLINKS);
 			this.Controls.Add(this._LABEL_CURR);
 			this.Controls.Add(this._TB_RATE);
 			this.Controls.Add(this.LABEL_NOTES);
@@ -312,7 +327,7 @@ namespace Galdero.FilmTool.Designer
 			this.Controls.Add(this._LABEL_PER);
 			this.Controls.Add(this._LABEL_RATE);
 			this.Name = "designer_bdi";
-			this.Size = new System.Drawing.Size(296, 400);
+			this.Size = new System.Drawing.Size(296, 440);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -148,10 +148,12 @@ namespace Galdero.FilmTool.Designer
 		#endregion
 
 		/// <summary>
-		/// Wired to Load in InitializeComponent; removing it means removing that subscription too.
+		/// Wired to Load in InitializeComponent. Mono keeps the outer height when the shown window
+		/// gains its caption, so the box is made tall enough again to end with its picture.
 		/// </summary>
 		private void designer_helpabout_Load(object sender, System.EventArgs e)
 		{
+			this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, this.pictureBox1.Bottom);
 		}
 
 		private void _LABEL_TITLE_Click(object sender, System.EventArgs e)
