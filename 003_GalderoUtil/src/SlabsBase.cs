@@ -583,15 +583,8 @@ namespace Galdero.Util
 
                 ActivateDockable(dockable);
                 
-                // A tab index of -1 means no area holds the dockable, so the tab is found by its type.
-                if ( tabidx >= 0 )
-                {
-                    dockable.FocusTab(tabidx,doselect);
-                }
-                else
-                {
-                    dockable.FocusTab(str_tab_type,doselect);
-                }
+                // No area held the dockable, so no tab index was found; the tab is found by its type.
+                dockable.FocusTab(str_tab_type,doselect);
 
             }
             catch ( Exception e )
