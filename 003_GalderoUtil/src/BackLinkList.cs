@@ -227,9 +227,9 @@ namespace Galdero.Util
         if (links.Count < 1)
           return;
 
-        // Add links after
+        // Add links after; Links.Add takes a start and a length
         foreach (LinkData ld in links)
-          Links.Add(ld.Start, ld.End, ld.Data);
+          Links.Add(ld.Start, ld.End - ld.Start, ld.Data);
       }
       
       catch (Exception x)

@@ -264,29 +264,38 @@ namespace FilmTool.Tests
 			Assert.Equal("Lead", cast.GetStringAttr("ft_bdi_10", "ft_bdi_10_usernotes"));
 		}
 
-		// Job 54: the item editor links the sheets that list the item, by their scenes, and a link opens its sheet.
+		// Job 54: the item editor links the sheets that list the item, one link per sheet's scenes, and a link opens its sheet.
 		[Fact]
 		public void ItemEditorLinksTheSheetsUsingItAndOpensOne()
 		{
 			Item cast = NewItem("fts_menu_new_bdi_cast");
-			AppStart.Click(app, "fts_menu_new_bdsheet");
-			BreakdownSheetTab sheettab = AppStart.Pane<BreakdownSheetTab>(app);
-			Item sheet = sheettab.CurEditItem;
-			AppStart.Enter(sheettab.DesSheet._SET._SCENES_TEXTBOX, "12, 13");
-			sheettab.AddToList(new string[] { cast.GUID }, false);
+			BreakdownSheetTab sheettab = null;
+			Item[] sheets = new Item[2];
+			string[] scenes = { "12, 13", "3" };
+			for (int i = 0; i < 2; i++) {
+				AppStart.Click(app, "fts_menu_new_bdsheet");
+				sheettab = AppStart.Pane<BreakdownSheetTab>(app);
+				sheets[i] = sheettab.CurEditItem;
+				AppStart.Enter(sheettab.DesSheet._SET._SCENES_TEXTBOX, scenes[i]);
+				sheettab.AddToList(new string[] { cast.GUID }, false);
+			}
 
 			BDIInfoTab tab = AppStart.Pane<BDIInfoTab>(app);
 			BackLinkList links = ((Galdero.FilmTool.Designer.designer_bdi)tab.Ctrl)._BACKLINKS;
 			Assert.Same(cast, tab.CurEditItem);
-			Assert.Equal(app.ResStr("fts_bdi_backlinks_pre") + "12, 13", links.Text);
-			Assert.Same(sheet, ((LinkLabel.Link)Assert.Single(links.Links)).LinkData);
+			// The sheets come in the back-mapping's order; each link covers its own sheet's scenes and opens it.
+			string pre = app.ResStr("fts_bdi_backlinks_pre");
+			Assert.Contains(links.Text, new string[] { pre + "12, 13, 3", pre + "3, 12, 13" });
+			Assert.Equal(2, links.Links.Count);
+			foreach (LinkLabel.Link l in links.Links) {
+				int i = Array.IndexOf(sheets, l.LinkData);
+				Assert.Equal(scenes[i], links.Text.Substring(l.Start, l.Length));
+				AppStart.Raise(links, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(l));
+				Assert.Same(sheets[i], sheettab.CurEditItem);
+			}
 
-			AppStart.Click(app, "fts_menu_new_bdsheet");
-			Assert.NotSame(sheet, sheettab.CurEditItem);
-			AppStart.Raise(links, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(links.Links[0]));
-			Assert.Same(sheet, sheettab.CurEditItem);
-
-			SheetUtil.RemoveFromSheet(sheet, cast);
+			foreach (Item sheet in sheets)
+				SheetUtil.RemoveFromSheet(sheet, cast);
 			Assert.Equal(app.ResStr("fts_bdi_backlinks_none"), links.Text);
 			Assert.Empty(links.Links);
 			AppStart.Raise(links, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 2, 2, 0));
