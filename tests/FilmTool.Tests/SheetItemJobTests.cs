@@ -233,6 +233,12 @@ namespace FilmTool.Tests
 			Item cast = NewItem("fts_menu_new_bdi_cast");
 			BDIInfoTab tab = AppStart.Pane<BDIInfoTab>(app);
 			Galdero.FilmTool.Designer.designer_bdi des = (Galdero.FilmTool.Designer.designer_bdi)tab.Ctrl;
+			// As designed, the notes box reaches down to the rate row's captions at any editor height.
+			foreach (int h in new int[] { 900, 600 }) {
+				app.Winapp.ClientSize = new System.Drawing.Size(1000, h);
+				Application.DoEvents();
+				Assert.Equal(des._LABEL_RATE.Top - 8, des.TB_NOTES.Bottom);
+			}
 			AppStart.Enter(des.TB_DISPNAME, "Joe");
 			AppStart.Enter(des.Controls["TB_BDI_ID"], "7");
 			AppStart.Enter(des.TB_NOTES, "Lead");
