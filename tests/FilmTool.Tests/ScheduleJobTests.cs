@@ -178,6 +178,13 @@ namespace FilmTool.Tests
 		{
 			Item def = SkedUtil.FindDefaultSked(Items);
 			Assert.Same(def, sked.CurEditItem);
+			// As designed, the stripboard made at start ends 8 px above its page's bottom at any window height.
+			foreach (int h in new int[] { 900, 600 }) {
+				app.Winapp.ClientSize = new Size(1000, h);
+				Application.DoEvents();
+				Assert.Equal(sked.DesCtrl.Parent.ClientSize, sked.DesCtrl.Size);
+				Assert.Equal(sked.DesCtrl.ClientSize.Height - 8, Grid.Bottom);
+			}
 			Assert.Equal(3, Grid.Rows.VisibleRowCount);
 			List<Item> strips = Entries(def);
 			Item sheet = SkedEntryUtil.GetAttachedItem(strips[1]);
