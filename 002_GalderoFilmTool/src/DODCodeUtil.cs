@@ -120,7 +120,7 @@ public class DODCodeUtil
             code_now = codes[i];
             // start holding?
             if (code_prev == DODCode.Work && code_now == DODCode.Hold) {
-                cur_drop_idx = i-1;
+                cur_drop_idx = FindDayReverse(codes, DODCode.Work, i-1, false);
             }
             // finished holding?
             else if (code_prev == DODCode.Hold && code_now == DODCode.Work) {
@@ -134,7 +134,8 @@ public class DODCodeUtil
                     best_pickup_idx = cur_pickup_idx;
                 }
             }
-            code_prev = code_now;
+            if (code_now == DODCode.Work || code_now == DODCode.Hold)
+                code_prev = code_now;
         }        
         if (best_drop_idx < 0 || best_pickup_idx < 0)
             return false;

@@ -396,6 +396,10 @@ namespace FilmTool.Tests
 			Assert.Equal(new[] { 2, 6 }, new[] { drop, pickup });
 			Assert.True(DODCodeUtil.MarkStartDropPickupFinish(codes, 1, 9, drop, pickup));
 			Assert.Equal(new[] { E, DODCode.Start, DODCode.WD, E, E, E, DODCode.PW, H, W, DODCode.WF }, codes);
+			// A day off between the last work day and the holds still leaves the drop on that work day.
+			DODCode[] off = { E, W, E, H, H, H, H, W };
+			Assert.True(DODCodeUtil.FindLongestHeldDays(off, 4, 1, 7, out drop, out pickup));
+			Assert.Equal(new[] { 1, 7 }, new[] { drop, pickup });
 		}
 	}
 }
