@@ -112,6 +112,9 @@ namespace Galdero.FilmTool
                SetCode(arr[n], dods[n]);
             }
             
+            DODCodes   = dods;
+            ShootDates = arr;
+            
             // Set only on success, so a failed build is tried again on the next window request.
             _built = true;
          }
@@ -142,6 +145,9 @@ namespace Galdero.FilmTool
             if (cal==null) return null;
             
             if (start_day < 1 || last_day < 1) return null;
+            
+            BuildIfNecessary(cal);
+            if (DODCodes==null) return null;
             
             ArrayList list = new ArrayList(last_day-start_day+1);
             
