@@ -36,7 +36,7 @@ namespace Galdero.FilmTool {
 				_culture.SafeSwitchCulture ( cstr, false );
 				Diag.LogLine ( "Exiting FTAppRoot.Init()" );
 			}
-			catch ( Exception e ) { Diag.LogException ( e ); }
+			catch ( Exception e ) { Diag.LogException ( e ); throw; }
 		}
 
 		/// <summary>
