@@ -463,9 +463,9 @@ namespace Galdero.FilmTool
 
         /// <summary>
         /// Refresh only records a request, and the work happens here on idle so that several
-        /// Refresh calls in a row collapse into one renumber and redraw. The finally block always
-        /// resets the counter and start index, even when a step throws, so a failed pass is not
-        /// retried on every idle tick.
+        /// Refresh calls in a row collapse into one renumber and redraw. Unless refresh is disabled,
+        /// the finally block resets the counter and start index, even when a step throws, so a
+        /// failed pass is not retried on every idle tick.
         /// </summary>
         public override void HandleIdleEvent()
         {                      
@@ -522,8 +522,11 @@ namespace Galdero.FilmTool
             finally 
             {                
                 Cursor.Current = csr;
-                _refresh_counter = 0;
-                _refresh_renumber_obidx = -1;
+                if( !DisableRefresh)
+                {
+                    _refresh_counter = 0;
+                    _refresh_renumber_obidx = -1;
+                }
             }
         }
 
