@@ -2073,7 +2073,7 @@ namespace Galdero.FilmTool
 			{
 				string fmt = Root.Culture.ShortDateFormat;
 
-				return BdiToSchedule.GetCalculatedDateTimeAsString(
+				return LocToSchedule.GetCalculatedDateTimeAsString(
 					ReportCache.Cache,
 					Report.UserItems,
 					AssociatedSchedule, 
