@@ -40,7 +40,7 @@ namespace Galdero.FilmTool
 		public const string fts_1stAC = "fts_1stAC"; 
 		public const string fts_2ndAC = "fts_2ndAC"; 
 		public const string fts_loader = "fts_loader"; 
-		public const string fts_cam_tech = "DV/HD Engineer"; 
+		public const string fts_cam_tech = "fts_cam_tech"; 
 		public const string fts_cam_vidasst = "fts_cam_vidasst"; 
 		/// <summary>
 		/// Lookups use the value "fts_cam_trainee", not the constant's name, so renaming the
