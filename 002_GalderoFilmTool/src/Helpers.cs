@@ -293,7 +293,7 @@ namespace Galdero.FilmTool
 						attached, 
 						idx);
 					
-					newents.Add(newent);
+					newents.Add(newent.GUID);
 				}
 
 				// The new entry list replaces the copied one, so the duplicate never points at the
