@@ -29,7 +29,7 @@ namespace FilmTool.Tests
 			+ "\\pard\\plain\\s3 MARY\\par\n\\pard\\plain\\s4 Another quiet one.\\par\n\\page\n"
 			+ "\\pard\\plain\\s1 2. EXT. PARKING LOT - DAY\\par\n\\pard\\plain\\s2 JOE parks his TRUCK.\\par\n"
 			+ "\\pard\\plain\\s3 JOE (O.S.)\\par\n\\pard\\plain\\s4 You open?\\par\n\\page\n"
-			+ "\\pard\\plain\\s1 3. INT. DINER KITCHEN - DAWN\\par\n\\pard\\plain\\s3 JOE\\par\n\\pard\\plain\\s4 Thanks.\\par}";
+			+ "\\pard\\plain\\s1 3. INT. DINER KITCHEN - DAWN\\par\n\\pard\\plain\\s3 JOE\\par\n\\pard\\plain\\s4 Thanks.\\par\n\\pard\\plain\\s3 SUE\\par\n\\pard\\plain\\s4 Morning.\\par\n\\pard\\plain\\s2 JOE yawns. SUE waves.\\par}";
 
 		// Marked words: light grey scene headings, red cast, green extras, violet props, yellow uncategorized.
 		const string Highlighted = Styles
@@ -109,18 +109,18 @@ namespace FilmTool.Tests
 				Assert.Null(Pick(new ScriptImportFileDialog(app, Choice(Input("night.rtf", Screenplay), 1))));
 
 				// A sheet per heading with number, INT/EXT, set, time of day and the page breaks before it;
-				// capitals in action lines are uncategorized items, character names cast.
+				// capitals in action lines are uncategorized items, character names cast, also when named again.
 				Assert.Equal(new string[] {
 					"1|fts_sheet_int|DINER|fts_sheet_night|: ft_cat_cast=MARY ft_cat_uncategorized=A RADIO",
 					"2|fts_sheet_ext|PARKING LOT|fts_sheet_day|1: ft_cat_cast=JOE ft_cat_uncategorized=TRUCK",
-					"3|fts_sheet_int|DINER KITCHEN|fts_sheet_dawn|2: ft_cat_cast=JOE" }, Sheets(items, before));
-				Assert.Equal(new string[] { "ft_cat_cast=JOE", "ft_cat_cast=MARY", "ft_cat_uncategorized=A RADIO", "ft_cat_uncategorized=TRUCK" }, Bdis(items));
+					"3|fts_sheet_int|DINER KITCHEN|fts_sheet_dawn|2: ft_cat_cast=JOE ft_cat_cast=SUE" }, Sheets(items, before));
+				Assert.Equal(new string[] { "ft_cat_cast=JOE", "ft_cat_cast=MARY", "ft_cat_cast=SUE", "ft_cat_uncategorized=A RADIO", "ft_cat_uncategorized=TRUCK" }, Bdis(items));
 				Assert.Equal("THE NIGHT SHIFT", items.GetMetaString("ft_10_show_title", "ft_showinfo_10"));
 
 				// Not RTF at all: the importer reports it and makes nothing.
 				Hash err = Script.ImportFdrRtf(app, Input("notes.rtf", "INT. DINER - NIGHT\nMARY waits."));
 				Assert.Equal("ts_filestatus_import_err", err.SafeGetStr("ts_filestatus_file_err"));
-				Assert.Equal(4, items.TableCount("ft_bdi_10"));
+				Assert.Equal(5, items.TableCount("ft_bdi_10"));
 			} finally { AppStart.Stop(app); }
 		}
 

@@ -219,8 +219,8 @@ namespace Galdero.FilmTool.ScriptImport
 
 
 			/// <summary>
-			/// Every phrase goes to the uncategorised category and is recorded with the empty GUID,
-			/// meaning no item exists for it yet.
+			/// Every phrase goes to the uncategorised category and, unless already recorded, is
+			/// recorded with the empty GUID, meaning no item exists for it yet.
 			/// </summary>
 			protected ArrayList BdiSearch(string data)
 				{
@@ -235,7 +235,10 @@ namespace Galdero.FilmTool.ScriptImport
 					foreach(string word in words)
 						{
 							AddDictEntry(arr, "ft_cat_uncategorized", word);
-							AllBdis.Set("ft_cat_uncategorized", word, bdi_guid);
+							if(!AllBdis.Contains("ft_cat_uncategorized", word))
+								{
+									AllBdis.Set("ft_cat_uncategorized", word, bdi_guid);
+								}
 						}
 
 
@@ -262,10 +265,10 @@ namespace Galdero.FilmTool.ScriptImport
 
 					if(data == null || data.Length < 1) return null;
 
-					// A name first found as uncategorised is re-pointed at this category, so
-					// FigureBdiGuids later creates it here rather than uncategorised.
-					if(!bdcat.Equals("ft_cat_uncategorized") &&
-							AllBdis.Contains("ft_cat_uncategorized", data))
+					// The name is pointed at this category under uncategorised too, whether it was
+					// found there first or is found there later, so FigureBdiGuids creates it here
+					// rather than uncategorised.
+					if(!bdcat.Equals("ft_cat_uncategorized"))
 						{
 							AllBdis.Set("ft_cat_uncategorized",
 											data, bdcat);
@@ -580,6 +583,7 @@ namespace Galdero.FilmTool.ScriptImport
 					try
 						{
 
+							data = SafeTrim(data);
 							if(data == null || data.Length < 1) return null;
 
 							data = data.ToUpper();
