@@ -230,7 +230,7 @@ namespace Galdero.FilmTool.ScriptImport {
 				XSW.Flush ();
 				String multiout = XSW.ToString ();
 				this.ParseElem.CreateItems ( multiout, psm, this.NumLines );
-			}	catch ( Exception e ) { Diag.LogException ( e ); }
+			}	catch ( Exception e ) { Diag.LogException ( e ); throw; }
 		}
 	} // ScriptXmlWriter	
 } // namespace Galdero.FilmTool.ScriptImport
