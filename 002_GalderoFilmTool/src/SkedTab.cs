@@ -604,12 +604,15 @@ namespace Galdero.FilmTool {
                 if (sel_guids == null || sel_guids.Length < 1) {
                     return -1;
                 }
+                // The row handed out is the one to land on after a removal, so the first selected
+                // row is found from the first GUID, which follows display order.
+                first = Grid.RowFromItem(UserItems.GetItem(sel_guids[0]));
                 if (first == null) {
                     return -1;
                 }
-                // VisibleIndex is the grid's display position, which is zero-based. Callers pass
-                // it where a one-based index is expected.
-                return first.VisibleIndex;
+                // VisibleIndex is the grid's display position, which is zero-based. One is added
+                // because callers expect a one-based index.
+                return first.VisibleIndex + 1;
             } catch (Exception xc) {
                 Diag.LogException(xc);
                 return -1;

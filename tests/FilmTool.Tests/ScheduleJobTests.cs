@@ -298,6 +298,15 @@ namespace FilmTool.Tests
 			Assert.Equal("B B 1.0 D", Kinds(def));
 			Item banner = SkedEntryUtil.GetAttachedItem(Entries(def)[1]);
 			Assert.Equal("Company move", BannerUtil.GetDisplayText(app, banner));
+
+			// With the last strip selected the banner still goes in before it.
+			Select(Entries(def)[3]);
+			using (Answers a = new Answers(Value("Lunch")))
+			{
+				app.Winapp.ViewMgr.Events.FireEvent(sked.ViewPaneInfo, "ft_schedule_newbanner");
+				Idle();
+			}
+			Assert.Equal("B B 1.0 B D", Kinds(def));
 		}
 
 		[Fact]
