@@ -234,7 +234,7 @@ namespace Galdero.Util
 
 			// The localized branch is tried only while the main form is not being disposed;
 			// otherwise the literal fallback is used.
-			if(root != null && root.Winapp.Disposing == false)
+			if(root != null && root.Winapp != null && root.Culture != null && root.Winapp.Disposing == false)
 			{
 				string caption = root.ResStr(kFatalCaption);
 
