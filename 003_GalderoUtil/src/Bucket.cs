@@ -78,9 +78,9 @@ namespace Galdero.Util
             try
             {
                 if (tc == null) return;
-                // Keyed by the method handle of the test's handler, so two tests wrapping the same
-                // method replace one another and only the last added is kept.
-                Hash.SafeSetObj(tc.Handler.Method.MethodHandle.Value.ToString(), tc);
+                // Keyed by a new unique string, so two tests wrapping the same
+                // method are both kept.
+                Hash.SafeSetObj(Guid.NewGuid().ToString(), tc);
             }
             catch (Exception e)
             {
