@@ -20,6 +20,7 @@ namespace Galdero.Util.Console
     private string textFile = "";
 
     private string outputFile = "";
+    private string enumFile = "";
     private string resourceName = "";
     private bool append = false;
     private string resxFilePattern = "";
@@ -224,6 +225,16 @@ namespace Galdero.Util.Console
             }
             outputFile = switchValue;
             Diag.LogLine("Using output file {0}", outputFile);
+            break;
+          case "c:":
+            if (switchValue.Length < 1)
+            {
+              Diag.LogLine("No enum output file specified.");
+              sst = SwitchStatus.Error;
+              break;
+            }
+            enumFile = switchValue;
+            Diag.LogLine("Using enum output file {0}", enumFile);
             break;
           case "n:":
             if (switchValue.Length < 1)
