@@ -54,8 +54,8 @@ namespace Galdero.Util {
                 // The phone fields each take 4 units and meet end to end at 0, 4 and 8, so the
                 // second row spans 12 units.
                 FormatRowLayout(cc["t_contact_10_dispname"]      , -1, 0, 0, 5, 2, 1, -1);
-                FormatRowLayout(cc["t_contact_10_job"]           , -1, 5, 0, 4, 2, 2, -1);
-                FormatRowLayout(cc["t_contact_10_email_primary"] , -1, 8, 0, 3, 2, 1, -1);
+                FormatRowLayout(cc["t_contact_10_job"]           , -1, 5, 0, 3, 2, 2, -1);
+                FormatRowLayout(cc["t_contact_10_email_primary"] , -1, 8, 0, 4, 2, 1, -1);
                 FormatRowLayout(cc["t_contact_10_mobilephone"]   , -1, 0, 2, 4, 2, 1, -1);
                 FormatRowLayout(cc["t_contact_10_homephone"]     , -1, 4, 2, 4, 2, 1, -1);
                 FormatRowLayout(cc["t_contact_10_bizphone"]      , -1, 8, 2, 4, 2, 1, -1);
