@@ -68,8 +68,8 @@ namespace Galdero.Util
 		}
 
 		/// <summary>
-		/// MarkSettings runs only after the switch. SwitchCulture logs its own exceptions, so this
-		/// catch is reached when MarkSettings throws; it then reverts to neutral and returns false.
+		/// MarkSettings runs only after the switch. SwitchCulture logs and rethrows its exceptions, so this
+		/// catch is reached when the switch or MarkSettings throws; it then reverts to neutral and returns false.
 		/// </summary>
 		protected bool SafeSwitchCulture(string rfc1766, Assembly a, bool bMarkSettings)
 		{
@@ -161,6 +161,7 @@ namespace Galdero.Util
 			catch(Exception e)
 			{
 				Diag.LogException(e);
+				throw;
 			}
 		}
 
@@ -214,6 +215,7 @@ namespace Galdero.Util
 					if(_root != null)
 					{
 						string s = _root.Settings.Get("ftset_month_yr_fmt");
+						if(s != null && s.Length >= 1) { return s; }
 					}
 					return _neutral_month_yr_format;
 				}
