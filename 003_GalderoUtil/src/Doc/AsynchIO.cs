@@ -104,12 +104,12 @@ public class AsynchIO
       Char[] charBuffer = new Char[BUFFER_SIZE];
 
     // Convert byte stream to Char array.
-      int len = rs.StreamDecode.GetChars(rs.BufferRead, 0, BUFFER_SIZE, charBuffer, 0);
+      int len = rs.StreamDecode.GetChars(rs.BufferRead, 0, read, charBuffer, 0);
 
 
       // Append what's in the buffer to the already downloaded data.
       //
-      rs.RequestData.Append(  Encoding.ASCII.GetString(rs.BufferRead, 0, read) ); 
+      rs.RequestData.Append( charBuffer, 0, len ); 
 
 
       // Continue reading data until responseStream.EndRead returns 0.
