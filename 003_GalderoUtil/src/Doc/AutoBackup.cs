@@ -292,7 +292,7 @@ public class AutoBackup
     {
     try 
       {
-      if (this.MaxCopies == 1)
+      if (this.MaxCopies < 1)
 	      return 1;
 
       string bakpath = Root.BackupPath;
