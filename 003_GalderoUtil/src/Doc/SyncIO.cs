@@ -48,7 +48,7 @@ namespace Galdero.Util.Doc
 				if(ret == null)
 					de.PostSaveEvent();
 				return ret;
-			}catch(Exception e){Diag.LogException(e); return null;}
+			}catch(Exception e){Diag.LogException(e); return FileHelper.Err("fts_invalidfile_generic", e.Message);}
 		}
 
 		/// <summary>
