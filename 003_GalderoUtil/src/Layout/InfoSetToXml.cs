@@ -496,6 +496,9 @@ namespace Galdero.Util.Layout
                 // The table is recorded before its columns, so a table with no column entries can
                 // still be found.
                 _hash.SafeSetObj(table, info);
+                if (null == info.Items) {
+                    continue;
+                }
 
                 foreach (Info col in info.Items) {
                     if (null == col) {
