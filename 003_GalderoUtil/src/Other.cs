@@ -1155,7 +1155,7 @@ namespace Galdero.Util
                 }
                 // The day count comes from the root's culture calendar rather than the Gregorian
                 // one, so the clamp follows that calendar.
-                this.DaysInMonth = calendar.GetDaysInMonth(this.Month, this.Year);
+                this.DaysInMonth = calendar.GetDaysInMonth(this.Year, this.Month);
                 if (start > this.DaysInMonth)
                 {
                     start = this.DaysInMonth;
@@ -1589,7 +1589,7 @@ namespace Galdero.Util
                 }
                 // This uses a single Read call, so the byte count logged afterwards shows any
                 // shortfall.
-                strm = new FileStream(fname, FileMode.Open);
+                strm = new FileStream(fname, FileMode.Open, FileAccess.Read);
                 if (strm == null || strm.Length < 1)
                 {
                     return null;
