@@ -69,8 +69,8 @@ namespace Galdero.Util
 
 		public override string DisplayableString
 		{
-			// Shows the localized text for the stored resource key rather than the raw key.
-			get { return DisplayFromResKey(base.DisplayableString); }
+			// Shows the stored text as is.
+			get { return base.DisplayableString; }
 			set
 			{
 				Diag.LogWarning("Atetmpt to set displayable string in PropDescResKey");
