@@ -118,6 +118,9 @@ namespace Galdero.Util.Report
         // Coordinates are absolute, taken from the item's parent chain.
         FigureCoords(idx, out x1, out y1, out x2, out y2);
 
+        if (ARBLineStyles[idx] == ARBorderLineStyle.None)
+          goto fail;
+
         bool disposable = false;
         Pen p = FigurePen(idx, out disposable);
 
