@@ -192,8 +192,10 @@ namespace Galdero.Util.Report {
         for (int n=0; n < Sections.Count; n++) {
           Section sect = Sections[n];
           // Only Detail sections get the per-record format hook.
-          if (sect is Detail)
+          if (sect is Detail) {
+            sect.Format -= new EventHandler(FormatDetail);
             sect.Format += new EventHandler(FormatDetail);
+          }
         }
       }
       catch (Exception e) {
