@@ -138,7 +138,7 @@ namespace Galdero.Util
         if (System.Enum.IsDefined(typeof(PropTests), k)) {
           PropTests p = (PropTests) System.Enum.Parse(typeof(PropTests), k);
           bool val = false;
-          if ((string) entry.Value == bool.TrueString) {
+          if ((entry.Value as string) == bool.TrueString) {
             val = true;
           }
           ret.Set(p, val);
