@@ -53,8 +53,8 @@ public class SaveHelper : FileHelper
             } // end try
         catch (Exception ex) {
             Diag.LogException(ex);
-            // An exception here returns null, the same value as success.
-            return (null);
+            // An exception here returns an error hash.
+            return (FileHelper.Err("ts_filestatus_save_err", ex.Message));
             }
         } // end Save
 
