@@ -254,7 +254,7 @@ namespace Galdero.Util
                     return attrs;
                 }
 
-                foreach(StringAttr sa in attrs)
+                foreach(StringAttr sa in attrs ?? new StringAttr[0])
                 {
                     if(sa.Key == null || sa.Key.Length < 1)
                     {
