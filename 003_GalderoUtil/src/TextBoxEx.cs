@@ -200,6 +200,9 @@ namespace Galdero.Util
 			if(!bad)
 			{
 				kea.Handled = true;
+				// Backspace still reaches the box, so it can be emptied; an empty value is valid.
+				if(kd != Keys.Back)
+					kea.SuppressKeyPress = true;
 				return;
 			}
 

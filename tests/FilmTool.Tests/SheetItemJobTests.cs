@@ -93,6 +93,10 @@ namespace FilmTool.Tests
 			KeyEventArgs nine = new KeyEventArgs(Keys.D9);
 			AppStart.Raise(set._TEXTBOX_EIGHTHS, "OnKeyDown", nine);
 			Assert.True(nine.Handled);
+			Assert.True(nine.SuppressKeyPress);
+			KeyEventArgs back = new KeyEventArgs(Keys.Back);
+			AppStart.Raise(set._TEXTBOX_EIGHTHS, "OnKeyDown", back);
+			Assert.False(back.SuppressKeyPress);
 			set._PAGES_TEXTBOX.Text = "x2";
 			Assert.False(TextBoxEx.TextBoxValidating(set._PAGES_TEXTBOX));
 			AppStart.Enter(set._SHOOTID_TEXTBOX, "");
