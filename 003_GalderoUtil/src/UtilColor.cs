@@ -173,36 +173,36 @@ namespace Galdero.Util
         /// return the corresponding GDI+ color.</summary>
         public static Color FromSystemColor(SystemColor sc) {
             // These are fixed values, not read from the running system, so the result does not
-            // follow the user's theme. Color.FromArgb(int) with no alpha byte yields alpha 0, so
-            // each returned colour is fully transparent by its A value.
+            // follow the user's theme. Each RGB value is given alpha 0xFF, so every returned
+            // colour is fully opaque.
             switch (sc) {
 
-                case SystemColor.ActiveBorder: return System.Drawing.Color.FromArgb(0xD4D0C8);
-                case SystemColor.ActiveCaption: return System.Drawing.Color.FromArgb(0x0054E3);
-                case SystemColor.ActiveCaptionText: return System.Drawing.Color.FromArgb(0xFFFFFF);
-                case SystemColor.AppWorkspace: return System.Drawing.Color.FromArgb(0x808080);
-                case SystemColor.Control: return System.Drawing.Color.FromArgb(0xece9d8);
-                case SystemColor.ControlDark: return System.Drawing.Color.FromArgb(0xACA899);
-                case SystemColor.ControlDarkDark: return System.Drawing.Color.FromArgb(0x716f64);
-                case SystemColor.ControlLight: return System.Drawing.Color.FromArgb(0xF1EFE2);
-                case SystemColor.ControlLightLight: return System.Drawing.Color.FromArgb(0xFFFFFF);
-                case SystemColor.ControlText: return System.Drawing.Color.FromArgb(0x000000);
-                case SystemColor.Desktop: return System.Drawing.Color.FromArgb(0x004E98);
-                case SystemColor.GrayText: return System.Drawing.Color.FromArgb(0xACA899);
-                case SystemColor.Highlight: return System.Drawing.Color.FromArgb(0x0A246A);
-                case SystemColor.HighlightText: return System.Drawing.Color.FromArgb(0xFFFFFF);
-                case SystemColor.HotTrack: return System.Drawing.Color.FromArgb(0x000080);
-                case SystemColor.InactiveBorder: return System.Drawing.Color.FromArgb(0xD4D0C8);
-                case SystemColor.InactiveCaption: return System.Drawing.Color.FromArgb(0x7A96DF);
-                case SystemColor.InactiveCaptionText: return System.Drawing.Color.FromArgb(0xD8E4F8);
-                case SystemColor.Info: return System.Drawing.Color.FromArgb(0xffffe1);
-                case SystemColor.InfoText: return System.Drawing.Color.FromArgb(0x000000);
-                case SystemColor.Menu: return System.Drawing.Color.FromArgb(0xFFFFFF);
-                case SystemColor.MenuText: return System.Drawing.Color.FromArgb(0x000000);
-                case SystemColor.ScrollBar: return System.Drawing.Color.FromArgb(0xD4D0C8);
-                case SystemColor.Window: return System.Drawing.Color.FromArgb(0xFFFFFF);
-                case SystemColor.WindowFrame: return System.Drawing.Color.FromArgb(0x000000);
-                case SystemColor.WindowText: return System.Drawing.Color.FromArgb(0x000000);
+                case SystemColor.ActiveBorder: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xD4D0C8));
+                case SystemColor.ActiveCaption: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x0054E3));
+                case SystemColor.ActiveCaptionText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xFFFFFF));
+                case SystemColor.AppWorkspace: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x808080));
+                case SystemColor.Control: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xece9d8));
+                case SystemColor.ControlDark: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xACA899));
+                case SystemColor.ControlDarkDark: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x716f64));
+                case SystemColor.ControlLight: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xF1EFE2));
+                case SystemColor.ControlLightLight: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xFFFFFF));
+                case SystemColor.ControlText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x000000));
+                case SystemColor.Desktop: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x004E98));
+                case SystemColor.GrayText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xACA899));
+                case SystemColor.Highlight: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x0A246A));
+                case SystemColor.HighlightText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xFFFFFF));
+                case SystemColor.HotTrack: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x000080));
+                case SystemColor.InactiveBorder: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xD4D0C8));
+                case SystemColor.InactiveCaption: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x7A96DF));
+                case SystemColor.InactiveCaptionText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xD8E4F8));
+                case SystemColor.Info: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xffffe1));
+                case SystemColor.InfoText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x000000));
+                case SystemColor.Menu: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xFFFFFF));
+                case SystemColor.MenuText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x000000));
+                case SystemColor.ScrollBar: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xD4D0C8));
+                case SystemColor.Window: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0xFFFFFF));
+                case SystemColor.WindowFrame: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x000000));
+                case SystemColor.WindowText: return System.Drawing.Color.FromArgb(0xFF, System.Drawing.Color.FromArgb(0x000000));
                 
                 // Any SystemColor value not listed maps to white instead of failing.
                 default: return Color.White;
