@@ -893,19 +893,19 @@ namespace Galdero.Util
                 }
 
                 // long returns -1 and not 0. The int, double and decimal branches return a boxed
-                // int 0, so the runtime type does not match the type that was asked for.
+                // zero of the type that was asked for.
                 if( t == typeof( Boolean ) )
                     return false;
                 if( t == typeof( String ) )
                     return "";
                 if( t == typeof( long ) )
-                    return -1;
+                    return (long)-1;
                 if( t == typeof( int ) )
                     return 0;
                 if( t == typeof( double ) )
-                    return 0;
+                    return 0.0;
                 if( t == typeof( decimal ) )
-                    return 0;
+                    return 0m;
                 if( t == typeof( DateTime ) )
                     return DateTime.MinValue;
 
