@@ -1920,6 +1920,11 @@ namespace Galdero.Util
 				{
 					return;
 				}
+				if (ctrlstate.Control != null && ctrlstate.Control.InvokeRequired)
+				{
+					ctrlstate.Control.BeginInvoke(new TimerCallback(FlashControlTimerStatus), new object[] { state });
+					return;
+				}
 
 				// Counter runs from 0 to Steps, so with Steps = 3 there are four colour changes:
 				// flash, original, flash, original. The sequence always ends on the original
