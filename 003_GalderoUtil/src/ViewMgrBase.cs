@@ -249,6 +249,8 @@ namespace Galdero.Util
 				bag.Put(viewpane_id);
 				ViewPanesByType.SafeSetObj(type_string, bag);
 			}
+			else
+				((LongBag) ViewPanesByType.SafeGetObj(type_string)).Put(viewpane_id);
 		}
 
 		private void UntrackPaneByType(Type t, long viewpane_id)
