@@ -1,4 +1,5 @@
 // Component ".Util\Win32\Wrappers\User32.cs"
+using System;
 using System.Runtime.InteropServices;
 
 namespace Galdero.Util.Win32.Wrappers
@@ -13,8 +14,13 @@ namespace Galdero.Util.Win32.Wrappers
         [DllImport("user32.dll")]
         public static extern void PostQuitMessage(int nExitCode );
 
-        [DllImport("user32.dll")]
-        public static extern bool PostMessage(long hWnd, uint Msg, int wParam, int lParam);
+        [DllImport("user32.dll", EntryPoint = "PostMessage")]
+        private static extern bool PostMessageNative(IntPtr hWnd, uint Msg, int wParam, int lParam);
+
+        public static bool PostMessage(long hWnd, uint Msg, int wParam, int lParam)
+        {
+            return PostMessageNative(new IntPtr(hWnd), Msg, wParam, lParam);
+        }
 
         [DllImport("user32.dll")]
         public static extern void mouse_event(int dwFlags, int dx, int dy, int dwData, long dwExtraInfo);
