@@ -994,6 +994,7 @@ namespace Galdero.FilmTool.ScriptImport
 				catch(Exception E)
 					{
 						Diag.LogException(E);
+						throw;
 					}
 			}
 			// CreateItems
