@@ -553,10 +553,7 @@ namespace Galdero.FilmTool {
                 if (CurEditItem.Readonly) {
                     return;
                 }
-                int ins_idx = FigureInsertIdx();
-                // display_idx takes the value before the increment, so it equals ins_idx as it
-                // was. The incremented ins_idx is not used after this.
-                int display_idx = ins_idx++;
+                int display_idx = FigureInsertIdx();
                 // Days off are worked out before inserting so the entries after the new one can be
                 // renumbered around them.
                 ConflictData days_off = SkedUtil.FigureDaysOff(Root, CurEditItem);
@@ -579,8 +576,7 @@ namespace Galdero.FilmTool {
                 if (CurEditItem.Readonly) {
                     return;
                 }
-                int ins_idx = FigureInsertIdx();
-                int display_idx = ins_idx++;
+                int display_idx = FigureInsertIdx();
                 ConflictData days_off = SkedUtil.FigureDaysOff(Root, CurEditItem);
                 Item entry = SkedEntryUtil.NewDayBreakEntry(CurEditItem.Container, Root, display_idx);
                 AddNewEntry(entry, display_idx, days_off);
@@ -590,23 +586,23 @@ namespace Galdero.FilmTool {
             }
         } // AddDayBreak
 
-        // Looks at what is selected and returns the visible index of the
-        // first selected row as the intended insertion point, or -1 if
+        // Looks at what is selected and returns the one-based visible index of
+        // the first selected row as the intended insertion point, or -1 if
         // nothing is selected.
         protected int FigureInsertIdx() {
             try {
                 if (Grid == null) {
                     return -1;
                 }
-                UltraGridRow first = null;
-                bool non_entries_selected, was_cancelled;
-                string[] sel_guids = Grid.GetSelectedItemGuids(out non_entries_selected, out was_cancelled, out first);
+                UltraGridRow next_unselected = null;
+                bool can_remove, can_copy;
+                string[] sel_guids = Grid.GetSelectedItemGuids(out can_remove, out can_copy, out next_unselected);
                 if (sel_guids == null || sel_guids.Length < 1) {
                     return -1;
                 }
                 // The row handed out is the one to land on after a removal, so the first selected
                 // row is found from the first GUID, which follows display order.
-                first = Grid.RowFromItem(UserItems.GetItem(sel_guids[0]));
+                UltraGridRow first = Grid.RowFromItem(UserItems.GetItem(sel_guids[0]));
                 if (first == null) {
                     return -1;
                 }
@@ -622,7 +618,7 @@ namespace Galdero.FilmTool {
         /// <summary> Removes the selected rows.  Returns the list of
         /// guids of the entries removed, or null if none were removed. </summary>
         public override string[] RemoveSelectedItems() {
-            UltraGridRow first = null;
+            UltraGridRow next_unselected = null;
             try {
                 if (!Sanity) {
                     return null;
@@ -633,13 +629,13 @@ namespace Galdero.FilmTool {
                 if (CurEditItem.Readonly) {
                     return null;
                 }
-                bool non_entries_selected, was_cancelled;
-                string[] sel_guids = Grid.GetSelectedItemGuids(out non_entries_selected, out was_cancelled, out first);
+                bool can_remove, can_copy;
+                string[] sel_guids = Grid.GetSelectedItemGuids(out can_remove, out can_copy, out next_unselected);
                 if (sel_guids == null || sel_guids.Length < 1) {
                     return null;
                 }
-                // Nothing is removed unless the selection reports non-entry rows.
-                if (!non_entries_selected) {
+                // Nothing is removed unless every selected entry can be removed.
+                if (!can_remove) {
                     return null;
                 }
                 // The refresh is held off so it runs once in the finally block, after the removal.
@@ -657,10 +653,10 @@ namespace Galdero.FilmTool {
                     Behavior.DisableRefresh = false;
                     Behavior.Refresh();
                 }
-                // The first row is selected again after the refresh, because the refresh would
-                // otherwise clear the selection.
-                if (first != null) {
-                    first.Selected = true;
+                // The row next to the removed ones is selected after the refresh, because the
+                // refresh would otherwise clear the selection.
+                if (next_unselected != null) {
+                    next_unselected.Selected = true;
                 }
             }
         } // RemoveSelectedItems
