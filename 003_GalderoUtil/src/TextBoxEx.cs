@@ -185,19 +185,19 @@ namespace Galdero.Util
 			if(propdesc == null)
 				return;
 
-			bool bad = false;
+			bool allowed = false;
 
 			Keys kd = kea.KeyData;
 
 			// The digits 0 through 7 are the only keys let through to the box; any other key is
 			// marked handled.
 			if(kd >= Keys.D0 && kd <= Keys.D7)
-				bad = true;
+				allowed = true;
 
 			if(kd >= Keys.NumPad0 && kd <= Keys.NumPad7)
-				bad = true;
+				allowed = true;
 
-			if(!bad)
+			if(!allowed)
 			{
 				kea.Handled = true;
 				// Backspace still reaches the box, so it can be emptied; an empty value is valid.
