@@ -451,7 +451,7 @@ public class BreakdownSheetTab : EditTabWithList
 	// -------
 	public override string[] RemoveSelectedItems()
 	{
-		UltraGridRow origRow = null;
+		UltraGridRow next_unselected = null;
 		
 		try {
 		if (!Sanity) {
@@ -468,14 +468,14 @@ public class BreakdownSheetTab : EditTabWithList
 			return null;
 		}
 		
-		bool something_selected, multiple;
-		string[] sel_guids = Grid.GetSelectedItemGuids(out something_selected, out multiple, out origRow);
+		bool can_remove, can_copy;
+		string[] sel_guids = Grid.GetSelectedItemGuids(out can_remove, out can_copy, out next_unselected);
 
 		if (sel_guids == null || sel_guids.Length < 1) {
 			return null;
 		}
 
-		if (! something_selected ) {
+		if (! can_remove ) {
 			return null;
 		}
 
@@ -503,8 +503,8 @@ public class BreakdownSheetTab : EditTabWithList
 		Behavior.Refresh();
 		}
 		
-		if (origRow != null) {
-			origRow.Selected = true;
+		if (next_unselected != null) {
+			next_unselected.Selected = true;
 		}
 
 		}

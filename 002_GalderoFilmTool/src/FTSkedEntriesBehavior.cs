@@ -199,9 +199,9 @@ namespace Galdero.FilmTool
             {
                 base.InitRow(entry, row);
 
-                Color c_row,c_tan1,c_tan2,c_alt;
-                SkedEntryColors.FigureColorsFromEntry(Root,entry,out c_row,out c_tan1,out c_tan2,out c_alt);
-                SetRowColors(row,c_row,c_tan1,c_tan2,c_alt);
+                Color c_text,c_bg,c_unused,c_border;
+                SkedEntryColors.FigureColorsFromEntry(Root,entry,out c_text,out c_bg,out c_unused,out c_border);
+                SetRowColors(row,c_text,c_bg,c_unused,c_border);
             }
             catch (Exception ex) { Diag.LogException(ex); }
         }

@@ -220,19 +220,19 @@ namespace Galdero.FilmTool
         {
             try
             {
-                System.Drawing.Brush backbr = null;
-                System.Drawing.Brush forebr = null;
+                System.Drawing.Brush text_br = null;
+                System.Drawing.Brush bg_br = null;
                 // A selected cell always uses the highlight colour key, overriding the caller's
                 // key.
                 if (selected) colorkey = "ftset_board_color_hilite";
-                SBBrushes.GetBrushes(root.Settings, out backbr, out forebr, colorkey);
-                // Missing brushes fall back to white background and black text so the cell is
+                SBBrushes.GetBrushes(root.Settings, out text_br, out bg_br, colorkey);
+                // Missing brushes fall back to white text on a black background so the cell is
                 // still drawn.
-                if (backbr == null) backbr = System.Drawing.Brushes.White;
-                if (forebr == null) forebr = System.Drawing.Brushes.Black;
+                if (text_br == null) text_br = System.Drawing.Brushes.White;
+                if (bg_br == null) bg_br = System.Drawing.Brushes.Black;
 
                 UtilUI.DrawCenteredGridText(ref drawParams, selected, disp, 
-                                            backbr, forebr, ArtFactory.MediumFont);
+                                            text_br, bg_br, ArtFactory.MediumFont);
             }
             catch (Exception ex)
             {

@@ -184,12 +184,12 @@ namespace Galdero.FilmTool {
                 // The base row setup runs first, and the sheet colours are then applied on top of
                 // whatever it set.
                 base.InitRow(sheet, row) ;
-                Color cr_3, cr_2, cr_1, cr_0 ;
+                Color c_text, c_bg, c_unused, c_border ;
                 // Four colours are worked out from the sheet's own data, so each row's colours
                 // follow its sheet.
                 SkedEntryColors.FigureColorsFromSheet(Root, sheet,
-                    out cr_3, out cr_2, out cr_1, out cr_0) ;
-                    SetRowColors(row, cr_3, cr_2, cr_1, cr_0) ;
+                    out c_text, out c_bg, out c_unused, out c_border) ;
+                    SetRowColors(row, c_text, c_bg, c_unused, c_border) ;
             } catch(Exception ex) {
                 Diag.LogException(ex) ;
             }

@@ -770,8 +770,8 @@ namespace Galdero.FilmTool.ScriptImport
 
 			protected string WhackFinalParen(string data)
 				{
-					bool WontSayit = false;
-					return WhackFinalParen(data, out WontSayit);
+					bool whacked_it;
+					return WhackFinalParen(data, out whacked_it);
 				}
 
 
