@@ -109,7 +109,7 @@ public class DODCodeUtil
         DODCode code_now = DODCode.Empty;
         DODCode code_prev = DODCode.Empty;
         try {
-        if (dbdp < 1) dbdp = 10;
+        if (dbdp < 1) dbdp = ShootCalendar.DefaultDBDP;
         if (codes == null || codes.Length < 2) return false;
         if (start_work_idx < 1) return false;
         if (finish_work_idx < 1) return false;

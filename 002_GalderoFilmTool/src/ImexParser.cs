@@ -211,8 +211,8 @@ namespace Galdero.FilmTool
       {
          try
          {
-            // 20 is EXPNS_NumRecs, and the highest index read is 19.
-            if (list==null || list.Length < 20) return null;
+            // The highest index read is 19.
+            if (list==null || list.Length < ImexCodes.EXPNS_NumRecs) return null;
                   
             string id = list[ImexCodes.EXPNS_AccountID];
             if (id==null || id.Length < 1) return null;
@@ -251,7 +251,7 @@ namespace Galdero.FilmTool
       {
          try
          {
-            if (list==null || list.Length < 20) return null;
+            if (list==null || list.Length < ImexCodes.EXPNS_NumRecs) return null;
             if (bdcat==null || bdcat.Length < 1) return null;
             
             Item parcat = BDCat.BdcatItemFromKey(_root.DocMgr.UserDoc.Items, bdcat);
@@ -303,7 +303,7 @@ namespace Galdero.FilmTool
                return false;
             }
 
-            if (list.Length < 20)
+            if (list.Length < ImexCodes.EXPNS_NumRecs)
             {
                return false;
             }
