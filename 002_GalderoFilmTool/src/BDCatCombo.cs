@@ -180,7 +180,7 @@ public class BDCatCombo
 
         // empty option
         //
-        KeyedString ks = new KeyedString(Root, "", (object)null);
+        KeyedString ks = new KeyedString(Root, "", null);
         // The blank entry carries a null tag, which HaveUncategorized and CatComboToEditItem treat
         // as no category.
         _catcombo_empty_idx = CatCombo.Items.Add(ks);
@@ -195,7 +195,7 @@ public class BDCatCombo
             // Items with no category text are skipped and get no map entry, so an edit item linked
             // to one of them leaves the selection unchanged.
             if (cat_val == null || cat_val.Length < 1) continue;
-            ks = new KeyedString(Root, cat_val, (object)item);
+            ks = new KeyedString(Root, cat_val, item);
             int newidx = CatCombo.Items.Add(ks);
             Bdcat2Idx.SafeSetObj(item.GUID, newidx);
         }

@@ -692,7 +692,7 @@ namespace Galdero.FilmTool
                 }
 
                 string idlist = FigureIDList(root, items, sheet_item, cast_cat);
-                return (object) idlist;
+                return idlist;
             }
             catch (Exception err)
             {

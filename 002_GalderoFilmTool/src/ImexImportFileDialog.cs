@@ -38,8 +38,6 @@ namespace Galdero.FilmTool
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                string filter = Dlg.Filter;
-                int index = Dlg.FilterIndex;
                 Galdero.Util.Diag.LogLine("Import IMEX:  Processing " + fname);
                 // An import needs an open user document; without one an import error payload is
                 // returned.

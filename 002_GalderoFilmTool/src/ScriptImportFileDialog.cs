@@ -35,7 +35,6 @@ namespace Galdero.FilmTool
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                string filter = Dlg.Filter;
                 int index = Dlg.FilterIndex;
                 Galdero.Util.Diag.LogLine("Import Script:  Processing " + fname);
                 if (!Root.DocMgr.HasUserDoc)
@@ -53,10 +52,10 @@ namespace Galdero.FilmTool
                     {
                         // FilterIndex is 1-based: 1 selects the Fdr RTF importer and 2 the
                         // color-coded RTF importer. Any other index returns a null payload.
-                        switch ((int)index)
+                        switch (index)
                         {
-                            case 1: payload = ScriptImport.Script.ImportFdrRtf(Root, fname); break;
-                            case 2: payload = ScriptImport.Script.ImportColorCodedRtf(Root, fname); break;
+                            case str_ft_dlg.ft_import_fdr_rtf_idx: payload = ScriptImport.Script.ImportFdrRtf(Root, fname); break;
+                            case str_ft_dlg.ft_import_color_coded_rtf: payload = ScriptImport.Script.ImportColorCodedRtf(Root, fname); break;
                         }
                         return payload;
                     }

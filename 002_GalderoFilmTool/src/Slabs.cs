@@ -63,7 +63,7 @@ namespace Galdero.FilmTool
             try
             {
                
-                string ui_key,cmd_key,ui_param;
+                string ui_key,ui_param;
                 // The section key comes from the command parameter first, then from the layout's
                 // extra UI parameters. With neither, nothing opens.
                 string sectionkey = cmd.Param;

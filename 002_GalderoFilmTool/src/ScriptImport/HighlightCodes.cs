@@ -20,8 +20,8 @@ namespace Galdero.FilmTool.ScriptImport
 		{
 			// With no foreground given the text is black, and with no highlight the pair uses white
 			// as background, matching pairs configured with a black text or a white back.
-			int fore=(int)Color.Black.ToArgb();
-			int highlight=(int)Color.White.ToArgb();
+			int fore=Color.Black.ToArgb();
+			int highlight=Color.White.ToArgb();
 
 			if(null!=rtf_fore)
 				fore=rtf_fore.ToArgb();
