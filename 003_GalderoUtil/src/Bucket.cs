@@ -48,7 +48,6 @@ namespace Galdero.Util
             IDictionaryEnumerator ide = Hash.GetDictEnumerator();
             while (ide.MoveNext())
             {
-                string str = (string)ide.Key;
                 TestCase tc = (TestCase)ide.Value;
                 bool test = tc.Test(item);
                 if (test == false)

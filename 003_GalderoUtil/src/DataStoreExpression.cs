@@ -18,7 +18,7 @@ namespace Galdero.Util
 
 				string str1 = EscapeSingleQuotes(key);
 				string str2 = EscapeSingleQuotes(obj.ToString());
-				string str3 = str1 + " = '" + str2.ToString() + "'";
+				string str3 = str1 + " = '" + str2 + "'";
 				return str3;
 			}catch(Exception e){Diag.LogException(e); return null;}
 		}

@@ -753,12 +753,12 @@ public abstract class GridListBehaviorBase : IUIElementDrawFilter
 			{
 			if (Grid == null) return null;
 			UltraGridRow gr_select_next = null;
-			bool b_found;
-			bool b_all;
+			bool can_remove;
+			bool can_copy;
 			// The next row to select is captured before removal, while the selected rows still
 			// exist.
-			string[] guids = Grid.GetSelectedItemGuids(out b_found, out b_all, out gr_select_next);
-			if (!b_found) return null;
+			string[] guids = Grid.GetSelectedItemGuids(out can_remove, out can_copy, out gr_select_next);
+			if (!can_remove) return null;
 			if (guids == null || guids.Length < 1) return null;
 			DialogResult result;
 			if (deleting)

@@ -398,9 +398,9 @@ namespace Galdero.Util {
 			try {
 				if( Behavior.CanCutResStr==null ) return false;
 				if( Grid==null ) return false;
-				bool enable_edit, enable_copy;
-				Grid.GetSelectedItemGuids(out enable_edit, out enable_copy);
-				if( enable_edit==false ) return false;
+				bool can_remove, can_copy;
+				Grid.GetSelectedItemGuids(out can_remove, out can_copy);
+				if( can_remove==false ) return false;
 				menutext=Root.ResStr(Behavior.CanCutResStr);
 				return true;
 			}
@@ -414,10 +414,10 @@ namespace Galdero.Util {
 			try {
 				if( Behavior.CanCopyResStr==null ) return false;
 				if( Grid==null ) return false;
-				bool enable_edit, enable_copy;
-				string[] sel_guids=Grid.GetSelectedItemGuids(out enable_edit, out enable_copy);
+				bool can_remove, can_copy;
+				string[] sel_guids=Grid.GetSelectedItemGuids(out can_remove, out can_copy);
 				if( sel_guids==null || sel_guids.Length<1 ) return false;
-				if( enable_copy==false ) return false;
+				if( can_copy==false ) return false;
 				menutext=Root.ResStr(Behavior.CanCopyResStr);
 				return true;
 			}
@@ -475,9 +475,9 @@ namespace Galdero.Util {
 
 				if( Behavior.CanDeleteResStr==null ) return false;
 				if( Grid==null ) return false;
-				bool enable_edit, enable_copy;
-				Grid.GetSelectedItemGuids(out enable_edit, out enable_copy);
-				if( enable_edit==false ) return false;
+				bool can_remove, can_copy;
+				Grid.GetSelectedItemGuids(out can_remove, out can_copy);
+				if( can_remove==false ) return false;
 				menutext=Root.ResStr(Behavior.CanDeleteResStr);
 				return true;
 			}
@@ -625,10 +625,10 @@ namespace Galdero.Util {
 		public override IDataObject Copy() {
 			try {
 				if( Grid==null ) return null;
-				bool enable_edit, enable_copy;
-				string[] sel_guids=Grid.GetSelectedItemGuids(out enable_edit, out enable_copy);
+				bool can_remove, can_copy;
+				string[] sel_guids=Grid.GetSelectedItemGuids(out can_remove, out can_copy);
 				if( sel_guids==null || sel_guids.Length<1 ) return null;
-				if( enable_copy==false ) return null;
+				if( can_copy==false ) return null;
 
 				IDataObject data=ItemClip.Arr2DataObj(sel_guids);
 				return data;

@@ -98,7 +98,6 @@ namespace Galdero.Util
     {
       get
       {
-        string inval = _TB_VAL.Text;
         return _TB_VAL.Text;
       }
       set {_TB_VAL.Text = value;}

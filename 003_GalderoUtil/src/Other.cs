@@ -1692,7 +1692,7 @@ namespace Galdero.Util
                     Application.DoEvents();
                     if (!HaveAcroProcess)
                     {
-                        int approx = (int) AcroCheckMSec * (x + 1);
+                        int approx = AcroCheckMSec * (x + 1);
                         Diag.LogLine("All acrobat processes exited; waited approx " + approx.ToString() + " msec.");
                         return;
                     }

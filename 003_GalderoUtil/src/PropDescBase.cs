@@ -655,18 +655,18 @@ namespace Galdero.Util
          try
          {
             if (StateSane() == false)
-               return (bool)false;
+               return false;
 
-            bool b_notfound = false;
+            bool found = false;
 
             // The found flag is thrown away, so a missing option reads as false.
-            Object obj = GetBoolOpt(out b_notfound); // b_notfound is out param
+            Object obj = GetBoolOpt(out found);
             return obj;
          }
          catch (Exception ex)
          {
             Diag.LogException(ex);
-            return (bool)false;
+            return false;
          }
       }
 
@@ -711,11 +711,11 @@ namespace Galdero.Util
                if (StateSane() == false)
                   return "";
 
-               bool b_notfound = false;
+               bool found = false;
             
-               bool b = GetBoolOpt(out b_notfound); // b_notfound is out param
+               bool b = GetBoolOpt(out found);
                // An option that was never set shows as blank instead of a localized "false".
-               if (b_notfound == false)
+               if (found == false)
                   return "";
 
                string reskey = b ? "ts_true" : "ts_false";

@@ -1334,7 +1334,6 @@ namespace Galdero.Util
 		{
 			try
 			{
-				Rectangle test1 = Ctrl.Bounds;
 
 				Point p1 = Ctrl.PointToClient(screen_point);
 				Rectangle rect = Ctrl.Bounds;

@@ -786,9 +786,9 @@ namespace Galdero.Util
 		    try {
 				base.OnDragEnter(dea);
 				this.Select();
-				string illegal = null;
+				string list = null;
 				// The out value is unused here; only validity decides between Move and None.
-				if (! this.Behavior.ValidDea(dea, out illegal)) {
+				if (! this.Behavior.ValidDea(dea, out list)) {
 				    dea.Effect = DragDropEffects.None;
 				} else {
 				    dea.Effect = DragDropEffects.Move;
@@ -806,9 +806,9 @@ namespace Galdero.Util
 		{
 		    try {
 				base.OnDragDrop(dea);
-				string justguid = null;
-				if (! this.Behavior.ValidDea(dea, out justguid)) return;
-				this.Behavior.HandleDroppedGuids(dea, justguid);
+				string list = null;
+				if (! this.Behavior.ValidDea(dea, out list)) return;
+				this.Behavior.HandleDroppedGuids(dea, list);
             } catch (Exception ex) { 
                 Diag.LogException(ex); 
             } 

@@ -811,7 +811,7 @@ namespace Galdero.Util
             }
             catch
             {
-                return (long)-1;
+                return -1;
             }
         }
 
@@ -2462,8 +2462,8 @@ namespace Galdero.Util
                 }
 
                 // chop off the leading digits
-                string luther = raw.Substring( 0, last_leading_digit_in_a_row + 1 );
-                num = UtilMisc.StringToPositiveInt( luther );
+                string leading_digits = raw.Substring( 0, last_leading_digit_in_a_row + 1 );
+                num = UtilMisc.StringToPositiveInt( leading_digits );
                 // A run of digits too long for an int fails to parse; the whole text is then kept
                 // as the alpha part and num stays 0.
                 if( num < 0 )

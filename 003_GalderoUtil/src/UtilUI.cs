@@ -249,8 +249,8 @@ namespace Galdero.Util
 
 				for (int i = 0; i < 4; i++)
 				{
-					argb[i] = ((long) l % _long_256);
-					l = (long) l / _long_256;
+					argb[i] = (l % _long_256);
+					l = l / _long_256;
 					
 					if (l == 0)
 					{
@@ -1729,7 +1729,7 @@ namespace Galdero.Util
 
 				DataObject d = MakeDropObj(ddkey, s);
 				// Only Move is offered to drop targets.
-				DragDropEffects ef = c.DoDragDrop(d, DragDropEffects.Move);
+				c.DoDragDrop(d, DragDropEffects.Move);
 			}
 			catch (Exception ex)
 			{

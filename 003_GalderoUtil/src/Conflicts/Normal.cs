@@ -45,7 +45,7 @@ namespace Galdero.Util.Conflicts {
 				_num_intervals = UtilMisc.StringToPositiveInt(NumIntervalsField);
 				if (this.NumIntervals < 0) return false;
 				// Slots must cover exactly one day, e.g. 30 minutes x 48 slots = 1440.
-				if (this.IntervalMinutes * this.NumIntervals != 1440) return false;
+				if (this.IntervalMinutes * this.NumIntervals != Codes.MinutesInDay) return false;
 				// One availability code character per slot, so the data string length must equal
 				// the slot count.
 				if (this.IntervalData.Length != this.NumIntervals) return false;
@@ -66,7 +66,7 @@ namespace Galdero.Util.Conflicts {
 				if (i_data == null || i_data.Length < 1) return false;
 				int num = i_data.Length;
 				int rem;
-				int min = Math.DivRem(1440, num, out rem);
+				int min = Math.DivRem(Codes.MinutesInDay, num, out rem);
 				if (rem != 0) return false;	// invalid interval_data string
 				return this.Parse(dt, min, num, i_data);
 			} catch (Exception e0) {
@@ -206,7 +206,7 @@ namespace Galdero.Util.Conflicts {
 			if (newminutes == this.IntervalMinutes) return;
 			if (newminutes > this.IntervalMinutes) throw new Exception("Attempt to rebase minutes to coarser value");
 			int rem;
-			int newnum = Math.DivRem(1440, newminutes, out rem);
+			int newnum = Math.DivRem(Codes.MinutesInDay, newminutes, out rem);
 			if (rem != 0) throw new Exception("Invalid interval for rebased minutes");
 			System.Text.StringBuilder s0 = new System.Text.StringBuilder();
 			for (int i0 = 0; i0 < this.NumIntervals; i0++) {

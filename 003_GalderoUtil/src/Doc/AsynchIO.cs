@@ -77,7 +77,7 @@ public class AsynchIO
     rs.ResponseStream = responseStream;
 
     //  Pass rs.BufferRead to BeginRead. Read data into rs.BufferRead
-    IAsyncResult iarRead = responseStream.BeginRead(rs.BufferRead,
+    responseStream.BeginRead(rs.BufferRead,
       0, BUFFER_SIZE,
       new AsyncCallback(ReadCallBack),
       rs);

@@ -158,7 +158,7 @@ namespace Galdero.Util.Layout {
 					case MenuItemProps.MergeOrder:
 						// Convert.ToInt16 limits values to -32768 to 32767; larger text throws and
 						// the property is skipped.
-						ui.MergeOrder = (int) Convert.ToInt16(val);
+						ui.MergeOrder = Convert.ToInt16(val);
 						break;
 					case MenuItemProps.MergeType:
 						// IsDefined with a string is case-sensitive and takes a single member name
@@ -194,10 +194,10 @@ namespace Galdero.Util.Layout {
 				if (val == null || val.Length < 1) return;
 				// The shortcut text is a resource key, so shortcuts can be set per culture; the
 				// resource string must be an exact Shortcut member name.
-				string rust = _root.ResStr(val);
-				if (rust == null || rust.Length < 1) return;
-				if (!Enum.IsDefined(typeof(System.Windows.Forms.Shortcut), rust)) return;
-				System.Windows.Forms.Shortcut q = (System.Windows.Forms.Shortcut) Enum.Parse(typeof(System.Windows.Forms.Shortcut), rust);
+				string shortcut_name = _root.ResStr(val);
+				if (shortcut_name == null || shortcut_name.Length < 1) return;
+				if (!Enum.IsDefined(typeof(System.Windows.Forms.Shortcut), shortcut_name)) return;
+				System.Windows.Forms.Shortcut q = (System.Windows.Forms.Shortcut) Enum.Parse(typeof(System.Windows.Forms.Shortcut), shortcut_name);
 				ui.Shortcut = q;
 			} catch (Exception e) {
 				Diag.LogException(e);

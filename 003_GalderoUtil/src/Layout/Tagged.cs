@@ -122,10 +122,10 @@ namespace Galdero.Util.Layout {
 			if (root == null) return null;
 			if (ui_ev == null) return null;
 			if (vpinfo == null) return null;
-			string rust = root.ResStr("ts_menu_item_empty");
+			string text = root.ResStr("ts_menu_item_empty");
 			// Returns null when the resource string is missing, so no empty item is built without
 			// display text.
-			if (rust == null || rust.Length < 1) return null;
+			if (text == null || text.Length < 1) return null;
 			MenuItemEx ui = new MenuItemEx();
 			EventRouter router = new EventRouter(vpinfo, ui_ev);
 			ui.Router = router;	// depends on the ViewPaneInfo we want to get router from.
@@ -133,7 +133,7 @@ namespace Galdero.Util.Layout {
 			// The "always disabled" test is stored in the attributes so that later enable checks
 			// keep this placeholder disabled.
 			router._ATTRS.SafeSetStr(PropTests.ui_always_disabled.ToString(), bool.TrueString);
-			ui.SetText(rust);
+			ui.SetText(text);
 			ui.Enable(false);
 			return ui;
 		}

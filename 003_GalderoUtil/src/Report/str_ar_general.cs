@@ -7,7 +7,7 @@ namespace Galdero.Util.Report
 		/// string appears in warnings.
 		/// </summary>
 		public const string Preferred_ARDoc_Version = "3" ;
-		public const string Preferred_XML_Verison = "1.0" ;
+		public const string Preferred_XML_Version = "1.0" ;
 		public const string Preferred_XML_Encoding = "UTF-8" ;
 		public const string DefaultDocName = "ActiveReports Document" ;
 
