@@ -241,7 +241,7 @@ namespace Galdero.Util
 					return false;
 				}
 
-				// Most significant byte first
+				// Least significant byte first
 				long[] argb = new long[4];
 				// This preset alpha is what makes a plain 24-bit decimal opaque. Setting it after
 				// the loop would override alpha for 32-bit inputs.
