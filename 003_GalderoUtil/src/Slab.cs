@@ -356,12 +356,8 @@ namespace Galdero.Util
 				// bottom panel holds the next entry's top panel; this nesting is what HideDockable
 				// and InsertDockedSection rely on.
 				DockEntry dename = MakeLastDockEntry(dockme, peold);
-				// The dockable's control belongs in the new entry's top panel, where MakeLastDockEntry
-				// has already placed it.
-				if (dename.DOCKABLE.Ctrl.Parent != dename.PANELTOP)
-				{
-					dename.PANELTOP.Controls.Add(dename.DOCKABLE.Ctrl);
-				}
+				// The dockable's control stays in the new entry's top panel, where MakeLastDockEntry
+				// has placed it.
 
 				FixupDocked();
 				return Docked.Count - 1;
