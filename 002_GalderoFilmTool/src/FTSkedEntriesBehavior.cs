@@ -463,20 +463,20 @@ namespace Galdero.FilmTool
 
         /// <summary>
         /// Refresh only records a request, and the work happens here on idle so that several
-        /// Refresh calls in a row collapse into one renumber and redraw. Unless refresh is disabled,
-        /// the finally block resets the counter and start index, even when a step throws, so a
-        /// failed pass is not retried on every idle tick.
+        /// Refresh calls in a row collapse into one renumber and redraw. A request made while refresh
+        /// is disabled waits for a later idle turn. The finally block always resets the counter and
+        /// start index, even when a step throws, so a failed pass is not retried on every idle tick.
         /// </summary>
         public override void HandleIdleEvent()
         {                      
             DateTime start_time = DateTime.Now;
             Cursor csr = Cursor.Current;
 
+            if( DisableRefresh) 
+                return;
+
             try
             {
-                if( DisableRefresh) 
-                    return;
-
                 if ( _refresh_counter < 1)
                     return;
 
@@ -522,11 +522,8 @@ namespace Galdero.FilmTool
             finally 
             {                
                 Cursor.Current = csr;
-                if( !DisableRefresh)
-                {
-                    _refresh_counter = 0;
-                    _refresh_renumber_obidx = -1;
-                }
+                _refresh_counter = 0;
+                _refresh_renumber_obidx = -1;
             }
         }
 
