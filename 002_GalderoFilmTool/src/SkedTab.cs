@@ -602,7 +602,7 @@ namespace Galdero.FilmTool {
                 }
                 // The row handed out is the one to land on after a removal, so the first selected
                 // row is found from the first GUID, which follows display order.
-                UltraGridRow first = Grid.RowFromItem(UserItems.GetItem(sel_guids[0]));
+                UltraGridRow first = Grid.RowFromGuid(sel_guids[0]);
                 if (first == null) {
                     return -1;
                 }
