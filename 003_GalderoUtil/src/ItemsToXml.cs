@@ -70,6 +70,7 @@ namespace Galdero.Util
 
 
                 IFormatter formatter = new SoapFormatter();
+                formatter.Binder = new StoreBinder();
 
                 stream = new MemoryStream(bytes);
 
@@ -89,6 +90,21 @@ namespace Galdero.Util
                 {
                     stream.Close();
                 }
+            }
+        }
+
+        // Only data store types may be read back: any other type named in the stream stops the
+        // read before an object of it is made.
+        class StoreBinder : SerializationBinder
+        {
+            public override System.Type BindToType(string assemblyName, string typeName)
+            {
+                System.Type t = System.Type.GetType(typeName + ", " + assemblyName);
+                if(t == null || !typeof(IDataStore).IsAssignableFrom(t))
+                {
+                    throw new SerializationException(typeName);
+                }
+                return t;
             }
         }
     }
