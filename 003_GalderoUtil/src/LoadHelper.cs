@@ -64,6 +64,7 @@ public class LoadHelper : FileHelper {
         SyncIO io = null;
         Document doc = null;
         System.Uri saveduri = null;
+        bool saveddirty = false;
         try {
             if (!CheckParams(root)) 
                 return (FileHelper.Err(def_err));
@@ -74,7 +75,7 @@ public class LoadHelper : FileHelper {
                 return (FileHelper.Err(def_err));
             // Save as an absolute URI
             saveduri = doc.URI;
-            bool saveddirty = doc.Dirty;
+            saveddirty = doc.Dirty;
             // Save the new URI
             doc.SetFileURI(abs_fname);
             // Wait cursor on, if appropriate
@@ -96,6 +97,11 @@ public class LoadHelper : FileHelper {
         } // end try
         catch (Exception ex) {
             Diag.LogException(ex);
+            // A load that throws is an error too: revert the URI and dirty flag as above
+            if (doc != null) {
+                doc.SetURI(saveduri);
+                doc.Dirty = saveddirty;
+            }
             return (FileHelper.Err(def_err, ex.Message));
         } // end catch
         finally {
