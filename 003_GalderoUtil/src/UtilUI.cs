@@ -777,10 +777,9 @@ namespace Galdero.Util
 				return fail;
 			}
 
-			// The first number is Height and the second is Width. This is the reverse of
-			// StringToPoint's x,y order, so "10,20" gives Height 10, Width 20.
-			fail.Height = p[0];
-			fail.Width = p[1];
+			// Width then Height, in StringToPoint's x,y order, so "10,20" gives Width 10, Height 20.
+			fail.Width = p[0];
+			fail.Height = p[1];
 
 			return fail;
 		}
