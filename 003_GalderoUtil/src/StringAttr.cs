@@ -48,11 +48,6 @@ namespace Galdero.Util
                     return attrs;
                 }
 
-                if(attrs == null || attrs.Length < 1)
-                {
-                    return attrs;
-                }
-
                 if(addme.Key == null || addme.Key.Length < 1)
                 {
                     return attrs;
@@ -61,6 +56,11 @@ namespace Galdero.Util
                 if(addme.Val == null)
                 {
                     return attrs;
+                }
+
+                if(attrs == null || attrs.Length < 1)
+                {
+                    return new StringAttr[] { addme };
                 }
 
                 StringAttr[] ret = new StringAttr[attrs.Length + 1];
